@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+using Newtonsoft.Json;
+
+namespace EvvoNor.Enity
+{
+    /// <summary>
+    /// Empty base type with no members.
+    /// </summary>
+    public class EnityButtonBase
+    {
+
+    }
+
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Imaging;
+using EvvoNor.Contract;
+using EvvoNor.Enity;
+
+namespace EvvoNor.View
+{
+    /// <summary>
+    /// FeedbackAction.xaml 的交互逻辑
+    /// </summary>
+    public partial class FeedBackAction : Window
+    {
+     
+        /// <summary>
+        /// The caller's action list; edits and additions here are seen directly by the owner of the
+        /// list.
+        /// </summary>
+        ObservableCollection<EnityAction> mouseActionList;
+        EnityMarked dragMarked;
+        
+        EnityAction desingerAction;
+        bool isEdit = false;
+       
+        /// <summary>
+        /// Parameterless constructor leaves all fields null, so the Loaded handler would fail on
+        /// dragMarked.
+        /// </summary>
+        public FeedBackAction()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A non-null action means the dialog edits an existing entry rather than adding a new one.
+        /// </summary>
+        public FeedBackAction(ObservableCollection<EnityAction> mouseActionList, EnityMarked dragMarked, EnityAction action)
+        {
+            InitializeComponent();
+
+            this.mouseActionList = mouseActionList;
+
+            this.dragMarked = dragMarked;
+
+            this.desingerAction = action;
+
+            if(desingerAction != null)
+                this.isEdit = true;
+
+
+        }
+
+        /// <summary>
+        /// Edit-only entry point: the marked source is read from the action itself when the window
+        /// loads, and the memory list is filled from the client memories.
+        /// </summary>
+        public FeedBackAction(EnityAction action)
+        {
+            InitializeComponent();
+
+            this.desingerAction = action;
+            this.isEdit = true;
+
+            var mem = Global.Current.Monitor.GetAllClientMemory();
+            if (mem != null)
+            {
+                foreach (var v in mem)
+                {
+                    var item = new ComboBoxItem();
+                    item.Content = v.Value.Name;
+                    item.Tag = v.Value.DevId;
+                    this.cboxMemory.Items.Add(item);
+                }
+            }
+           
+            // Preselects the first memory so that index 0 is the default case in the OK handler.
+            this.cboxMemory.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// In edit mode the source comes from the action, so dragMarked from the constructor is
+        /// replaced before it is read.
+        /// </summary>
+        private void FeedBackAction_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (isEdit)
+            {
+                dragMarked = desingerAction.Source as EnityMarked;
+
+            }
+            this.txtExpress.Text = Global.Current.GetActionValue(dragMarked.Control, dragMarked.Property);
+            
+           
+            
+        }
+
+       
+        /// <summary>
+        /// Both branches require a non-empty expression when the first memory is selected; focus
+        /// returns to the text box and the dialog stays open.
+        /// </summary>
+        private void btnOk_Click(object sender, RoutedEventArgs e)
+        {
+            if(isEdit)
+            {
+                desingerAction.Source=dragMarked;
+            
+                // Single throws unless the action appears exactly once in the list, so an edited
+                // action must already be in it.
+                var group = from p in mouseActionList where p == desingerAction select p;
+
+                var action = group.Single();
+
+
+                switch(this.cboxMemory.SelectedIndex)
+                {
+                    case 0: if (this.txtExpress.Text == "")
+                    {
+                        this.txtExpress.Focus();
+                        return;
+                    }
+                        else action.RightVal = this.cboxMemory.Text; break;
+                    default:break;
+
+                }
+            }
+            else
+            {
+                // Guards against adding the same action twice when it is already present.
+                if(mouseActionList.Contains(desingerAction) == false)
+                {
+                    desingerAction.Source=dragMarked;
+                    switch(this.cboxMemory.SelectedIndex)
+                    {
+                        case 0:if (this.txtExpress.Text == "")
+                        {
+                            this.txtExpress.Focus();
+
+                            return;
+                        }
+                        else desingerAction.RightVal = this.cboxMemory.Text; break;
+                            
+                        default: break;
+
+                    }
+                    
+                    mouseActionList.Add(desingerAction);
+
+                }
+            }
+
+
+            this.DialogResult=true;
+
+        }
+
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            this.DialogResult=false;
+        }
+
+         private void imgClose_MouseEnter(object sender, MouseEventArgs e)
+        {
+            this.imgClose.Source = new BitmapImage(new Uri("Resources/Images/lb1.png", UriKind.Relative));
+        }
+
+        private void imgClose_MouseLeave(object sender, MouseEventArgs e)
+        {
+            this.imgClose.Source = new BitmapImage(new Uri("Resources/Images/lb.png", UriKind.Relative));
+        }
+
+        private void imgClose_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            this.Close();
+        }
+
+    }
+}

@@ -1,0 +1,485 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+using EvvoNor.Enity;
+using System.Windows.Media.Effects;
+using EvvoNor.Common;
+
+namespace EvvoNor.View.LayoutEdit
+{
+    /// <summary>
+    /// WinLayoutEditor.xaml 的交互逻辑
+    /// 自定义布局窗口
+    /// </summary>
+    public partial class WinLayoutEditor : MahApps.Metro.Controls.MetroWindow
+    {
+        /// <summary>
+        /// 自定义布局
+        /// </summary>
+        CustomLayout curLayout;
+        /// <summary>
+        /// 自定义布局窗口
+        /// </summary>
+        public WinLayoutEditor(EnityBigScreen s)
+        {
+            // The layout list is bound before selection, so the selected index or item refers to
+            // that list.
+            InitializeComponent();
+            Loaded += WinLayoutEditor_Loaded;
+            //绑定布局列表
+            lstLayout.ItemsSource = MainWindow.mainWindow.BigScreenList;
+            EnityBigScreen currScreen = s;
+            // A screen with no custom layout falls back to the first entry; otherwise the passed
+            // screen itself must be in BigScreenList to be selected.
+            if (currScreen.CustomLayout == null) //如果大屏布局为空 选中第一个布局
+            {
+                lstLayout.SelectedIndex = 0;
+            }
+            else
+            {
+                lstLayout.SelectedItem = currScreen; //选中大屏布局
+
+            }
+        }
+
+        void WinLayoutEditor_Loaded(object sender, RoutedEventArgs e)
+        {
+            // The working layout comes from the main window's current screen, which may differ
+            // from the selected list item.
+            curLayout = MainWindow.mainWindow._curBigScreen.CustomLayout;
+            var videoList = VideoDeviceList.LoadFullDevice();
+
+            //分割布局视图
+            VideoDevice device;
+            int a = 0;
+            EnityBigScreen e1 = lstLayout.SelectedItem as EnityBigScreen;
+            if (e1 != null)
+            {
+                // e1 is checked here but used unconditionally below, so a null selection throws on
+                // the next loop.
+                nudPixel.Value = e1.CustomLayout.Style311Ratio;
+            }
+            foreach (var item in e1.VDeviceList)
+            {
+               
+                if (!string.IsNullOrEmpty(item.MachineCode))
+                {
+                    // Single throws if no device, or more than one, has this machine code.
+                    device = videoList.Single(video => video.MachineCode == item.MachineCode);
+
+                    // Devices in positions 0 to 2, 5 and 6 are forced to a 3 by 3 span; every
+                    // bound device is taken out of the list of devices offered for adding.
+                    if (a < 3 || a == 5 || a == 6)
+                    {
+                        device.Rows = 3;
+                        device.Cols = 3;
+                    }
+                    videoList.Remove(device);
+                }
+                a++;
+            }
+            //删除显示器因素显示左下两个框框为显示器
+            if (gdLayout.Children.Count > 3)
+                gdLayout.Children.RemoveAt(3);
+
+            Label label = new Label();
+            label.Content = "当前布局已绑定监视器:";
+            label.SetValue(Grid.RowProperty, 4);
+            label.SetValue(Grid.ColumnSpanProperty, 2);
+            label.Margin = new Thickness(2, 1, 2, 1);
+            gdLayout.Children.Add(label);
+
+            //列表显示屏幕标签视图
+            ListBox listBox = new ListBox();
+            listBox.SetValue(Grid.RowProperty, 5);
+            listBox.SetValue(Grid.ColumnSpanProperty, 2);
+            listBox.BorderThickness = new Thickness(1);
+            listBox.BorderBrush = new SolidColorBrush(Color.FromArgb(255, 0xA2, 0xC9, 0xEE));
+            listBox.Margin = new Thickness(2, 3, 2, 2);
+            listBox.ItemsSource = videoList;
+            listBox.ItemTemplate = Resources["VideoTypeTemplate"] as DataTemplate;
+            gdLayout.Children.Add(listBox);
+#region - 布局显示器框 -
+
+            Grid.SetRowSpan(cvsScreen, 4);
+
+            cvsScreen.Width = e1.CustomLayout.Width;
+            cvsScreen.Height = e1.CustomLayout.Height;
+
+            // The canvas is capped to the primary screen, leaving 315 pixels of width and 80 of
+            // height for the rest of the window.
+            cvsScreen.Width = Math.Min(cvsScreen.Width, SystemParameters.FullPrimaryScreenWidth - 280 - 35);
+            cvsScreen.Height = Math.Min(cvsScreen.Height, SystemParameters.FullPrimaryScreenHeight - 80);
+            // A list whose first entry has a machine code is loaded as devices; otherwise the
+            // stored layout is used.
+            if (e1.VDeviceList.Count != 0 && e1.VDeviceList[0].MachineCode != "")
+            {
+                //初始化布局加载
+                cvsScreen.InitLayout(e1.VDeviceList);
+            }
+            else
+            {
+                //初始化布局加载
+                cvsScreen.InitLayout(curLayout);
+            }
+            cvsScreen.PreviewMouseDown += new MouseButtonEventHandler(Item_MouseDoubleClick);//右键右边屏改变
+#endregion
+
+            // Lines are sorted so FirstOrDefault below finds the next line above each splitter.
+            e1.CustomLayout.RowLines.Sort();
+            e1.CustomLayout.ColLines.Sort();
+
+            foreach (var item in cvsScreen.Children)
+            {
+                Controls.UCSplitter split = item as Controls.UCSplitter;
+                if (split != null)
+                {
+                    if (split.Direction == Controls.UCSplitter.Dir.Horizontal)
+                        split.MaxRaise = curLayout.RowLines.FirstOrDefault(row => row > split.Rc) - split.Rc;
+                    else
+                        split.MaxRaise = curLayout.ColLines.FirstOrDefault(col => col > split.Rc) - split.Rc;
+
+                    split.Create += new EventHandler(SubWin_Create);
+                    split.Destory += new EventHandler(SubWin_Destory);
+                }
+            }
+        }
+        //创建右边显示框
+        void SubWin_Create(object sender, EventArgs e)
+        {
+            Controls.UCSplitter split = sender as Controls.UCSplitter;
+            if (split.Direction == Controls.UCSplitter.Dir.Horizontal)
+                curLayout.RowLines.Add(split.Rc);
+            else
+                curLayout.ColLines.Add(split.Rc);
+        }
+        //销毁右边方法
+        void SubWin_Destory(object sender, EventArgs e)
+        {
+            Controls.UCSplitter split = sender as Controls.UCSplitter;
+            if (split.Direction == Controls.UCSplitter.Dir.Horizontal)
+                curLayout.RowLines.Remove(split.Rc);
+            else
+                curLayout.ColLines.Remove(split.Rc);
+        }
+        //清空
+        private void Clear_Click(object sender, RoutedEventArgs e)
+        {
+            // Lines and cameras are cleared before rebuilding, so the canvas is redrawn as a
+            // single empty area.
+            curLayout.RowLines.Clear();
+            curLayout.ColLines.Clear();
+            curLayout.Cameras.Clear();
+
+            cvsScreen.Clear();
+            cvsScreen.InitLayout(curLayout);
+        }
+        //恢复
+        private void Restore_Click(object sender, RoutedEventArgs e)
+        {
+            EnityBigScreen s = lstLayout.SelectedItem as EnityBigScreen;
+            EnityBigScreen currScreen = s;
+            // An ID of 0 is treated as no saved screen, and nothing is restored.
+            if (currScreen == null || currScreen.ID == 0)
+                return;
+            curLayout = currScreen.CustomLayout;
+
+            this.DataContext = this.curLayout;
+
+            cvsScreen.InitLayout(curLayout);
+        }
+        //保存自定义布局
+        private void Save_Click(object sender, RoutedEventArgs e)
+        {
+            // Handlers are detached first so rebuilding the canvas does not feed splitter events
+            // back into the layout.
+            curLayout.RowLines.Sort();
+            curLayout.ColLines.Sort();
+
+            foreach (var item in cvsScreen.Children)
+            {
+                Controls.UCSplitter split = item as Controls.UCSplitter;
+                if (split != null)
+                {
+                    split.Create -= new EventHandler(SubWin_Create);
+                    split.Destory -= new EventHandler(SubWin_Destory);
+                }
+            }
+
+            EnityBigScreen s = lstLayout.SelectedItem as EnityBigScreen;
+            EnityBigScreen currScreen = s;
+            if (currScreen == null)
+            {
+                MainWindow.MessageBoxShow(MainWindow.GetResource().GetString("MessageBoxTxt_PleaseNewAScreen"));
+                return;
+            }
+
+            // Saving always resets the layout to a 9 by 16 grid with lines at 2 and 5 rows and 4
+            // and 8 columns; 9 times 300 over 1080 truncates to 2, 16 times 533 over 1920
+            // truncates to 4.
+            curLayout.Rows = 9;
+            curLayout.Cols = 16;
+            curLayout.Row = curLayout.Rows;
+            curLayout.Col = curLayout.Cols;
+            curLayout.RowLines = new List<int>() { (int)(curLayout.Row * 300 / 1080), (int)(curLayout.Row * 600 / 1080) };
+            curLayout.ColLines = new List<int>() { (int)(curLayout.Col * 533 / 1920), (int)(curLayout.Col * 1066 / 1920) };
+            curLayout.Cameras.Clear();
+            curLayout.CustMode = true;
+            List<VideoDevice> HavingVideoDeviceList = new List<VideoDevice>();
+            List<VideoDevice> BindingVideoDeviceList = new List<VideoDevice>();
+            HavingVideoDeviceList = VideoDeviceList.LoadFullDevice();
+
+            //获取该大屏下已绑定的设备
+            foreach (VideoDevice item in HavingVideoDeviceList)
+            {
+                if (item.BigID == currScreen.ID)
+                {
+                    BindingVideoDeviceList.Add(item);
+                }
+            }
+
+            // The device list is padded with blank entries to one per grid cell, 144 for 9 by 16.
+            for (int k = BindingVideoDeviceList.Count; k < curLayout.Row * curLayout.Col; k++)
+            {
+                BindingVideoDeviceList.Add(new VideoDevice() { MachineCode = "" });
+            }
+            currScreen.VDeviceList.Clear();
+            currScreen.VDeviceList.AddRange(BindingVideoDeviceList.ToList<VideoDevice>());
+            currScreen.CustomLayout = curLayout;
+            cvsScreen.Clear();
+            int i = 0;
+            for (; i < curLayout.RowLines.Count; i++)
+            {
+                UIElement ui = null;
+                ui = new Controls.UCSplitter(Controls.UCSplitter.Dir.Horizontal, cvsScreen);
+
+                ui.SetValue(Canvas.LeftProperty, 0d);
+                ui.SetValue(Canvas.TopProperty, cvsScreen.Height / curLayout.Row * curLayout.RowLines[i]);
+                cvsScreen.Children.Add(ui);
+            }
+
+            for (i = 0; i < curLayout.ColLines.Count; i++)
+            {
+                UIElement ui = null;
+                ui = new Controls.UCSplitter(Controls.UCSplitter.Dir.Vertical, cvsScreen);
+
+                ui.SetValue(Canvas.LeftProperty, cvsScreen.Width / curLayout.Col * curLayout.ColLines[i]);
+                ui.SetValue(Canvas.TopProperty, 0d);
+
+                cvsScreen.Children.Add(ui);
+            }
+            foreach (var item in cvsScreen.Children)
+            {
+                Controls.UCSplitter split = item as Controls.UCSplitter;
+                if (split != null)
+                {
+                    split.Create += new EventHandler(SubWin_Create);
+                    split.Destory += new EventHandler(SubWin_Destory);
+                }
+            }
+
+            MainWindow.mainWindow.currScreen = currScreen;
+            MainWindow.mainWindow._curBigScreen = currScreen;
+            // Each row and column line is pushed to the main window through CurSplitter and
+            // bandSplitter; bandGrid runs once per cell.
+            for (i = 0; i < curLayout.Row * curLayout.Col; i++)
+            {
+                if (i < curLayout.RowLines.Count)
+                {
+                    UIElement ui = null;
+                    ui = new Controls.UCSplitter(Controls.UCSplitter.Dir.Horizontal, cvsScreen);
+
+                    ui.SetValue(Canvas.LeftProperty, 0d);
+                    ui.SetValue(Canvas.TopProperty, cvsScreen.Height / curLayout.Row * curLayout.RowLines[i]);
+                    MainWindow.mainWindow.CurSplitter = ui as Controls.UCSplitter;
+                    MainWindow.mainWindow.bandSplitter();
+                    cvsScreen.Children.Add(ui);
+                }
+                if (i < curLayout.ColLines.Count)
+                {
+                    UIElement ui = null;
+                    ui = new Controls.UCSplitter(Controls.UCSplitter.Dir.Vertical, cvsScreen);
+
+                    ui.SetValue(Canvas.LeftProperty, cvsScreen.Width / curLayout.Col * curLayout.ColLines[i]);
+                    ui.SetValue(Canvas.TopProperty, 0d);
+                    cvsScreen.Children.Add(ui);
+                    MainWindow.mainWindow.CurSplitter = ui as Controls.UCSplitter;
+                    MainWindow.mainWindow.bandSplitter();
+                }
+                MainWindow.mainWindow.bandGrid();
+            }
+
+
+            // Setting DialogResult closes a modal dialog; Close covers the non-modal case.
+            this.DialogResult = true;
+            Close();
+        }
+        //移除当前框框
+        private void Item_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {//Remove
+            try
+            {
+                SurfaceItem item = sender as SurfaceItem;
+
+                cvsScreen.Children.Remove(item);
+                // The item is removed before its index is read, so IndexOf returns -1 and
+                // RemoveAt(-2) throws; the catch swallows it.
+                curLayout.Cameras.RemoveAt(cvsScreen.Children.IndexOf(item) - 1);
+            }
+            catch (Exception)
+            {
+            }
+        }
+        private void Del_Click(object sender, RoutedEventArgs e)
+        {
+        }
+        //大视频框框 添加当前视频分屏
+        private void Add_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                ListBox lstScrean = gdLayout.Children.OfType<ListBox>().LastOrDefault();
+                if (lstScrean == null || lstScrean.SelectedIndex < 0)
+                {
+                    MessageBox.Show(MainWindow.GetResource().GetString("MessageBoxTxt_PleaseSelectTheItemToAdd"));
+                    return;
+                }
+                VideoDevice re1 = lstScrean.SelectedItem as VideoDevice;
+
+                // The first six children are skipped as non-cell elements; any non-SurfaceItem
+                // beyond them makes the cast null and ends the search through the catch.
+                for (int k = 6; k < cvsScreen.Children.Count; k++)
+                {
+                    SurfaceItem si = cvsScreen.Children[k] as SurfaceItem;
+                    // A cell is only a candidate if the device's span fits in the grid from that
+                    // cell's corner.
+                    if (re1.Cols + si.RealX > cvsScreen.Col || re1.Rows + si.RealY > cvsScreen.Row)
+                        continue;
+                    Rect bigRect = new Rect(si.RealX, si.RealY, si.RealWidth, si.RealHeight);
+                    bool overlapped = false;
+                    for (int i = cvsScreen.Children.Count - 1; i >= 6; i--) //寻找
+                    {
+                        SurfaceItem item = cvsScreen.Children[i] as SurfaceItem;
+
+                        Rect itemRect = new Rect(item.RealX, item.RealY, item.RealWidth, item.RealHeight);
+
+                        if (itemRect.IntersectsWith(bigRect) && !object.ReferenceEquals(item, si))
+                        {
+                            overlapped = true;
+                            break;
+                        }
+                    }
+                    if (overlapped)
+                        continue;
+
+                    // The new item is placed at the first free cell's corner with the device's
+                    // span.
+                    var wi = new SurfaceItem() { Width = cvsScreen.UnitWidth * re1.Cols, Height = cvsScreen.UnitHeight * re1.Rows, RealWidth = re1.Cols, RealHeight = re1.Rows, RealX = si.RealX, RealY = si.RealY };
+                    wi.SetValue(Canvas.LeftProperty, cvsScreen.UnitWidth * si.RealX);
+                    wi.SetValue(Canvas.TopProperty, cvsScreen.UnitHeight * si.RealY);
+
+                    VideoDevice item1 = lstScrean.SelectedItem as VideoDevice;
+                    var module = new Controls.UCVideo();
+                    module.LargeRow = this.cvsScreen.Row;
+                    module.LargeColum = this.cvsScreen.Col;
+                    module.BigScreen = true;
+                    module.ID = item1.ID;
+                    module.MachineCode = item1.MachineCode;
+                    wi.Content = module;
+                    module.ScreenWidth = this.cvsScreen.ScreenWidth;
+                    module.ScreenHeight = this.cvsScreen.ScreenHeight;
+                    module.BigScreen = true;
+                    cvsScreen.Children.Add(wi);
+
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+        //添加视窗列数
+        private void SplitType_Checked(object sender, RoutedEventArgs e)
+        {
+            if (sender != null)
+            {
+                // The button's Tag gives the column count; vertical lines are redrawn before
+                // horizontal ones.
+                nudCol.Value = (int)((sender as RadioButton).Tag);
+                AddVerLine_Click(sender, e);
+                AddHorLine_Click(sender, e);
+            }
+        }
+        //布局面板画横线
+        private void AddHorLine_Click(object sender, RoutedEventArgs e)
+        {
+            cvsScreen.RowLines.Clear();
+
+            // N rows need N minus 1 lines; 3 rows draw lines at one third and two thirds of the
+            // height.
+            int did = (int)nudRow.Value - 1;
+
+            //按钮自定义模式设置 除了使用9屏按钮
+            curLayout.CustMode = did <= 0 || UIControler.IsTrue(nudCol.Value);
+
+            // Removes the run of horizontal splitters starting at the first one; First throws when
+            // none exist.
+            cvsScreen.Children.RemoveRange(Array.IndexOf(cvsScreen.Children.Cast<UIElement>().ToArray(), cvsScreen.Children.OfType<Controls.UCSplitter>().First(v => v.Direction == Controls.UCSplitter.Dir.Horizontal)), cvsScreen.Children.OfType<Controls.UCSplitter>().Count(v => v.Direction == Controls.UCSplitter.Dir.Horizontal));
+
+            for (int i = 0; i < did; i++)
+            {
+                Controls.UCSplitter ui = new Controls.UCSplitter(Controls.UCSplitter.Dir.Horizontal, cvsScreen);
+                ui.Create += new EventHandler(SubWin_Create);
+                ui.Destory += new EventHandler(SubWin_Destory);
+
+                ui.SetValue(Canvas.LeftProperty, 0d);
+                ui.SetValue(Canvas.TopProperty, cvsScreen.Height * (i + 1) / (did + 1));
+                cvsScreen.Children.Add(ui);
+            }
+
+            { //按钮分屏刷新刷新
+                // The canvas is rebuilt from curLayout straight after, so the splitters just added
+                // are discarded.
+                cvsScreen.Clear();
+                cvsScreen.InitLayout(curLayout);
+
+                return;
+            }
+        }
+        //布局面板画竖线
+        private void AddVerLine_Click(object sender, RoutedEventArgs e)
+        {
+            cvsScreen.ColLines.Clear();
+
+            int did = (int)nudCol.Value - 1;
+
+            curLayout.CustMode = did <= 0 || UIControler.IsTrue(nudRow.Value);
+
+            cvsScreen.Children.RemoveRange(Array.IndexOf(cvsScreen.Children.Cast<UIElement>().ToArray(), cvsScreen.Children.OfType<Controls.UCSplitter>().First(v => v.Direction == Controls.UCSplitter.Dir.Vertical)), cvsScreen.Children.OfType<Controls.UCSplitter>().Count(v => v.Direction == Controls.UCSplitter.Dir.Vertical));
+
+            for (int i = 0; i < did; i++)
+            {
+                Controls.UCSplitter ui = new Controls.UCSplitter(Controls.UCSplitter.Dir.Vertical, cvsScreen);
+                ui.Create += new EventHandler(SubWin_Create);
+                ui.Destory += new EventHandler(SubWin_Destory);
+
+                ui.SetValue(Canvas.TopProperty, 0d);
+                ui.SetValue(Canvas.LeftProperty, cvsScreen.Width * (i + 1) / (did + 1)); 
+                cvsScreen.Children.Add(ui);
+            }
+
+            { //按钮分屏刷新刷新
+                cvsScreen.Clear();
+                cvsScreen.InitLayout(curLayout);
+
+                return;
+            }
+        }
+    }
+}
