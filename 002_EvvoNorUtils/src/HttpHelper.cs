@@ -62,7 +62,7 @@ namespace EvvoNor.Utils
                 reqs.Close();
 
                 HttpWebResponse rsp = (HttpWebResponse)req.GetResponse();
-                Encoding encoding = Encoding.GetEncoding(rsp.CharacterSet);
+                Encoding encoding = string.IsNullOrEmpty(rsp.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(rsp.CharacterSet);
                 Stream stream = rsp.GetResponseStream();
                 StreamReader sr = new StreamReader(stream, encoding);
                 result = sr.ReadToEnd();

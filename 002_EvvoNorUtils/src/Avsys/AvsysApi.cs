@@ -48,7 +48,7 @@ namespace EvvoNor.Utils.Avsys
             var httprequest = new HTTPRequest
             {
                 MethodType = MethodType.POST,
-                ContentTime = 5,
+                ContentTime = timeout,
                 HaveRespose = true
             };
             httprequest.ContentParams.Add("cmd", "POST_DATA");

@@ -21,7 +21,7 @@ namespace EvvoNor.Utils.Avsys
     /// <summary>
     /// 参数体父类
     /// </summary> 
-    public class ResultParamsBase
+    public partial class ResultParamsBase
     {        /// <summary>
              /// 错误代码
              /// </summary>

@@ -28,6 +28,9 @@ namespace EvvoNor.Utils.CommandBuilder
 
         public void RaiseCanExecuteChanged()
         {
+            var handler = CanExecuteChanged;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace EvvoNor.Utils.CommandBuilder
 
         public bool CanExecute()
         {
-                return true;
+                return _canExecute == null || _canExecute();
         }
 
         public void Execute(object parameter)
@@ -77,12 +77,12 @@ namespace EvvoNor.Utils.CommandBuilder
 
         public bool CanExecute(object parameter)
         {
-                return CanExecute();
+                return _canExecute == null || _canExecute(parameter is T ? (T)parameter : default(T));
         }
 
         public bool CanExecute()
         {
-                return true;
+                return _canExecute == null || _canExecute(default(T));
         }
 
         public void Execute(object parameter)

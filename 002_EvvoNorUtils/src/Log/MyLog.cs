@@ -7,7 +7,7 @@ namespace EvvoNor.Utils.Log
 
         private static readonly string name = Assembly.GetExecutingAssembly().GetName().Name;
 
-        private static log4net.ILog _log = null;
+        private static log4net.ILog _log = log4net.LogManager.GetLogger(name);
         /// <summary>
         /// Shared log4net logger. Callers check it for null before logging.
         /// </summary>
