@@ -21,6 +21,9 @@ namespace EvvoNor.Enity
         Property, //属性
         Function, //函数
         Script,   //脚本
+        CloseWindow,   //关闭界面
+        ChangeControl, //切换控件
+        Continue,      //继续执行
     }
 
     public enum ParamType
@@ -89,6 +92,10 @@ namespace EvvoNor.Enity
         DateTime,           //时间显示
         DeviceStatus,       //画面设备状态
         Welcome,            //欢迎语显示
+        Device,             //设备
+        Dial,               //拨号盘
+        Marked,             //全局节点
+        Timer,              //定时器
     }
 
     public enum EShowType

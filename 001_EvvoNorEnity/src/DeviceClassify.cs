@@ -45,5 +45,21 @@ namespace EvvoNor.Enity
         /// 会议终端
         /// </summary>
         VideoConference,
+        /// <summary>
+        /// 参数设备（巡检检设备或不参与巡检）
+        /// </summary>
+        Device_Param_Other,
+        /// <summary>
+        /// 红绿灯
+        /// </summary>
+        Device_Special_Light,
+        /// <summary>
+        /// 画上的环路
+        /// </summary>
+        Device_Special_InnerBLink,
+        /// <summary>
+        /// 其他巡检设备
+        /// </summary>
+        Device_Other,
     }
 }

@@ -84,20 +84,20 @@ namespace EvvoNor.Enity
             // background and no actions.
             EnityAddressBook eneity = new EnityAddressBook
             {
-                BaseX = left,
-                BaseY = top,
-                BaseWidth = 140,
-                BaseHeight = 90,
-                WinId = WinID
+                Left = (int)left,
+                Top = (int)top,
+                Width = 140,
+                Height = 90,
+                WindowID = WinID
             };
-            eneity.ControlFontSize = Projects.AresDefaultFontSize;
+            eneity.FontSize = Projects.AresDefaultFontSize;
             return eneity;
         }
 
         public string Binding
         {
             get { return binding; }
-            set { this.RaisePropertyChanged(ref binding, value); }
+            set { binding = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace EvvoNor.Enity
         public string Background
         {
             get { return background; }
-            set { this.RaisePropertyChanged(ref background, value); }
+            set { background = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace EvvoNor.Enity
 
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.地址簿; }
+            get { return ActionSourceType.AddressBook; }
         }
 
         public override EnityControl Clone()

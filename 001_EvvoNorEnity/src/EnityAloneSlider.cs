@@ -113,13 +113,13 @@ namespace EvvoNor.Enity
             // A new slider is 100 by 130 at the drop point.
             EnityAloneSlider eneity = new EnityAloneSlider
             {
-                BaseX = left,
-                BaseY = top,
-                BaseWidth = 100,
-                BaseHeight = 130,
-                WinId = WinID
+                Left = (int)left,
+                Top = (int)top,
+                Width = 100,
+                Height = 130,
+                WindowID = WinID
             };
-            eneity.ControlFontSize = Projects.AresDefaultFontSize;
+            eneity.FontSize = Projects.AresDefaultFontSize;
             // Default range is 0 to 100, starting at 0. Nothing here checks that MinValue <=
             // InitValue <= MaxValue, so the setters accept any order.
             eneity.InitValue = 0;
@@ -145,7 +145,7 @@ namespace EvvoNor.Enity
         public Orientation Orientation
         {
             get { return orientation; }
-            set { this.RaisePropertyChanged(ref orientation, value); }
+            set { orientation = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -176,37 +176,37 @@ namespace EvvoNor.Enity
         public string BgImage
         {
             get { return bgImage; }
-            set { this.RaisePropertyChanged(ref bgImage, value); }
+            set { bgImage = value; OnPropertyChanged(); }
         }
 
         public bool IsHexad
         {
             get { return isHexad; }
-            set { this.RaisePropertyChanged(ref isHexad, value); }
+            set { isHexad = value; OnPropertyChanged(); }
         }
 
         public string SliderMargin
         {
             get { return sliderMargin; }
-            set { this.RaisePropertyChanged(ref sliderMargin, value); }
+            set { sliderMargin = value; OnPropertyChanged(); }
         }
 
         public string BackgroundMargin
         {
             get { return backgroundMargin; }
-            set { this.RaisePropertyChanged(ref backgroundMargin, value); }
+            set { backgroundMargin = value; OnPropertyChanged(); }
         }
 
         public string BackgroundColor
         {
             get { return backgroundColor; }
-            set { this.RaisePropertyChanged(ref backgroundColor, value); }
+            set { backgroundColor = value; OnPropertyChanged(); }
         }
 
         public string SliderIcon
         {
             get { return sliderIcon; }
-            set { this.RaisePropertyChanged(ref sliderIcon, value); }
+            set { sliderIcon = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace EvvoNor.Enity
         public string Variable
         {
             get { return variable; }
-            set { this.RaisePropertyChanged(ref variable, value); }
+            set { variable = value; OnPropertyChanged(); }
         }
 
         public override string EnityName
@@ -245,13 +245,13 @@ namespace EvvoNor.Enity
 
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.滑块格子; }
+            get { return ActionSourceType.AloneSlider; }
         }
 
         public ObservableCollection<EnityAction> MoveActionList
         {
             get { return moveActionList; }
-            set { this.RaisePropertyChanged(ref moveActionList, value); }
+            set { moveActionList = value; OnPropertyChanged(); }
         }
         /// <summary>
         /// 获取支持的动作列表

@@ -184,7 +184,7 @@ namespace EvvoNor.Enity
         public AudioMode AudioOutMode
         {
             get { return audioOutMode; }
-            set { this.RaisePropertyChanged(ref audioOutMode, value); }
+            set { audioOutMode = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace EvvoNor.Enity
         public int AudioOutNodeIndex
         {
             get { return audioOutNodeIndex; }
-            set { this.RaisePropertyChanged(ref audioOutNodeIndex, value); }
+            set { audioOutNodeIndex = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -203,37 +203,37 @@ namespace EvvoNor.Enity
         public int DWidht
         {
             get { return dWidth; }
-            set { this.RaisePropertyChanged(ref dWidth, value); }
+            set { dWidth = value; OnPropertyChanged(); }
         }
 
         public int DHeight
         {
             get { return dHeight; }
-            set { this.RaisePropertyChanged(ref dHeight, value); }
+            set { dHeight = value; OnPropertyChanged(); }
         }
 
         public int ColNumber
         {
             get { return colNumber; }
-            set { this.RaisePropertyChanged(ref colNumber, value); }
+            set { colNumber = value; OnPropertyChanged(); }
         }
 
         public int RowNumber
         {
             get { return rowNumber; }
-            set { this.RaisePropertyChanged(ref rowNumber, value); }
+            set { rowNumber = value; OnPropertyChanged(); }
         }
 
         public bool EnableAudio
         {
             get { return enableAudio; }
-            set { this.RaisePropertyChanged(ref enableAudio, value); }
+            set { enableAudio = value; OnPropertyChanged(); }
         }
 
         public string FixAudioEncoder
         {
             get { return fixAudioEncoder; }
-            set { this.RaisePropertyChanged(ref fixAudioEncoder, value); }
+            set { fixAudioEncoder = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -242,21 +242,21 @@ namespace EvvoNor.Enity
         public string Brand
         {
             get { return brand; }
-            set { this.RaisePropertyChanged(ref brand, value); }
+            set { brand = value; OnPropertyChanged(); }
         }
 
         /// <summary>
-        /// The getter always returns DdType.多屏, whatever value was last set.
+        /// 多屏编码，由属性面板设置
         /// </summary>
         public string Code
         {
-            get { return DdType.多屏; }
-            set { this.RaisePropertyChanged(ref code, value); }
+            get { return code; }
+            set { code = value; OnPropertyChanged(); }
         }
 
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.多屏; }
+            get { return ActionSourceType.BigScreen; }
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace EvvoNor.Enity
         public bool EnableZoom
         {
             get { return enableZoom; }
-            set { this.RaisePropertyChanged(ref enableZoom, value); }
+            set { enableZoom = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace EvvoNor.Enity
         public string IP
         {
             get { return ip; }
-            set { this.RaisePropertyChanged(ref ip, value); }
+            set { ip = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace EvvoNor.Enity
         public string CastGroup
         {
             get { return castGroup; }
-            set { this.RaisePropertyChanged(ref castGroup, value); }
+            set { castGroup = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace EvvoNor.Enity
             get { return uhdWall == 1; }
             // The setter only ever writes 1 or 0, so values set through the property always
             // round-trip.
-            set { this.RaisePropertyChanged(ref uhdWall, value ? 1 : 0); }
+            set { uhdWall = value ? 1 : 0; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -327,7 +327,7 @@ namespace EvvoNor.Enity
         public int ViewLeft
         {
             get { return viewLeft; }
-            set { this.RaisePropertyChanged(ref viewLeft, value); }
+            set { viewLeft = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -336,7 +336,7 @@ namespace EvvoNor.Enity
         public int ViewTop
         {
             get { return viewTop; }
-            set { this.RaisePropertyChanged(ref viewTop, value); }
+            set { viewTop = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -355,7 +355,7 @@ namespace EvvoNor.Enity
         public string Background
         {
             get { return background; }
-            set { this.RaisePropertyChanged(ref background, value); }
+            set { background = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -365,13 +365,13 @@ namespace EvvoNor.Enity
         {
             // The property name starts in lower case, and bindings use it exactly as written.
             get { return equalLayout; }
-            set { this.RaisePropertyChanged(ref equalLayout, value); }
+            set { equalLayout = value; OnPropertyChanged(); }
         }
 
         public int DecMaxWinCount
         {
             get { return decMaxWinCount; }
-            set { this.RaisePropertyChanged(ref decMaxWinCount, value); }
+            set { decMaxWinCount = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -384,13 +384,13 @@ namespace EvvoNor.Enity
             // 16/9.
             EnityBigScreen eneity = new EnityBigScreen
             {
-                BaseX = left,
-                BaseY = top,
-                BaseWidth = 192,
-                BaseHeight = 108,
-                WinId = WinID
+                Left = (int)left,
+                Top = (int)top,
+                Width = 192,
+                Height = 108,
+                WindowID = WinID
             };
-            eneity.ControlFontSize = Projects.AresDefaultFontSize;
+            eneity.FontSize = Projects.AresDefaultFontSize;
             return eneity;
         }
 

@@ -1,7 +1,9 @@
 using EvvoNor.Common;
 using Newtonsoft.Json;
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Media;
 
 namespace EvvoNor.Enity
@@ -29,7 +31,7 @@ namespace EvvoNor.Enity
         [JsonIgnore]
         private Brush _brackgroup = Brushes.Black;
         private Brush _foreground = Brushes.White;
-        private ButtonState _state = ButtonState.正常;
+        private ButtonState _state = ButtonState.Up;
         /// <summary>
         /// Default spacing between button states is 2; the code gives no unit.
         /// </summary>
@@ -158,7 +160,7 @@ namespace EvvoNor.Enity
                     Common.IconHelper.Add(this);
                     // Only the background slot of the helper entry is filled; the helper is keyed
                     // by the button, not by the icon.
-                    Common.IconHelper.Get(this).BackIcon = _backIconObj.File;
+                    Common.IconHelper.Get(this).BackIcon = _backIconObj.Path;
                 }
 
             }
@@ -168,7 +170,7 @@ namespace EvvoNor.Enity
         /// 获取按钮背景启动时
         /// </summary>
         public string BackIcon
-        { get { if (BackIconObj != null) { return BackIconObj.File; } else { return null; } } }
+        { get { if (BackIconObj != null) { return BackIconObj.Path; } else { return null; } } }
 
         /// <summary>
         /// 按钮类型
@@ -205,7 +207,7 @@ namespace EvvoNor.Enity
             {
                 // Resolves the ID against the icon registry on load; an unknown or null ID gives a
                 // null icon and clears the current one.
-                BackIconObj = EnityIcon.All.Q(p => p.ID == value).Q1;
+                BackIconObj = EnityIcon.All.FirstOrDefault(p => p.ID == value);
             }
         }
 
@@ -233,7 +235,7 @@ namespace EvvoNor.Enity
                 if (_actionIconObj != null)
                 {
                     Common.IconHelper.Add(this);
-                    Common.IconHelper.Get(this).ActionIcon = _actionIconObj.File;
+                    Common.IconHelper.Get(this).ActionIcon = _actionIconObj.Path;
                 }
 
             }
@@ -256,7 +258,7 @@ namespace EvvoNor.Enity
             set
             {
                 // An unmatched ID sets the command icon to null.
-                ActionIconObj = EnityIcon.All.Q(p => p.ID == value).Q1;
+                ActionIconObj = EnityIcon.All.FirstOrDefault(p => p.ID == value);
             }
         }
 
@@ -264,7 +266,7 @@ namespace EvvoNor.Enity
         /// 获取按钮命令启动时
         /// </summary>
         public string ActionIcon
-        { get { if (ActionIconObj != null) { return ActionIconObj.File; } else { return null; } } }
+        { get { if (ActionIconObj != null) { return ActionIconObj.Path; } else { return null; } } }
 
 
         /// <summary>
@@ -429,22 +431,22 @@ namespace EvvoNor.Enity
         /// <returns></returns>
         public override EnityControl Clone()
         {
-            // Makes a fresh button with only Parent carried over; text, colours, icons and actions
-            // are not copied.
+            // Makes a fresh button (new ID) with only the parent panel carried over; text, colours,
+            // icons and actions are not copied.
             var item = new EnityButton();
             
-            item.Initial();
-            item.Parent = Parent;
+            item.ID = Guid.NewGuid().ToString("N");
+            item.PanelID = PanelID;
             return item;
 
         }
 
         /// <summary>
-        /// Every new button starts at 120 by 40 at the given position; WinID is not used.
+        /// Every new button starts at 120 by 40 at the given position in window WinID.
         /// </summary>
         public static EnityButton CreateEnity(double left, double top, string WinID)
         {
-            return new EnityButton() { Width = 120, Height = 40 , Top = top , Left = left };
+            return new EnityButton() { Width = 120, Height = 40 , Top = (int)top , Left = (int)left, WindowID = WinID };
            
         }
         public ActionSourceType ActionType
@@ -471,11 +473,11 @@ namespace EvvoNor.Enity
         #endregion
 
         /// <summary>
-        /// Returns null rather than an empty list, so callers must check before iterating.
+        /// A button offers no callable functions; the list is new and empty.
         /// </summary>
         public List<EMFunctionInfo> GetFunctions()
         {
-            return null;
+            return new List<EMFunctionInfo>();
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace EvvoNor.Enity
 {
@@ -8,7 +11,7 @@ namespace EvvoNor.Enity
     /// 所有工程实体对象的基类
     /// </summary>
     [Serializable]
-    public abstract class EnityControl : INotifyPropertyChanged
+    public abstract class EnityControl : EnityBase, INotifyPropertyChanged
     {
         private string _id;//画布中控件ID
         private string _name;//名称
@@ -27,6 +30,7 @@ namespace EvvoNor.Enity
         private string _panelID;//所属Panel的ID
 
         private bool _isLock;//是否锁定
+        private string _code;//实体编码
 
         #region 工程实体控件集合管理
 
@@ -269,6 +273,131 @@ namespace EvvoNor.Enity
         }
 
         /// <summary>
+        /// 实体编码（子类作为动作源时可用只读的Code另行给出）
+        /// </summary>
+        public string Code
+        {
+            get { return _code; }
+            set { _code = value; OnPropertyChanged("Code"); }
+        }
+        /// <summary>
+        /// 字体名称
+        /// </summary>
+        public string FontFamily { get; set; }
+        /// <summary>
+        /// 最小宽度
+        /// </summary>
+        public int MinWidth { get; set; }
+        /// <summary>
+        /// 最大宽度
+        /// </summary>
+        public int MaxWidth { get; set; }
+        /// <summary>
+        /// 最小高度
+        /// </summary>
+        public int MinHeight { get; set; }
+        /// <summary>
+        /// 最大高度
+        /// </summary>
+        public int MaxHeight { get; set; }
+        /// <summary>
+        /// 所在布局网格的行
+        /// </summary>
+        public int Grid_Row { get; set; }
+        /// <summary>
+        /// 所在布局网格的列
+        /// </summary>
+        public int Grid_Col { get; set; }
+        /// <summary>
+        /// 容器中的布局元素（画面、网页等容器类控件的子控件）
+        /// </summary>
+        public ObservableCollection<EnityControl> LayoutElementObs { get; set; } = new ObservableCollection<EnityControl>();
+        /// <summary>
+        /// 控件的动作集，key为事件名称
+        /// </summary>
+        public Dictionary<string, ObservableCollection<EnityAction>> ActionDictionary { get; set; } = new Dictionary<string, ObservableCollection<EnityAction>>();
+        /// <summary>
+        /// 运行时各窗口是否最大化（key为窗口控件），不保存
+        /// </summary>
+        protected static Dictionary<EnityControl, bool> dicWindowMax = new Dictionary<EnityControl, bool>();
+
+        /// <summary>
+        /// 为新建实体分配工程内唯一的编码（类名加序号，如"EnityLable1"）
+        /// </summary>
+        public string CreateName()
+        {
+            return EvvoNor.DataProviders.Utility.CurrentApp.CreateCode(GetType().Name);
+        }
+
+        /// <summary>
+        /// 拖入创建时初始化：新的ID，放在拖放位置
+        /// </summary>
+        public void EnityInitByCreate(double left, double top)
+        {
+            this.ID = Guid.NewGuid().ToString("N");
+            this.Left = (int)left;
+            this.Top = (int)top;
+        }
+
+        /// <summary>
+        /// 复制源实体的全部字段到当前实体（集合按引用共享），然后给当前实体新的ID。
+        /// 源实体须与当前实体同类型。
+        /// </summary>
+        public void CloneOwn(EnityControl source)
+        {
+            for (Type type = source.GetType(); type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    // 事件订阅不复制
+                    if (!typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        field.SetValue(this, field.GetValue(source));
+                    }
+                }
+            }
+            this.ID = Guid.NewGuid().ToString("N");
+        }
+
+        /// <summary>
+        /// 建立动作源函数：description为显示文本，name为函数编码
+        /// </summary>
+        protected EMFunctionInfo CreateFunc(string description, string name, EMParameter[] parameters = null)
+        {
+            return new EMFunctionInfo(name, parameters) { Description = description };
+        }
+
+        /// <summary>
+        /// 建立函数参数：参数名与数据类型
+        /// </summary>
+        protected EMParameter CreateFunparms(string name, string dataType)
+        {
+            return new EMParameter(name, name, dataType);
+        }
+
+        /// <summary>
+        /// 动作源的公共指令处理，格式与窗口指令相同："0,显示,x" 显示控件，"0,隐藏,x" 隐藏控件；
+        /// 其它指令不处理。
+        /// </summary>
+        protected void ActionSourceOperator(string cmd)
+        {
+            string[] arr = cmd.Split(',');
+            if (arr.Length < 3 || arr[0] != "0" || string.IsNullOrEmpty(arr[2]))
+            {
+                return;
+            }
+            switch (arr[1])
+            {
+                case "显示":
+                    this.IsVisibility = true;
+                    break;
+                case "隐藏":
+                    this.IsVisibility = false;
+                    break;
+            }
+        }
+
+        /// <summary>
         /// 获取控件作用区域的父级窗口名
         /// </summary>
         /// <returns></returns>
@@ -281,10 +410,10 @@ namespace EvvoNor.Enity
             }
             EnityWindow win = null;
             string parentID = this.PanelID;
-            // Walks up PanelID links until an EnityWindow is found. If the chain never reaches a
-            // registered window (missing ID, null PanelID, or a cycle), this loop does not
-            // terminate.
-            while (win == null)
+            // Walks up PanelID links until an EnityWindow is found. Each pass climbs at least one
+            // level, so after as many passes as there are entries the chain has no window (missing
+            // ID, null PanelID, or a cycle) and the result is null.
+            for (int pass = 0; win == null && pass <= _list.Count; pass++)
             {
                 // Every entry is scanned on each pass, so one pass can climb several levels when
                 // parents appear after their children in the list.
@@ -304,8 +433,8 @@ namespace EvvoNor.Enity
                 }
             }
 
-            // win is non-null here because the loop only exits once a window was found.
-            return win.Name;
+            // win is null here when no window was reached.
+            return win == null ? null : win.Name;
 
         }
         /// <summary>
@@ -320,9 +449,8 @@ namespace EvvoNor.Enity
             }
             EnityWindow win = null;
             string parentID = this.PanelID;
-            // Same walk as GetWinName; the same non-termination applies when no window is
-            // reachable.
-            while (win == null)
+            // Same walk as GetWinName; null when no window is reachable.
+            for (int pass = 0; win == null && pass <= _list.Count; pass++)
             {
                 foreach (EnityControl item in _list)
                 {
@@ -361,7 +489,7 @@ namespace EvvoNor.Enity
         /// 响应属性修改，并修改控件属性值。
         /// </summary>
         /// <param name="propertyName">属性名</param>
-        protected virtual void OnPropertyChanged(string propertyName)
+        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             // Checked for null because the event has no subscribers until a view binds to it.
             if (this.PropertyChanged != null)

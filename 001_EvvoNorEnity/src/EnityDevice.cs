@@ -58,7 +58,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.DeviceObj; }
+            get { return ActionSourceType.Device; }
         }
         /// <summary>
         /// 获取设备提供的运算式

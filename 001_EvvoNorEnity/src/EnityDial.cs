@@ -43,12 +43,12 @@ namespace EvvoNor.Enity
         }
 
         /// <summary>
-        /// The left, top and WinID arguments are not applied here. A code is assigned only when a
+        /// The dial is placed at left, top in window WinID. A code is assigned only when a
         /// current app exists; otherwise the new dial keeps whatever code the base class gives it.
         /// </summary>
         public static EnityDial CreateEnity(double left, double top, string WinID)
         {
-            EnityDial de = new EnityDial();
+            EnityDial de = new EnityDial() { Left = (int)left, Top = (int)top, WindowID = WinID };
             if (Utility.CurrentApp != null)
             {
                 ((EnityControl)de).Code = Utility.CurrentApp.CreateCode("EnityDial");
@@ -56,7 +56,7 @@ namespace EvvoNor.Enity
             }
             return de;
         }
-        private string _background = "Linkage/Dial/dial.png";
+        private string _background = "#00000000";
         public string Binding { get; set; } = "校内电话设备";
         public override bool IsPanel
         {
@@ -114,10 +114,10 @@ namespace EvvoNor.Enity
             d.Top = Top;
             d.Width = Width;
             d.Height = Height;
-            d.ZTop = ZTop;
+            d.ZIndex = ZIndex;
             d.Background = Background;
             d.Binding = Binding;
-            d.WinID = WinID;
+            d.WindowID = WindowID;
             // The dialing actions are cloned rather than shared, so editing the copy's actions
             // leaves the original's unchanged.
             d.DialingEvent = Utility.Clone(_dialingEvent);
@@ -148,11 +148,11 @@ namespace EvvoNor.Enity
 
 
         /// <summary>
-        /// Dials expose no callable functions; callers get null, not an empty list.
+        /// Dials expose no callable functions; callers get a new empty list.
         /// </summary>
         public List<EMFunctionInfo> GetFunctions()
         {
-            return null;
+            return new List<EMFunctionInfo>();
         }
     }
 }

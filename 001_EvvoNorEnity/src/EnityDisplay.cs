@@ -48,7 +48,7 @@ namespace EvvoNor.Enity
             set
             {
                 _castGroup = value;
-                RaisePropertyChanged("CastGroup");
+                OnPropertyChanged("CastGroup");
             }
         }
 
@@ -64,18 +64,18 @@ namespace EvvoNor.Enity
             set
             {
                 _background = value;
-                RaisePropertyChanged("Background");
+                OnPropertyChanged("Background");
             }
         }
         private bool _defaultShow = false;
 
         public bool DefaultShow
         {
-            get { return true; }
+            get { return _defaultShow; }
             set
             {
                 _defaultShow = value;
-                RaisePropertyChanged("DefaultShow");
+                OnPropertyChanged("DefaultShow");
             }
         }
 
@@ -86,17 +86,21 @@ namespace EvvoNor.Enity
         public string Rtsp
         {
             get { return _rtsp; }
-            set { _rtsp = value; RaisePropertyChanged("Rtsp"); }
+            set { _rtsp = value; OnPropertyChanged("Rtsp"); }
         }
 
-        private string _mainUrl = "ws://192.168.18.5:10026";
+        /// <summary>
+        /// 新建视频通道的默认播放地址；程序启动时可由配置改写（例如指向本机）
+        /// </summary>
+        public static string DefaultMainUrl { get; set; } = "ws://192.168.18.5:10026";
+        private string _mainUrl = DefaultMainUrl;
         /// <summary>
         /// 播放地址
         /// </summary>
         public string MainUrl
         {
             get { return _mainUrl; }
-            set { _mainUrl = value; RaisePropertyChanged("MainUrl"); }
+            set { _mainUrl = value; OnPropertyChanged("MainUrl"); }
         }
         private string _encoder = "";
         /// <summary>
@@ -136,13 +140,13 @@ namespace EvvoNor.Enity
             ed.Top = Top;
             ed.Width = Width;
             ed.Height = Height;
-            ed.ZTop = ZTop;
+            ed.ZIndex = ZIndex;
             ed.DevCode = DevCode;
             ed.Rtsp = Rtsp;
             ed.Encoder = Encoder;
             ed.BackgroundStr = BackgroundStr;
             ed.DefaultShow = DefaultShow;
-            ed.WinID = WinID;
+            ed.WindowID = WindowID;
             ed.Chn = Chn;
             return ed;
         }
@@ -206,7 +210,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public static EnityDisplay CreateEnity(double left, double top, string WinID)
         {
-            EnityDisplay ed = new EnityDisplay();
+            EnityDisplay ed = new EnityDisplay() { Left = (int)left, Top = (int)top, WindowID = WinID };
             ed.DefaultShow = true;
             //设置
             ed.Code = Utility.CurrentApp.CreateCode("EnityDisplay");

@@ -51,7 +51,7 @@ namespace EvvoNor.Enity
         {
             get
             {
-                return ActionSourceType.檐台背景窗口;
+                return ActionSourceType.DisplayGroupList;
             }
         }
 
@@ -66,8 +66,8 @@ namespace EvvoNor.Enity
             ed.Top = Top;
             ed.Width = Width;
             ed.Height = Height;
-            ed.ZTop = ZTop;
-            ed.WinID = WinID;
+            ed.ZIndex = ZIndex;
+            ed.WindowID = WindowID;
             ed.Foreground = Foreground;
             ed.HeaderBackgroundImage = HeaderBackgroundImage;
             ed.ItemSize = ItemSize;
@@ -97,9 +97,9 @@ namespace EvvoNor.Enity
             Dictionary<string, ObservableCollection<EnityAction>> diclist = new Dictionary<string, ObservableCollection<EnityAction>>();
             var v2 = new System.Collections.ObjectModel.ObservableCollection<EnityAction>();
             v2.Add(new EnityAction("", "", "更改可视范围", new System.Collections.ObjectModel.ObservableCollection<ActionParam>() { new ActionParam()
-                                                                { PlaceName = "当前窗口", PlaceCode = "",ParamName="可视宽度(1-30)",ParamDataType=ETypeValue.String,ParamDataValue=""}
+                                                                { PlaceName = "当前窗口", PlaceCode = "",ParamName="可视宽度(1-30)",ParamDataType=ParamType.String,ParamDataValue=""}
                                             ,new ActionParam()
-            { PlaceName = "当前窗口", PlaceCode = "", ParamName = "可视高度(1-20)", ParamDataType = ETypeValue.String, ParamDataValue = "" }
+            { PlaceName = "当前窗口", PlaceCode = "", ParamName = "可视高度(1-20)", ParamDataType = ParamType.String, ParamDataValue = "" }
                                         }));
             v2.Add(new EnityAction("", "", "显示编组", new System.Collections.ObjectModel.ObservableCollection<ActionParam>() { new ActionParam()
                                                                 { PlaceName = "当前窗口", PlaceCode = ""}
@@ -118,21 +118,21 @@ namespace EvvoNor.Enity
             return diclist;
         }
         /// <summary>
-        /// Function list matching the actions above. Show and hide share the code "PanelVisible"
+        /// Function list matching the actions above. Show and hide share the name "PanelVisible"
         /// and differ only by the IsVisible value, the strings "true" or "false".
         /// </summary>
         public List<EMFunctionInfo> GetFunctions()
         {
             List<EMFunctionInfo> emfilst = new List<EMFunctionInfo>();
-            // This entry has no Code set. Its two parameters map the keys width and height to the
+            // This entry has no Name set. Its two parameters map the keys width and height to the
             // labelled ranges.
-            var v2 = new EMFunctionInfo() { FunctionName = "更改可视范围" };
+            var v2 = new EMFunctionInfo() { Description = "更改可视范围" };
             v2.Parameterses.Add(new EMParameters() { Key = "width", Value = "可视宽度(1-30)" });
             v2.Parameterses.Add(new EMParameters() { Key = "height", Value = "可视高度(1-20)" });
             emfilst.Add(v2);
-            var v4 = new EMFunctionInfo() { FunctionName = "显示编组", Code = "PanelVisible",Parameterses=new List<EMParameters>() };
+            var v4 = new EMFunctionInfo() { Description = "显示编组", Name = "PanelVisible",Parameterses=new List<EMParameters>() };
             v4.Parameterses.Add(new EMParameters() { Key = "IsVisible", Value = "true" });
-            var v5 = new EMFunctionInfo() { FunctionName = "隐藏编组", Code = "PanelVisible", Parameterses = new List<EMParameters>() };
+            var v5 = new EMFunctionInfo() { Description = "隐藏编组", Name = "PanelVisible", Parameterses = new List<EMParameters>() };
             v5.Parameterses.Add(new EMParameters() { Key = "IsVisible", Value = "false" });
             // Show is added before hide, so callers that list the functions see them in that
             // order.
@@ -248,7 +248,7 @@ namespace EvvoNor.Enity
         /// Defaults for a new panel: items 225 wide with 15 spacing between them, font size 14 and
         /// black text.
         /// </summary>
-        EWidthType _widthType = EWidthType.选中;
+        EWidthType _widthType = EWidthType.HorizontalFixed;
         int _spacing = 15;
         int _itemSize = 225;
         string _banding = "";
@@ -257,13 +257,13 @@ namespace EvvoNor.Enity
         string _headerBackgroundImage = "";
         string _headerSltBackgroundImage = "";
         /// <summary>
-        /// Position arguments are not applied here. Requires Utility.CurrentApp for the code and
+        /// Placed at left, top in window WinID. Requires Utility.CurrentApp for the code and
         /// for the generated name.
         /// </summary>
         public static EnityDisplayGroupList CreateEnity(double left, double top, string WinID)
         {
-            EnityDisplayGroupList ed = new EnityDisplayGroupList();
-            ed.WidthType = EWidthType.选中;
+            EnityDisplayGroupList ed = new EnityDisplayGroupList() { Left = (int)left, Top = (int)top, WindowID = WinID };
+            ed.WidthType = EWidthType.HorizontalFixed;
             //设置
             ((EnityControl)ed).Code = Utility.CurrentApp.CreateCode("EnityDisplayGroupList");
             ed.Name = Utility.CurrentApp.CreateName("编组列表");

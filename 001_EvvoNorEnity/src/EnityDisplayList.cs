@@ -46,7 +46,7 @@ namespace EvvoNor.Enity
         {
             get
             {
-                return ActionSourceType.檐台背景窗口;
+                return ActionSourceType.DisplayList;
             }
         }
 
@@ -61,8 +61,8 @@ namespace EvvoNor.Enity
             ed.Top = Top;
             ed.Width = Width;
             ed.Height = Height;
-            ed.ZTop = ZTop;
-            ed.WinID = WinID;
+            ed.ZIndex = ZIndex;
+            ed.WindowID = WindowID;
             ed.Foreground = Foreground;
             ed.HeaderBackgroundImage = HeaderBackgroundImage;
             ed.ItemWidth = ItemWidth;
@@ -98,7 +98,7 @@ namespace EvvoNor.Enity
         /// Defaults are horizontal scrolling, search enabled, items 225 wide and 15 spacing.
         /// </summary>
         string _foreground = "#000000";
-        EShowType _showType = EShowType.横向滚动;
+        EShowType _showType = EShowType.Horizontal;
         int _spacing = 15;
         int _itemWidth = 225;
         bool _isSearch = true;
@@ -182,12 +182,12 @@ namespace EvvoNor.Enity
             }
         }
         /// <summary>
-        /// Requires Utility.CurrentApp for the code and name. The left, top and WinID arguments are
-        /// not used.
+        /// Requires Utility.CurrentApp for the code and name. Placed at left, top in window
+        /// WinID.
         /// </summary>
         public static EnityDisplayList CreateEnity(double left, double top, string WinID)
         {
-            EnityDisplayList ed = new EnityDisplayList();
+            EnityDisplayList ed = new EnityDisplayList() { Left = (int)left, Top = (int)top, WindowID = WinID };
             //设置
             ((EnityControl)ed).Code = Utility.CurrentApp.CreateCode("EnityDisplayList");
             ed.Name = Utility.CurrentApp.CreateName("视频列表");
@@ -195,11 +195,11 @@ namespace EvvoNor.Enity
         }
 
         /// <summary>
-        /// Returns null rather than an empty list, so callers must check before iterating.
+        /// Offers no functions: the list is new and empty.
         /// </summary>
         public List<EMFunctionInfo> GetFunctions()
         {
-            return null;
+            return new List<EMFunctionInfo>();
         }
     }
 }

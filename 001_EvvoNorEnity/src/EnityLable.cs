@@ -43,7 +43,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public static void Init(ObservableCollection<EnityLable> list)
         {
-            note = EnitySetting.Forms["FrmMessageBox"];
+            var note = EnitySetting.Forms["FrmMessageBox"];
             All = list;
             if (All.Count > 0)
             {
@@ -51,7 +51,7 @@ namespace EvvoNor.Enity
                 {
                     // Raised so bindings re-read the foreground brush that was restored from its
                     // JSON string.
-                    item.NotifyPropertyChanged("Foreground");
+                    item.OnPropertyChanged("Foreground");
                     note.EnityActions.Add(item);
                 }
             }
@@ -64,7 +64,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public string Code { get { return "LABEL000000" + ID; } }
 
-        public ActionSourceType ActionType { get; } = ActionSourceType.Label;
+        public ActionSourceType ActionType { get; } = ActionSourceType.Lable;
         public List<EMFunctionInfo> GetFunctions()
         {
             return new List<EMFunctionInfo>() { EnityApp.EMFunctionManager.GetFunctionInfo("SetLableText", null) };
@@ -78,7 +78,7 @@ namespace EvvoNor.Enity
             set
             {
                 _text = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
 
@@ -89,7 +89,7 @@ namespace EvvoNor.Enity
             set
             {
                 _alignment = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
 
@@ -100,7 +100,7 @@ namespace EvvoNor.Enity
             set
             {
                 _font = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         /// <summary>
@@ -114,8 +114,8 @@ namespace EvvoNor.Enity
             {
                 _foreground = value;
                 // ForegroundStr is computed from this brush, so it is notified too.
-                NotifyPropertyChanged("ForegroundStr");
-                NotifyPropertyChanged();
+                OnPropertyChanged("ForegroundStr");
+                OnPropertyChanged();
             }
         }
         private Brush _foreground;
@@ -136,7 +136,7 @@ namespace EvvoNor.Enity
             set
             {
                 _fontSize = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
 
@@ -149,7 +149,7 @@ namespace EvvoNor.Enity
             set
             {
                 _isShow = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         public override bool IsPanel
@@ -179,7 +179,7 @@ namespace EvvoNor.Enity
             EnityLable obj = new EnityLable();
             All.Add(obj);
             ((EnityControl)obj).Code = obj.CreateName();
-            obj.WindowCode = WinID;
+            obj.WindowID = WinID;
             obj.EnityInitByCreate(left, top);
             return obj;
         }

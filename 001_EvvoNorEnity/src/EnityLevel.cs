@@ -24,7 +24,7 @@ namespace EvvoNor.Enity
             set
             {
                 _orientation = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         private int _initValue;
@@ -35,7 +35,7 @@ namespace EvvoNor.Enity
             set
             {
                 _initValue = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         private int _maxValue;
@@ -46,7 +46,7 @@ namespace EvvoNor.Enity
             set
             {
                 _maxValue = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         private int _minValue;
@@ -57,7 +57,7 @@ namespace EvvoNor.Enity
             set
             {
                 _minValue = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         private string _bgImage;
@@ -67,7 +67,7 @@ namespace EvvoNor.Enity
             set
             {
                 _bgImage = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         private string _levelImage;
@@ -77,7 +77,7 @@ namespace EvvoNor.Enity
             set
             {
                 _levelImage = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         private string _variable;
@@ -106,13 +106,13 @@ namespace EvvoNor.Enity
         /// </summary>
         public static void Init(ObservableCollection<EnityLevel> list)
         {
-            note = EnitySetting.Forms["FrmMessageBox"];
+            var note = EnitySetting.Forms["FrmMessageBox"];
             All = list;
             if (All.Count > 0)
             {
                 foreach (var item in All)
                 {
-                    item.NotifyPropertyChanged("MarginObj");
+                    item.OnPropertyChanged("MarginObj");
                     note.EnityActions.Add(item);
                 }
             }
@@ -134,7 +134,7 @@ namespace EvvoNor.Enity
             EnityLevel obj = new EnityLevel();
             All.Add(obj);
             obj.Code = obj.CreateName();
-            obj.WindowCode = WinID;
+            obj.WindowID = WinID;
             obj.EnityInitByCreate(left, top);
             return obj;
         }

@@ -45,9 +45,9 @@ namespace EvvoNor.Enity
             return null;
         }
         /// <summary>
-        /// Returns null whatever the position or window ID, so callers must check before use.
+        /// A new live-broadcast element is 320 by 180 at the drop point in window WinID.
         /// </summary>
-        static public EnityLiveBroadcast CreateEnity(double left, double top, string WinID) { return null; }
+        static public EnityLiveBroadcast CreateEnity(double left, double top, string WinID) { return new EnityLiveBroadcast { Left = (int)left, Top = (int)top, Width = 320, Height = 180, WindowID = WinID }; }
         #endregion
 
         #region  对象属性

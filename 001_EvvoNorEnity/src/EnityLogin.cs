@@ -28,7 +28,7 @@ namespace EvvoNor.Enity
             set
             {
                 _isBorder = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         /// <summary>
@@ -42,8 +42,8 @@ namespace EvvoNor.Enity
             set
             {
                 _borderBrush = value;
-                NotifyPropertyChanged("BorderStr");
-                NotifyPropertyChanged();
+                OnPropertyChanged("BorderStr");
+                OnPropertyChanged();
             }
         }
         private Brush _borderBrush;
@@ -60,8 +60,8 @@ namespace EvvoNor.Enity
             set
             {
                 _foreground = value;
-                NotifyPropertyChanged("ForegroundStr");
-                NotifyPropertyChanged();
+                OnPropertyChanged("ForegroundStr");
+                OnPropertyChanged();
             }
         }
         private Brush _foreground;
@@ -78,8 +78,8 @@ namespace EvvoNor.Enity
             set
             {
                 _btnForegroup = value;
-                NotifyPropertyChanged("BTNForegroundStr");
-                NotifyPropertyChanged();
+                OnPropertyChanged("BTNForegroundStr");
+                OnPropertyChanged();
             }
         }
         [JsonIgnore]
@@ -101,8 +101,8 @@ namespace EvvoNor.Enity
             set
             {
                 _brackgroup = value;
-                NotifyPropertyChanged("BrackgroupStr");
-                NotifyPropertyChanged();
+                OnPropertyChanged("BrackgroupStr");
+                OnPropertyChanged();
             }
         }
         [JsonIgnore]
@@ -161,7 +161,7 @@ namespace EvvoNor.Enity
             set
             {
                 _fontSize = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         /// <summary>
@@ -194,7 +194,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public static void Init(ObservableCollection<EnityLogin> list)
         {
-            note = EnitySetting.Forms["FrmMessageBox"];
+            var note = EnitySetting.Forms["FrmMessageBox"];
             All = list;
             if (All.Count > 0)
             {
@@ -213,7 +213,7 @@ namespace EvvoNor.Enity
             EnityLogin obj = new EnityLogin();
             All.Add(obj);
             obj.Code = obj.CreateName();
-            obj.WindowCode = WinID;
+            obj.WindowID = WinID;
             obj.EnityInitByCreate(left, top);
             return obj;
         }
@@ -228,16 +228,15 @@ namespace EvvoNor.Enity
             set
             {
                 _verifyPassActionList = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
         /// <summary>
-        /// Adds the base action set plus a "VerifyPass" entry; Add throws if the base already
-        /// contains that key, and the entry may be null.
+        /// Holds the single "VerifyPass" entry; the entry may be null.
         /// </summary>
         public Dictionary<string, ObservableCollection<EnityAction>> GetActions()
         {
-            var actionList=base.GetActions();
+            var actionList=new Dictionary<string, ObservableCollection<EnityAction>>();
             actionList.Add("VerifyPass", VerifyPassActionList);
             return actionList;
         }

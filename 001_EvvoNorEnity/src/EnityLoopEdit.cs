@@ -41,7 +41,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public static new void Init(ObservableCollection<EnityLoopEdit> list)
         {
-            note = EnitySetting.Forms["FrmMessageBox"];
+            var note = EnitySetting.Forms["FrmMessageBox"];
             All = list;
             if (All.Count > 0)
             {
@@ -55,15 +55,16 @@ namespace EvvoNor.Enity
         public override List<EnityControl> EnityAll() { return null; }
 
         /// <summary>
-        /// Unlike the other controls, it never calls EnityInitByCreate, so left and top go unused
-        /// and the node gets no initial placement.
+        /// Registers the new loop node before naming it, then binds it to its window and places it
+        /// at the given position.
         /// </summary>
         public static EnityLoopEdit CreateEnity(double left, double top, string WinID)
         {
             EnityLoopEdit obj = new EnityLoopEdit();
             All.Add(obj);
             obj.Code = obj.CreateName();
-            obj.WindowCode = WinID;
+            obj.WindowID = WinID;
+            obj.EnityInitByCreate(left, top);
             return obj;
         }
         /// <summary>

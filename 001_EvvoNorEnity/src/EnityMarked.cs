@@ -84,10 +84,33 @@ namespace EvvoNor.Enity
         }
 
         public string Name { get; set; }
+        /// <summary>
+        /// 简称；为空串时显示 Name
+        /// </summary>
+        public string ShortName { get; set; }
+        /// <summary>
+        /// 标注的界面类型
+        /// </summary>
+        public UIType MarkerType { get; set; }
+        /// <summary>
+        /// 标注的属性值（如所调用的应用）
+        /// </summary>
+        public object AttributeValue { get; set; }
+        /// <summary>
+        /// 标注关联的控件及其属性名
+        /// </summary>
+        [JsonIgnore]
+        public object Control { get; set; }
+        public string Property { get; set; }
+        /// <summary>
+        /// 执行业务动作的源类型与名称
+        /// </summary>
+        public static readonly ActionSourceType ActionProcess = ActionSourceType.Marked;
+        public static readonly string ActionProcessName = "执行业务";
         public ActionSourceType ActionType { get; } = ActionSourceType.Marked;
         /// <summary>
-        /// Offers no callable functions: this returns null, not an empty list.
+        /// Offers no callable functions: this returns a new empty list.
         /// </summary>
-        public List<EMFunctionInfo> GetFunctions() { return null; }
+        public List<EMFunctionInfo> GetFunctions() { return new List<EMFunctionInfo>(); }
     }
 }

@@ -202,6 +202,12 @@ namespace EvvoNor.Enity
             get{return _isQuery;}
             set{_isQuery=value;}
         }
+        /// <summary>
+        /// 正在接收的客户端（运行时），设置改动后清空
+        /// </summary>
+        [JsonIgnore]
+        public List<string> RecvClients { get; } = new List<string>();
+
         private bool _isServer;
         /// <summary>
         /// 是否服务方式

@@ -20,12 +20,12 @@ namespace EvvoNor.Enity
             get { return "PreplanList"; }
         }
         /// <summary>
-        /// The clone receives its state through InitializeAsClone from the base class.
+        /// The clone receives its state through CloneOwn from the base class.
         /// </summary>
         public override EnityControl Clone()
         {
             EnityPreplanList obj = new EnityPreplanList();
-            obj.InitializeAsClone(this);
+            obj.CloneOwn(this);
             return obj;
         }
 
@@ -57,15 +57,20 @@ namespace EvvoNor.Enity
 
                 EnityPreplanList p = new EnityPreplanList();
                 p.ID = ID;
-                p.Top = Top;
-                p.Left = Left;
-                p.Height = Height;
-                p.Width = Width;
+                p.Top = (int)Top;
+                p.Left = (int)Left;
+                p.Height = (int)Height;
+                p.Width = (int)Width;
                 p.BusinessType = BusinessType;         
 
                 list.Add(p);
             }
         }
+
+        /// <summary>
+        /// 业务类型
+        /// </summary>
+        public int BusinessType { get; set; }
 
         /// <summary>
         /// 所有预案列表数据

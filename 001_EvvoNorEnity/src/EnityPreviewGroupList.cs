@@ -24,7 +24,7 @@ namespace EvvoNor.Enity
         public override EnityControl Clone()
         {
             EnityPreviewGroupList obj = new EnityPreviewGroupList();
-            obj.InitializeAsClone(this);
+            obj.CloneOwn(this);
             return obj;
         }
 
@@ -96,6 +96,32 @@ namespace EvvoNor.Enity
             set { _itembackground = value; }
         }
 
+        /// <summary>
+        /// 鼠标指针
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public System.Windows.Input.Cursor Cursor { get; set; }
+
+        /// <summary>
+        /// 绑定状态
+        /// </summary>
+        public EntityBindState EntityBindState { get; set; }
+
+        /// <summary>
+        /// 边框宽度
+        /// </summary>
+        public int BoardWidth { get; set; }
+
+        /// <summary>
+        /// 边框圆角
+        /// </summary>
+        public int BoardRadius { get; set; }
+
+        /// <summary>
+        /// 动作列表
+        /// </summary>
+        public ObservableCollection<EnityAction> ActionList { get; set; }
+
         private string _itemslbackground;
         public string ItemSltBackground
         {
@@ -115,7 +141,7 @@ namespace EvvoNor.Enity
             EnityPreviewGroupList etytmp = EnityFactory.Create("PreviewGroupList") as EnityPreviewGroupList;
             etytmp.Cursor = System.Windows.Input.Cursors.Hand;
 
-            etytmp.WidthType = EWidthType.Custom;
+            etytmp.WidthType = EWidthType.HorizontalFixed;
             etytmp.Spacing = 10;
             etytmp.ItemSize = 150;
             etytmp.Banding = "影像分组名称";
@@ -123,17 +149,17 @@ namespace EvvoNor.Enity
             etytmp.Foreground = System.Windows.Media.Brushes.Black;
             // The brush's string form is converted to hex text, because the item backgrounds are
             // stored as strings while Foreground stays a Brush.
-            etytmp.ItemBackground = Common.Helper.HexColorHelper.RGBToHex(System.Windows.Media.Brushes.White.ToString()).ToString();
-            etytmp.ItemSltBackground = Common.Helper.HexColorHelper.RGBToHex(System.Windows.Media.Brushes.Red.ToString()).ToString();
+            etytmp.ItemBackground = global::Common.Helper.HexColorHelper.RGBToHex(System.Windows.Media.Brushes.White.ToString()).ToString();
+            etytmp.ItemSltBackground = global::Common.Helper.HexColorHelper.RGBToHex(System.Windows.Media.Brushes.Red.ToString()).ToString();
             etytmp.ActionList = new ObservableCollection<EnityAction>();
-            etytmp.Left = left;
-            etytmp.Top = top;
+            etytmp.Left = (int)left;
+            etytmp.Top = (int)top;
             etytmp.Width = 200;
             etytmp.Height = 50;
-            etytmp.Z = 1;
+            etytmp.ZIndex = 1;
             etytmp.ID = Guid.NewGuid().ToString();
             etytmp.EntityBindState = EntityBindState.ALL;
-            etytmp.AssociatedWindow = WinID;
+            etytmp.WindowID = WinID;
             return etytmp;
         }
 
@@ -187,11 +213,11 @@ namespace EvvoNor.Enity
                 string ItemSltBackground = node.Attributes.GetNamedItem("ItemSltBackground").Value;
                 EnityPreviewGroupList ep = new EnityPreviewGroupList();
                 ep.ID = ID;
-                ep.Top = Top;
-                ep.Left = Left;
-                ep.Height = Height;
-                ep.Width = Width;
-                ep.Z = Z;
+                ep.Top = (int)Top;
+                ep.Left = (int)Left;
+                ep.Height = (int)Height;
+                ep.Width = (int)Width;
+                ep.ZIndex = Z;
                 ep.WidthType = WidthType;
                 ep.Spacing = Spacing;
                 ep.ItemSize = ItemSize;
@@ -226,12 +252,12 @@ namespace EvvoNor.Enity
                     {
                         case "WindowList":
                             string winid = ename.Attributes.GetNamedItem("ID").Value;
-                            ti.AssociatedWindow = winid;
+                            ti.WindowID = winid;
                             break;
                         case "ControlList":
                             string controlid = ename.Attributes.GetNamedItem("ID").Value;
                             Enity.EnityControl control = EvvoNor.Clone.Util.GetSourceEnity(controlid, ename.Name);
-                            ti.AssociatedControl = control;
+                            ti.PanelID = control.ID;
                             break;
                     }
                     // Items go into the shared All on every call whatever list was passed, so
@@ -258,7 +284,7 @@ namespace EvvoNor.Enity
 
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.EnityShape; }
+            get { return ActionSourceType.SignalPreview; }
         }
     }
 

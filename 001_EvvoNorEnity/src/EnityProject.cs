@@ -80,6 +80,35 @@ namespace EvvoNor.Enity
             set { _version = value; }
         }
 
+        private string _canvasVerType;
+        /// <summary>
+        /// 画布方向：H 横屏，V 竖屏
+        /// </summary>
+        public string CanvasVerType
+        {
+            get { return _canvasVerType; }
+            set { _canvasVerType = value; }
+        }
+
+        private bool _isAutoSelectScreen;
+        /// <summary>
+        /// 按控件大小自动选分辨率
+        /// </summary>
+        public bool IsAutoSelectScreen
+        {
+            get { return _isAutoSelectScreen; }
+            set { _isAutoSelectScreen = value; }
+        }
+
+        /// <summary>
+        /// 工程画布数据（名称、画布大小、方向）
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public ZppData ZppData
+        {
+            get { return new ZppData(this); }
+        }
+
         #region INotifyPropertyChanged 成员
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>

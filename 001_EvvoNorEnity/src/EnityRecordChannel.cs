@@ -72,8 +72,8 @@ namespace EvvoNor.Enity
         /// <returns></returns>
         public static EnityRecordChannel CreateEnity(double left, double top, string WinID)
         {
-            // Always returns null, so a caller placing a new channel must handle a null result.
-            return null;
+            // A new channel is 320 by 180 at the drop point.
+            return new EnityRecordChannel { Left = (int)left, Top = (int)top, Width = 320, Height = 180, WindowID = WinID };
         }
 
 

@@ -70,9 +70,8 @@ namespace EvvoNor.Enity
         /// <returns></returns>
         public static EnityRecordVideo CreateEnity(double left, double top, string WinID)
         {
-            // Always null, so any drop or create handler must treat a null result as nothing
-            // created.
-            return null;
+            // A new recorder is 320 by 180 at the drop point.
+            return new EnityRecordVideo { Left = (int)left, Top = (int)top, Width = 320, Height = 180, WindowID = WinID };
         }
 
 

@@ -99,8 +99,8 @@ namespace EvvoNor.Enity
         /// <returns></returns>
         public static EnityScreenGroup CreateEnity(double left, double top, string WinID)
         {
-            // Always null; a caller creating a group at a position gets no entity back.
-            return null;
+            // A new group is 200 by 100 at the drop point.
+            return new EnityScreenGroup { Left = (int)left, Top = (int)top, Width = 200, Height = 100, WindowID = WinID };
         }
 
         /// <summary>

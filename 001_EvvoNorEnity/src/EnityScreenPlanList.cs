@@ -55,7 +55,7 @@ namespace EvvoNor.Enity
         /// <returns></returns>
         public static EnityScreenPlanList CreateEnity(double left, double top, string WinID)
         {
-            return null;
+            return new EnityScreenPlanList { Left = (int)left, Top = (int)top, Width = 150, Height = 500, WindowID = WinID };
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.ESCREEN; }
+            get { return ActionSourceType.ScreenPlan; }
         }
 
         /// <summary>
@@ -195,8 +195,7 @@ namespace EvvoNor.Enity
 
         public List<EMFunctionInfo> GetFunctions()
         {
-            // Returns null, so callers listing the available functions must check before use.
-            return null;
+            return new List<EMFunctionInfo>();
         }
     }
 }

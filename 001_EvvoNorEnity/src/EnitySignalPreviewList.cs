@@ -86,7 +86,7 @@ namespace EvvoNor.Enity
             get
             {
                 if (_ItemIconObj != null)
-                    return _ItemIconObj.FullPath + @"?" + _ItemIconObj.RefreshCount;
+                    return _ItemIconObj.Path + @"?" + _ItemIconObj.RefreshCount;
                 else
                     return "";
 
@@ -156,7 +156,7 @@ namespace EvvoNor.Enity
             {
                 // With no parent the name shows the fixed placeholder text "无" instead of a
                 // localized value.
-                string parentname = null == _parent ? "无" : _parent.EnityName;
+                string parentname = null == GetWin() ? "无" : GetWin().Name;
 
                 return LFLocalization.LanguageManager.GetLocalizationValue("Program", "EnitySignalPreviewList") + "【" + parentname + "】";
             }
@@ -190,14 +190,13 @@ namespace EvvoNor.Enity
             {
                 string json = JSONHelper.ToJSON(this);
                 EnitySignalPreviewList enity = JSONHelper.ToObject<EnitySignalPreviewList>(json);
-                enity.Init();
                 // A fresh ID keeps the copy from sharing Code with the source.
-                enity.OBJ_ID = Guid.NewGuid().ToString();
-                string WinID = this.WindowId;
+                enity.ID = Guid.NewGuid().ToString();
+                string WinID = this.WindowID;
                 // Falls back to the parent window's ID when this control has no window ID of its
                 // own.
-                WinID = string.IsNullOrEmpty(WinID) && this.ParentWindow != null ? ParentWindow.OBJ_ID : WinID;
-                enity.SetWinID(WinID);
+                WinID = string.IsNullOrEmpty(WinID) && this.GetWin() != null ? GetWin().ID : WinID;
+                enity.WindowID = WinID;
                 // The size limits are copied again explicitly after the round trip.
                 enity.MinWidth = this.MinWidth;
                 enity.MaxWidth = this.MaxWidth;
@@ -219,15 +218,15 @@ namespace EvvoNor.Enity
 
         public string Code
         {
-            // Combines the action type and the object ID, so it stays unique only while OBJ_ID is
+            // Combines the action type and the object ID, so it stays unique only while ID is
             // unique.
-            get { return this.ActionType + "_" + OBJ_ID; }
+            get { return this.ActionType + "_" + ID; }
         }
 
 
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.PreList; }
+            get { return ActionSourceType.SignalPreview; }
         }
 
         public override void EnityAdd(EnityControl enobj)
@@ -261,7 +260,7 @@ namespace EvvoNor.Enity
         public List<EMFunctionInfo> GetFunctions()
         {
             List<EMFunctionInfo> items = new List<EMFunctionInfo>();
-            items.Add(new EMFunctionInfo() { FuncName = LFLocalization.LanguageManager.GetLocalizationValue("Program", "EnityWindow_33"), FuncValue = "" });
+            items.Add(new EMFunctionInfo() { Description = LFLocalization.LanguageManager.GetLocalizationValue("Program", "EnityWindow_33"), Name = "" });
             return items;
         }
 
@@ -272,15 +271,15 @@ namespace EvvoNor.Enity
         public static EnitySignalPreviewList CreateEnity(double left, double top, string WinID)
         {
             EnitySignalPreviewList manual = new EnitySignalPreviewList();
-            manual.OBJ_ID = Guid.NewGuid().ToString();
-            manual.EnityName = LFLocalization.LanguageManager.GetLocalizationValue("Program", "EnitySignalPreviewList");
-            manual.SetWinID(WinID);
+            manual.ID = Guid.NewGuid().ToString();
+            manual.Name = LFLocalization.LanguageManager.GetLocalizationValue("Program", "EnitySignalPreviewList");
+            manual.WindowID = WinID;
             manual.MinWidth = 50;
             manual.Width = 150;
             manual.Height = 150;
             manual.MinHeight = 50;
-            manual.Left = left;
-            manual.Top = top;
+            manual.Left = (int)left;
+            manual.Top = (int)top;
             manual.FontFamily = "微软雅黑";
             return manual;
         }

@@ -128,6 +128,22 @@ namespace EvvoNor.Enity
 
         public string BindVar { get; set; }
 
+        private SliderBindDevice _sliderBindDevice;
+        /// <summary>
+        /// 绑定的设备与操作键
+        /// </summary>
+        public SliderBindDevice SliderBindDevice
+        {
+            get
+            {
+                if (_sliderBindDevice == null)
+                {
+                    _sliderBindDevice = new SliderBindDevice(this);
+                }
+                return _sliderBindDevice;
+            }
+        }
+
         /// <summary>
         /// Looks up the device whose ID equals DevCode each time it is read; null when nothing
         /// matches. Not serialized.
@@ -155,15 +171,15 @@ namespace EvvoNor.Enity
             if (_orientation == Orientation.Horizontal)
             {
                 action1.ActionKey = "Set SliderVol";
-                // The current SliderVol value is placed into the display name when the list is
+                // The current slider value (InitValue) is placed into the display name when the list is
                 // built, so the text does not follow later changes.
-                action1.ActionDisplayName = LanguageManager.GetLocalizationValue("Program", "NormalBindAction_1") + SliderVol + "?";
+                action1.ActionDisplayName = LanguageManager.GetLocalizationValue("Program", "NormalBindAction_1") + InitValue + "?";
                 action1.ActionText = LanguageManager.GetLocalizationValue("Program", "NormalBindAction_1");
             }
             else
             {
                 action1.ActionKey = "Set SliderVol";
-                action1.ActionDisplayName = LanguageManager.GetLocalizationValue("Program", "NormalBindAction_2") + SliderVol + "?";
+                action1.ActionDisplayName = LanguageManager.GetLocalizationValue("Program", "NormalBindAction_2") + InitValue + "?";
                 action1.ActionText = LanguageManager.GetLocalizationValue("Program", "NormalBindAction_2");
             }
             action1.ActionDisplayFormattedNotation = "";
@@ -189,7 +205,7 @@ namespace EvvoNor.Enity
         {
             get
             {
-                string parentname = null == _parent ? LanguageManager.GetLocalizationValue("Program", "NullName") : _parent.EnityName;
+                string parentname = null == GetWin() ? LanguageManager.GetLocalizationValue("Program", "NullName") : GetWin().Name;
 
                 return LanguageManager.GetLocalizationValue("Program", "EnitySlider") + "【" + parentname + "】";
             }
@@ -204,13 +220,12 @@ namespace EvvoNor.Enity
             {
                 string json = JSONHelper.ToJSON(this);
                 EnitySlider enity = JSONHelper.ToObject<EnitySlider>(json);
-                enity.Init();
-                enity.OBJ_ID = Guid.NewGuid().ToString();
-                string WinID = this.WindowId;
+                enity.ID = Guid.NewGuid().ToString();
+                string WinID = this.WindowID;
                 // Falls back to the parent window's ID when this control has no window ID of its
                 // own.
-                WinID = string.IsNullOrEmpty(WinID) && this.ParentWindow != null ? ParentWindow.OBJ_ID : WinID;
-                enity.SetWinID(WinID);
+                WinID = string.IsNullOrEmpty(WinID) && this.GetWin() != null ? GetWin().ID : WinID;
+                enity.WindowID = WinID;
                 enity.MinWidth = this.MinWidth;
                 enity.MaxWidth = this.MaxWidth;
                 enity.MinHeight = this.MinHeight;
@@ -232,15 +247,15 @@ namespace EvvoNor.Enity
         public static EnitySlider CreateEnity(double left, double top, string WinID)
         {
             EnitySlider manual = new EnitySlider();
-            manual.OBJ_ID = Guid.NewGuid().ToString();
-            manual.EnityName = LanguageManager.GetLocalizationValue("Program", "EnitySlider"); ;
-            manual.SetWinID(WinID);
+            manual.ID = Guid.NewGuid().ToString();
+            manual.Name = LanguageManager.GetLocalizationValue("Program", "EnitySlider"); ;
+            manual.WindowID = WinID;
             manual.MinWidth = 0;
             manual.Width = 200;
             manual.Height = 10;
             manual.MinHeight = 0;
-            manual.Left = left;
-            manual.Top = top;
+            manual.Left = (int)left;
+            manual.Top = (int)top;
             manual.FontFamily = "微软雅黑";
             return manual;
         }

@@ -72,7 +72,7 @@ namespace EvvoNor.Enity
         public List<EMFunctionInfo> GetFunctions()
         {
             List<EMFunctionInfo> items = new List<EMFunctionInfo>();
-            items.Add(new EMFunctionInfo() { FuncName = LanguageManager.GetLocalizationValue("Program", "EnityWindow_33"), FuncValue = "" });
+            items.Add(new EMFunctionInfo() { Description = LanguageManager.GetLocalizationValue("Program", "EnityWindow_33"), Name = "" });
             return items;
         }
     }

@@ -13,7 +13,7 @@ namespace EvvoNor.Enity
     /// A design screen. It is a panel that holds layout elements but never another screen. It
     /// collects the alignment and layout actions of its children into one set keyed by action name.
     /// </summary>
-    public class EnityView : EnityControl, IActionSource
+    public class EnityView : EnityControl, IActionSource, IEventTrigger
     {
         public static ObservableCollection<EnityView> All = new ObservableCollection<EnityView>();
         //字段
@@ -38,7 +38,7 @@ namespace EvvoNor.Enity
             {
                 return;
             }
-            base.EnityAdd(enobj);
+            this.LayoutElementObs.Add(enobj);
         }
 
         public override void EnityRemove(EnityControl enobj)
@@ -49,7 +49,7 @@ namespace EvvoNor.Enity
             {
                 return;
             }
-            base.EnityRemove(enobj);
+            this.LayoutElementObs.Remove(enobj);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace EvvoNor.Enity
 
         /// <summary>
         /// Builds 42 action lists, keyed Model_* and Align_*, by gathering the lists of every child
-        /// that is an IActionSource. Children that are not action sources add nothing. With no such
+        /// that is an IEventTrigger. Children that raise no events add nothing. With no such
         /// children, every key maps to an empty collection.
         /// </summary>
         public Dictionary<string, ObservableCollection<EnityAction>> GetActions()
@@ -132,15 +132,13 @@ namespace EvvoNor.Enity
 
             this.LayoutElementObs.ToList().ForEach(enbase =>
             {
-                // This test looks only at this screen's ID and never at the child. So when the
-                // screen is marked maximised, every child is skipped and all 42 lists come back
-                // empty.
+                // A child that is marked maximised is skipped, so its actions are not gathered.
                 bool isMax = false;
                 foreach (var item in dicWindowMax)
                 {
                     // bool.Parse throws FormatException when the stored value's text is not "True"
                     // or "False".
-                    if (item.Key.ID == this.ID && bool.Parse(item.Value.ToString()) == true)
+                    if (item.Key.ID == enbase.ID && bool.Parse(item.Value.ToString()) == true)
                     {
                         isMax = true;
                     }
@@ -149,24 +147,24 @@ namespace EvvoNor.Enity
                 {
                     return;
                 }
-                if (enbase is IActionSource)
+                if (enbase is IEventTrigger)
                 {
-                    (enbase as IActionSource).GetActions().ToList().ForEach(act =>
+                    (enbase as IEventTrigger).GetActions().ToList().ForEach(act =>
                     {
                         // A key that holds a CloseWindow action changes other sources. For each
                         // ChangeControl action under that key, the first Continue action is taken
                         // out of the target's list under the same key.
-                        if (act.Value.ToList().Where(item => item.Type == ActionType.CloseWindow).Count() > 0)
+                        if (act.Value.ToList().Where(item => item.Type == Enity.ActionType.CloseWindow).Count() > 0)
                         {
                             foreach (var it in act.Value)
                             {
-                                if (it.Type == ActionType.ChangeControl)
+                                if (it.Type == Enity.ActionType.ChangeControl)
                                 {
                                     //删除界面关闭这个事件。
                                     List<EnityAction> lstaction = it.ActionSourceObj.ActionDictionary[act.Key].ToList();
                                     foreach (var itthis in lstaction)
                                     {
-                                        if (itthis.Type == ActionType.Continue)
+                                        if (itthis.Type == Enity.ActionType.Continue)
                                         {
                                             lstaction.Remove(itthis);
                                             // Only the first matching Continue is removed. The
@@ -187,7 +185,7 @@ namespace EvvoNor.Enity
                         {
                             foreach (var it in act.Value)
                             {
-                                if (it.Type == ActionType.CloseWindow)
+                                if (it.Type == Enity.ActionType.CloseWindow)
                                 {
                                     //删除界面关闭这个事件。
 
@@ -203,8 +201,8 @@ namespace EvvoNor.Enity
 
                     // The actions are read again after the edits above, so the merged result
                     // reflects the removals just made.
-                    Dictionary<string, ObservableCollection<EnityAction>> dicAct = (enbase as IActionSource).GetActions();
-                    // Every IActionSource child must supply all 42 keys. A missing key throws
+                    Dictionary<string, ObservableCollection<EnityAction>> dicAct = (enbase as IEventTrigger).GetActions();
+                    // Every IEventTrigger child must supply all 42 keys. A missing key throws
                     // KeyNotFoundException and stops the whole merge.
                     Model_Left = dicAct["Model_Left"].Concat(Model_Left).ToList().ConvertToObservable();
                     Model_Left_middle = dicAct["Model_Left_middle"].Concat(Model_Left_middle).ToList().ConvertToObservable();
@@ -332,13 +330,13 @@ namespace EvvoNor.Enity
                     // A background icon saved with a pack resource URI is pointed at a file path
                     // under the current install folder. This lets the screen load on another
                     // machine.
-                    if (enview.BackIconObj.FileUrl.Contains(@"pack://application:"))
+                    if (enview.BackIconObj.Path.Contains(@"pack://application:"))
                     {
                         // Keeps the third ';'-separated part and appends it to CurrentPath. For
                         // example, "x;y;\img\a.png" becomes CurrentPath + "\img\a.png". A URI with
-                        // fewer than two ';' throws IndexOutOfRangeException, and a null FileUrl
+                        // fewer than two ';' throws IndexOutOfRangeException, and a null Path
                         // throws NullReferenceException.
-                        enview.BackIconObj.FileUrl = GlobalControl.CurrentPath + enview.BackIconObj.FileUrl.Split(';')[2];
+                        enview.BackIconObj.Path = GlobalControl.CurrentPath + enview.BackIconObj.Path.Split(';')[2];
                     }
                 }
                 // Every screen passed in is appended to the shared static list. Calling Init twice
@@ -366,23 +364,22 @@ namespace EvvoNor.Enity
         public EnityIcon BackIconObj
         {
             get { return _backIconObj; }
-            set { _backIconObj = value; }
+            set { _backIconObj = value; BackIconObjID = value == null ? null : value.ID; }
         }
 
        
         public string BackIconObjID { get; set; }
 
         /// <summary>
-        /// Both branches return the same path, so the result never depends on whether the file
-        /// exists.
+        /// The picked background icon's file; without one, the default flow icon.
         /// </summary>
         public string BackIcon
         {
             get
             {
-                if (System.IO.File.Exists(GlobalControl.CurrentPath + "\\img\\utopia\\flow.ico"))
+                if (BackIconObj != null)
                 {
-                    return GlobalControl.CurrentPath + "\\img\\utopia\\flow.ico";
+                    return BackIconObj.Path;
                 }
                 return GlobalControl.CurrentPath + "\\img\\utopia\\flow.ico";
             }
@@ -397,7 +394,7 @@ namespace EvvoNor.Enity
 
         /// <summary>
         /// The text form of the background brush, used for saving. A null brush reads back as an
-        /// empty string, and setting null leaves the current brush unchanged.
+        /// empty string, and setting null or an empty string leaves the current brush unchanged.
         /// </summary>
         public string BrackgroupStr
         {
@@ -413,7 +410,7 @@ namespace EvvoNor.Enity
             }
             set
             {
-                if (value == null)
+                if (string.IsNullOrEmpty(value))
                 {
                     return;
                 }
@@ -445,15 +442,15 @@ namespace EvvoNor.Enity
             enView.BrackgroupStr = "";
             // The size comes from the monitors at the moment the screen is created. It does not
             // follow later display changes.
-            enView.Width = System.Windows.SystemParameters.VirtualScreenWidth;
-            enView.Height = System.Windows.SystemParameters.VirtualScreenHeight;
-            enView.ControlName = "自定义画面";
-            enView.ControlLeft = 0;
-            enView.ControlTop = 0;
+            enView.Width = (int)System.Windows.SystemParameters.VirtualScreenWidth;
+            enView.Height = (int)System.Windows.SystemParameters.VirtualScreenHeight;
+            enView.Name = "自定义画面";
+            enView.Left = 0;
+            enView.Top = 0;
             enView.Grid_Row = 1;
             enView.Grid_Col = 1;
             // A zIndex of 999 puts new screens above elements that use smaller values.
-            enView.zIndex = 999;
+            enView.ZIndex = 999;
             return enView;
         }
 
@@ -475,12 +472,12 @@ namespace EvvoNor.Enity
             enView.BrackgroupStr = this.BrackgroupStr;
             enView.Width = this.Width;
             enView.Height = this.Height;
-            enView.ControlName = this.ControlName;
-            enView.ControlLeft = this.ControlLeft;
-            enView.ControlTop = this.ControlTop;
+            enView.Name = this.Name;
+            enView.Left = this.Left;
+            enView.Top = this.Top;
             enView.Grid_Row = this.Grid_Row;
             enView.Grid_Col = this.Grid_Col;
-            enView.zIndex = this.zIndex;
+            enView.ZIndex = this.ZIndex;
             enView.ActionDictionary = this.ActionDictionary.Clone();
             enView.LayoutElementObs = this.LayoutElementObs.Clone();
             return enView;
@@ -534,7 +531,7 @@ namespace EvvoNor.Enity
         {
             get
             {
-                return this.ControlName;
+                return this.Name;
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media;
 using EvvoNor.Contract;
+using Newtonsoft.Json;
 
 namespace EvvoNor.Enity
 {
@@ -12,7 +13,7 @@ namespace EvvoNor.Enity
     /// An embedded web page panel. It stores the address, the login details and the refresh
     /// setting. Like a screen, it gathers the alignment and layout actions of its children.
     /// </summary>
-    public class EnityWebBrowser : EnityControl, IActionSource
+    public class EnityWebBrowser : EnityControl, IActionSource, IEventTrigger
     {
         public static ObservableCollection<EnityWebBrowser> All = new ObservableCollection<EnityWebBrowser>();
         //字段
@@ -32,7 +33,7 @@ namespace EvvoNor.Enity
             {
                 return;
             }
-            base.EnityAdd(enobj);
+            this.LayoutElementObs.Add(enobj);
         }
 
         public override void EnityRemove(EnityControl enobj)
@@ -42,7 +43,7 @@ namespace EvvoNor.Enity
             {
                 return;
             }
-            base.EnityRemove(enobj);
+            this.LayoutElementObs.Remove(enobj);
         }
         /// <summary>
         /// 初始化
@@ -58,9 +59,9 @@ namespace EvvoNor.Enity
                     // Rewrites a pack resource URI to a path under the current install folder. For
                     // example, "x;y;\img\a.png" becomes CurrentPath + "\img\a.png". There must be
                     // at least two ';' in the URI, or indexing the split throws.
-                    if (enview.BackIconObj.FileUrl.Contains(@"pack://application:"))
+                    if (enview.BackIconObj.Path.Contains(@"pack://application:"))
                     {
-                        enview.BackIconObj.FileUrl = GlobalControl.CurrentPath + enview.BackIconObj.FileUrl.Split(';')[2];
+                        enview.BackIconObj.Path = GlobalControl.CurrentPath + enview.BackIconObj.Path.Split(';')[2];
                     }
                 }
                 // Appends to the shared static list, so running Init again on the same list
@@ -94,7 +95,7 @@ namespace EvvoNor.Enity
 
         /// <summary>
         /// Gathers the 42 Model_* and Align_* action lists from every child that is an
-        /// IActionSource, using the same rules as the screen. Each key is always present in the
+        /// IEventTrigger, using the same rules as the screen. Each key is always present in the
         /// result, even when its list is empty.
         /// </summary>
         public Dictionary<string, ObservableCollection<EnityAction>> GetActions()
@@ -155,13 +156,12 @@ namespace EvvoNor.Enity
             this.LayoutElementObs.ToList().ForEach(enbase =>
             {
                 bool isMax = false;
-                // The test uses this panel's ID, not the child's. Once the panel is marked
-                // maximised, every child is skipped and every list is empty.
+                // A child that is marked maximised is skipped, so its actions are not gathered.
                 foreach (var item in dicWindowMax)
                 {
                     // bool.Parse throws FormatException when the stored value is not the text of a
                     // boolean.
-                    if (item.Key.ID == this.ID && bool.Parse(item.Value.ToString()) == true)
+                    if (item.Key.ID == enbase.ID && bool.Parse(item.Value.ToString()) == true)
                     {
                         isMax = true;
                     }
@@ -170,24 +170,24 @@ namespace EvvoNor.Enity
                 {
                     return;
                 }
-                if (enbase is IActionSource)
+                if (enbase is IEventTrigger)
                 {
-                    (enbase as IActionSource).GetActions().ToList().ForEach(act =>
+                    (enbase as IEventTrigger).GetActions().ToList().ForEach(act =>
                     {
                         // When a key holds CloseWindow, each ChangeControl target loses its first
                         // Continue action under the same key. The target must have that key, or
                         // the indexer throws.
-                        if (act.Value.ToList().Where(item => item.Type == ActionType.CloseWindow).Count() > 0)
+                        if (act.Value.ToList().Where(item => item.Type == Enity.ActionType.CloseWindow).Count() > 0)
                         {
                             foreach (var it in act.Value)
                             {
-                                if (it.Type == ActionType.ChangeControl)
+                                if (it.Type == Enity.ActionType.ChangeControl)
                                 {
                                     //删除界面关闭这个事件。
                                     List<EnityAction> lstaction = it.ActionSourceObj.ActionDictionary[act.Key].ToList();
                                     foreach (var itthis in lstaction)
                                     {
-                                        if (itthis.Type == ActionType.Continue)
+                                        if (itthis.Type == Enity.ActionType.Continue)
                                         {
                                             lstaction.Remove(itthis);
                                             // Removes at most one Continue. The break also leaves
@@ -207,7 +207,7 @@ namespace EvvoNor.Enity
                         {
                             foreach (var it in act.Value)
                             {
-                                if (it.Type == ActionType.CloseWindow)
+                                if (it.Type == Enity.ActionType.CloseWindow)
                                 {
                                     //删除界面关闭这个事件。
 
@@ -222,7 +222,7 @@ namespace EvvoNor.Enity
 
                     // Read again after the edits, so the merge sees the lists with the removals
                     // already made.
-                    Dictionary<string, ObservableCollection<EnityAction>> dicAct = (enbase as IActionSource).GetActions();
+                    Dictionary<string, ObservableCollection<EnityAction>> dicAct = (enbase as IEventTrigger).GetActions();
                     // Each child's actions are placed before those already gathered. With children
                     // A then B, B's actions come first. A child without one of the 42 keys throws
                     // KeyNotFoundException.
@@ -338,6 +338,40 @@ namespace EvvoNor.Enity
         }
 
         //属性
+        /// <summary>
+        /// 背景图标，不保存；只保存BackIconObjID
+        /// </summary>
+        [JsonIgnore]
+        public EnityIcon BackIconObj
+        {
+            get { return _backIconObj; }
+            set { _backIconObj = value; BackIconObjID = value == null ? null : value.ID; }
+        }
+        private EnityIcon _backIconObj;
+        public string BackIconObjID { get; set; }
+
+        /// <summary>
+        /// 背景画刷，不保存；通过BrackgroupStr保存
+        /// </summary>
+        [JsonIgnore]
+        public Brush Brackgroup { get; set; }
+
+        /// <summary>
+        /// 背景画刷的文本形式；空画刷为空字符串，设置null或空字符串时保持原画刷
+        /// </summary>
+        public string BrackgroupStr
+        {
+            get { return Brackgroup == null ? "" : new BrushConverter().ConvertToString(Brackgroup); }
+            set
+            {
+                if (string.IsNullOrEmpty(value))
+                {
+                    return;
+                }
+                Brackgroup = (Brush)new BrushConverter().ConvertFromString(value);
+            }
+        }
+
         public string UserName
         {
             get { return _userName; }
@@ -395,12 +429,12 @@ namespace EvvoNor.Enity
             enView.BrackgroupStr = this.BrackgroupStr;
             enView.Width = this.Width;
             enView.Height = this.Height;
-            enView.ControlName = this.ControlName;
-            enView.ControlLeft = this.ControlLeft;
-            enView.ControlTop = this.ControlTop;
+            enView.Name = this.Name;
+            enView.Left = this.Left;
+            enView.Top = this.Top;
             enView.Grid_Row = this.Grid_Row;
             enView.Grid_Col = this.Grid_Col;
-            enView.zIndex = this.zIndex;
+            enView.ZIndex = this.ZIndex;
             // Actions and child elements are copied through their own Clone methods, not shared by
             // reference with the source panel.
             enView.ActionDictionary = this.ActionDictionary.Clone();
@@ -409,8 +443,7 @@ namespace EvvoNor.Enity
         }
 
         /// <summary>
-        /// Builds a new 100 by 30 transparent panel with a fresh GUID id. The WinID argument is not
-        /// used.
+        /// Builds a new 100 by 30 transparent panel with a fresh GUID id in window WinID.
         /// </summary>
         public static EnityWebBrowser CreateEnity(double left, double top, string WinID)
         {
@@ -418,17 +451,18 @@ namespace EvvoNor.Enity
             enityWebBrowser.ID = Guid.NewGuid().ToString();
             // Negative coordinates are clamped to the canvas edge. A left of -20 becomes 0, while
             // a left of 35 stays 35.
-            enityWebBrowser.ControlLeft = Math.Max(0, left);
-            enityWebBrowser.ControlTop = Math.Max(0, top);
+            enityWebBrowser.Left = (int)Math.Max(0, left);
+            enityWebBrowser.Top = (int)Math.Max(0, top);
+            enityWebBrowser.WindowID = WinID;
             // The brush is set directly, so BrackgroupStr will give the converter's text for
             // Transparent, not an empty string.
             enityWebBrowser.Brackgroup = System.Windows.Media.Brushes.Transparent;
-            enityWebBrowser.ControlName = "EnityWebBrowser";
+            enityWebBrowser.Name = "EnityWebBrowser";
             enityWebBrowser.Width = 100;
             enityWebBrowser.Height = 30;
             enityWebBrowser.Grid_Row = 1;
             enityWebBrowser.Grid_Col = 1;
-            enityWebBrowser.zIndex = 999;
+            enityWebBrowser.ZIndex = 999;
             return enityWebBrowser;
         }
         /// <summary>
@@ -439,7 +473,7 @@ namespace EvvoNor.Enity
         {
             get
             {
-                return this.ControlName ;
+                return this.Name ;
             }
         }
 

@@ -110,7 +110,13 @@ namespace EvvoNor.Enity
         /// 窗口背景
         /// </summary>
         [JsonIgnore]
-        public EnityIcon BackIconObj { get; set; }
+        public EnityIcon BackIconObj
+        {
+            get { return _backIconObj; }
+            // The saved BackIconObjID follows the icon the panel picks, so BackIcon resolves it.
+            set { _backIconObj = value; BackIconObjID = value == null ? null : value.ID; }
+        }
+        private EnityIcon _backIconObj;
         /// <summary>
         /// 窗口背景图片
         /// </summary>
@@ -226,6 +232,14 @@ namespace EvvoNor.Enity
             }
             get { return _isSelected; }
         }
+        /// <summary>
+        /// 窗口边框宽度
+        /// </summary>
+        public int BorderThickness { get; set; }
+        /// <summary>
+        /// 窗口边框颜色
+        /// </summary>
+        public string BorderColor { get; set; }
         private bool _isShow = true;
         /// <summary>
         /// 是否显示窗口
@@ -321,8 +335,8 @@ namespace EvvoNor.Enity
             item.Name = $"窗口{All.Count + 1}";
             // The ID equals the name, whereas clones get a GUID ID.
             item.ID = $"{item.Name}";
-            item.Top = position.Y;
-            item.Left = position.X;
+            item.Top = (int)position.Y;
+            item.Left = (int)position.X;
             item.BorderThickness = 1;
             item.BorderColor = "#42505f";
 
@@ -346,8 +360,8 @@ namespace EvvoNor.Enity
             var item = AppEntityBLL.Instance.ClassDeepCopy2(this);
             item.Name = this.Name + "1";
             item.ID = Guid.NewGuid().ToString("N");
-            // The copy starts detached from any parent.
-            item.ParentID = null;
+            // The copy starts detached from any parent panel.
+            item.PanelID = null;
             return item;
         }
         #region 公共方法
@@ -394,18 +408,15 @@ namespace EvvoNor.Enity
                         {
                             break;
                         }
-                        //该窗口指令是反向指令，导致窗口未显示时也被显示
-                        if (IsSelected)
-                            this.IsSelected = false;
-                        else
-                            this.IsSelected = true;
+                        // Show always selects the window, as hide always clears it.
+                        this.IsSelected = true;
                         break;
                     case "隐藏":
                         if (string.IsNullOrEmpty(arr[2]))
                         {
                             break;
                         }
-                        // Hide always clears the selection, while show toggles it.
+                        // Hide always clears the selection.
                         this.IsSelected = false;
                         break;
                 }
@@ -430,7 +441,7 @@ namespace EvvoNor.Enity
         /// <returns>key为类别，value为同类型方法集、对应动作编号、动作参数个数、动作参数类型</returns>
         public List<EMFunctionInfo> GetFunctions()
         {
-            return null;
+            return new List<EMFunctionInfo>();
         }
         #endregion
         #endregion

@@ -60,7 +60,8 @@ namespace EvvoNor.Enity
         public static EntityDateTime CreateEnity(double left, double top, string WinID)
         {
             var enity = new EntityDateTime();
-            // The left, top and WinID arguments are unused; the position is fixed at 600,150.
+            enity.WindowID = WinID;
+            // The left and top arguments are unused; the position is fixed at 600,150.
             enity.Left = 600;
             enity.Top = 150;
                 // Default size is 250 wide by 60 high.
@@ -75,9 +76,8 @@ namespace EvvoNor.Enity
             // Foreground is a separate string property here, set to the same colour as FontColor.
             enity.Foreground = "#AAAAAA";
             enity.FontBold = true;
-            // "hh" is the 12-hour clock and the pattern has no AM/PM marker, so 15:04:05 shows as
-            // 03:04:05. A date such as 2 March 2024 shows as 20240302.
-            enity.Format = "yyyyMMdd hh:mm:ss";
+            // 24-hour clock: 2 March 2024 15:04:05 shows as 20240302 15:04:05.
+            enity.Format = "yyyyMMdd HH:mm:ss";
             // Adds to All immediately, without the duplicate-ID check Init applies.
             All.Add(enity);
 
@@ -99,6 +99,18 @@ namespace EvvoNor.Enity
                 _format = value;
             }
         }
+        /// <summary>
+        /// 字体颜色
+        /// </summary>
+        public string FontColor { get; set; }
+        /// <summary>
+        /// 背景颜色
+        /// </summary>
+        public string Background { get; set; }
+        /// <summary>
+        /// 是否粗体
+        /// </summary>
+        public bool FontBold { get; set; }
         public string Foreground
         {
             get
@@ -214,8 +226,7 @@ namespace EvvoNor.Enity
         /// <returns>key为类别，value为同类型方法集、对应动作编号、动作参数个数、动作参数类型</returns>
         public List<EMFunctionInfo> GetFunctions()
         {
-            // Returns null; callers must handle that case.
-            return null;
+            return new List<EMFunctionInfo>();
         }
         #endregion
     }

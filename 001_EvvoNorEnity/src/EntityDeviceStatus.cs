@@ -64,7 +64,8 @@ namespace EvvoNor.Enity
         public static EntityDeviceStatus CreateEnity(double left, double top, string WinID)
         {
             var enity = new EntityDeviceStatus();
-            // The placement arguments are ignored; new indicators always start at 600,150.
+            enity.WindowID = WinID;
+            // The left and top arguments are ignored; new indicators always start at 600,150.
             enity.Left = 600;
             enity.Top = 150;
             // Default size is 100 wide by 30 high.
@@ -76,7 +77,6 @@ namespace EvvoNor.Enity
             enity.FontSize = 20;
             enity.FontColor = "#AAAAAA";
             enity.Background = "#2f343c";
-            // Foreground is not declared in this class.
             enity.Foreground = "#AAAAAA";
             enity.FontBold = true;
             // StateType.State is the default display type, and no device code or online/offline
@@ -89,6 +89,22 @@ namespace EvvoNor.Enity
             return enity;
         }
 
+        /// <summary>
+        /// 字体颜色
+        /// </summary>
+        public string FontColor { get; set; }
+        /// <summary>
+        /// 背景颜色
+        /// </summary>
+        public string Background { get; set; }
+        /// <summary>
+        /// 前景颜色
+        /// </summary>
+        public string Foreground { get; set; }
+        /// <summary>
+        /// 是否粗体
+        /// </summary>
+        public bool FontBold { get; set; }
         /// <summary>
         /// 设备编码
         /// </summary>
@@ -259,8 +275,7 @@ namespace EvvoNor.Enity
         /// <returns>key为类别，value为同类型方法集、对应动作编号、动作参数个数、动作参数类型</returns>
         public List<EMFunctionInfo> GetFunctions()
         {
-            // Returns null; callers must handle that case.
-            return null;
+            return new List<EMFunctionInfo>();
         }
         #endregion
     }

@@ -62,23 +62,23 @@ namespace EvvoNor.Enity
 		}
 
 		/// <summary>
-		/// Always reads true and ignores writes, so the backing _showName field has no effect here.
+		/// 是否显示视频名称，默认显示
 		/// </summary>
 		public bool ShowName
 		{
 			get
 			{
-				return true;
+				return _showName;
 			}
 			set
-			{ }
+			{ _showName = value; }
 		}
 
         public ActionSourceType ActionType
         {
             get
             {
-                return ActionSourceType.MEDIA;
+                return ActionSourceType.Previewer;
             }
         }
 
@@ -152,20 +152,19 @@ namespace EvvoNor.Enity
         {
 			EntityPreview clone = new EntityPreview();
 			clone.Name = Name;
-			clone.WinID = WinID;
+			clone.WindowID = WindowID;
 			clone.Left = Left;
 			clone.Top = Top;
 			clone.Width = Width;
 			clone.Height = Height;
 			clone.MainUrl = MainUrl;
 
-			// The clone shares the same Model instance as the source, so the new Id below is also
-			// seen by the original control.
+			// The clone keeps the source type (device or RTSP) of the original.
 			clone.Model = Model;
 
 			// Model模型里Id索引需要调整成和实例控件一样，
 			// 控件Clone()需要重算Id
-			clone.Model.MediaSource.Id = Guid.NewGuid().ToString();
+			clone.ID = Guid.NewGuid().ToString();
 			return clone;
         }
 
@@ -220,17 +219,17 @@ namespace EvvoNor.Enity
 		public static EntityPreview CreateEnity(double left, double top ,string WinID)
         {
 			EntityPreview en = new EntityPreview();
-			en.Left = left;
-			en.Top = top;
+			en.Left = (int)left;
+			en.Top = (int)top;
 			// New controls start as a 160 by 160 square at the drop position.
 			en.Width = 160;
 			en.Height= 160;
 			// The name is the fixed label plus a suffix from Util.GetName, and it also forms Code,
 			// so it has to stay distinct per control.
 			en.Name = "视频浏览" + Util.GetName("EntityPreview");
-			en.WinID = WinID;
+			en.WindowID = WinID;
 			en.Model = new PreviewModel();
-			en.Model.MediaSource.Id = Guid.NewGuid().ToString(); 
+			en.ID = Guid.NewGuid().ToString(); 
 			return en;
         }
 
@@ -238,11 +237,11 @@ namespace EvvoNor.Enity
 		{
 			List<EMFunctionInfo> Funcs = new List<EMFunctionInfo>();
 
-			// A throwaway PreviewModel is created only to read its code suffixes; for a control
+			// A throwaway media model is created only to read its code suffixes; for a control
 			// named "A" the open function code is "previews.A" followed by the Open suffix.
-			Funcs.Add(CreateFunc("打开预览视频", Code + new PreviewModel().Code.Open,
+			Funcs.Add(CreateFunc("打开预览视频", Code + new MedialistModel().Code.Open,
 				new[] { CreateFunparms("URL", "EvvoNor.Contract.DataType.PT") }));
-			Funcs.Add(CreateFunc("关闭预览视频", Code + new PreviewModel().Code.Close));
+			Funcs.Add(CreateFunc("关闭预览视频", Code + new MedialistModel().Code.Close));
 
 			return Funcs;
 		}

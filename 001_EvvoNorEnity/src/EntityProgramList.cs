@@ -77,7 +77,7 @@ namespace EvvoNor.Enity
 		{
 			get
 			{
-				return ActionSourceType.MEDIALIST;
+				return ActionSourceType.ProgramList;
 			}
 		}
 
@@ -86,7 +86,7 @@ namespace EvvoNor.Enity
         {
 			EntityProgramList clone = new EntityProgramList();
 			clone.Name = Name;
-			clone.WinID = WinID;
+			clone.WindowID = WindowID;
 			clone.Left = Left;
 			clone.Top = Top;
 			clone.Width = Width;
@@ -110,14 +110,14 @@ namespace EvvoNor.Enity
 		public static EntityProgramList CreateEnity(double left, double top, string WinID)
         {
 			EntityProgramList en = new EntityProgramList();
-			en.Left = left;
-			en.Top = top;
+			en.Left = (int)left;
+			en.Top = (int)top;
 			en.Width = 160;
 			en.Height= 160;
 			// The name joins the fixed label with a suffix from Util.GetName and feeds Code, so
 			// each list needs its own name.
 			en.Name = "媒体表" + Util.GetName("EntityProgramList");
-			en.WinID = WinID;
+			en.WindowID = WinID;
 			return en;
         }
 

@@ -41,7 +41,7 @@ namespace EvvoNor.Enity
         /// Code and ActionType have getters only, so they are read-only to callers.
         /// </summary>
         public string Code { get; }
-        public ActionSourceType ActionType { get; }
+        public ActionSourceType ActionType { get; } = ActionSourceType.TerminalList;
         public override EnityControl Clone()
         {
             return null;
@@ -69,7 +69,7 @@ namespace EvvoNor.Enity
         /// Holds the action list for the chosen event; it is null until it is assigned.
         /// </summary>
         public System.Collections.ObjectModel.ObservableCollection<EnityAction> SelectedEvent { get; set; }
-        static public EntityTerminalList CreateEnity(double left, double top, string WinID) { return null; }
+        static public EntityTerminalList CreateEnity(double left, double top, string WinID) { return new EntityTerminalList { Left = (int)left, Top = (int)top, Width = 200, Height = 300, WindowID = WinID }; }
         #endregion
 
         #region  终端触摸屏
@@ -79,11 +79,11 @@ namespace EvvoNor.Enity
         public string DevCode { get; set; }
         public string BindVar { get; set; }
         /// <summary>
-        /// Returns null, so callers must check it before they go through the list.
+        /// Returns a new empty list: the terminal list offers no functions.
         /// </summary>
         public List<EMFunctionInfo> GetFunctions()
         {
-            return null;
+            return new List<EMFunctionInfo>();
         }
         #endregion
     }

@@ -60,6 +60,7 @@ namespace EvvoNor.Enity
         public static EntityWelcome CreateEnity(double left, double top, string WinID)
         {
             var enity = new EntityWelcome();
+            enity.WindowID = WinID;
             // The left and top arguments are ignored; the panel is always placed at the origin.
             enity.Left = 0;
             enity.Top = 0;
@@ -80,6 +81,18 @@ namespace EvvoNor.Enity
             return enity;
         }
 
+        /// <summary>
+        /// 背景颜色
+        /// </summary>
+        public string Background { get; set; }
+        /// <summary>
+        /// 背景图片ID
+        /// </summary>
+        public string BackImageID { get; set; }
+        /// <summary>
+        /// 字体颜色
+        /// </summary>
+        public string FontColor { get; set; }
         /// <summary>
         /// 获取动作类型
         /// </summary>
@@ -183,7 +196,7 @@ namespace EvvoNor.Enity
         /// <returns>key为类别，value为同类型方法集、对应动作编号、动作参数个数、动作参数类型</returns>
         public List<EMFunctionInfo> GetFunctions()
         {
-            return null;
+            return new List<EMFunctionInfo>();
         }
         #endregion
 
@@ -195,9 +208,7 @@ namespace EvvoNor.Enity
         {
             get
             {
-                // Reads always come from GetDevCode, so a value assigned through the setter is
-                // stored but never returned.
-                return GetDevCode();
+                return _devCode;
             }
 
             set

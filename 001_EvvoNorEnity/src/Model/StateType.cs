@@ -13,6 +13,7 @@ namespace EvvoNor.Enity.Model
         Disk,
         Memory,
         Process,
-        Unknown
+        Unknown,
+        State,//设备在线状态
     }
 }
