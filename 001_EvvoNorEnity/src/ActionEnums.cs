@@ -96,6 +96,7 @@ namespace EvvoNor.Enity
         Dial,               //拨号盘
         Marked,             //全局节点
         Timer,              //定时器
+        RollingButton,      //调用按钮(按下/弹起)
     }
 
     public enum EShowType

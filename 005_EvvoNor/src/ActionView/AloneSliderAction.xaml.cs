@@ -12,7 +12,8 @@ namespace EvvoNor.ActionView
     /// <summary>
     /// AloneSliderAction.xaml 的交互逻辑
     /// </summary>
-    public partial class AloneSliderAction : Window
+    [Export(typeof(IAcitonView))]
+    public partial class AloneSliderAction : Window, IAcitonView
     {
         ObservableCollection<EnityAction> mouseActionList;
         EnityAloneSlider dragSlider;

@@ -26,7 +26,7 @@ namespace EvvoNor.ActionView
         ObservableCollection<EvvoNor.Enity.EnityAction> actionList;
         EvvoNor.Enity.EnityAction curAction;
         
-        public ActionSourceType ActionType { get { return ActionSourceType.control; } }
+        public ActionSourceType ActionType { get { return ActionSourceType.NormalAction; } }
 
         /// <summary>
         /// The exported instance serves only as a factory; each call builds a fresh window holding
@@ -59,8 +59,8 @@ namespace EvvoNor.ActionView
 
         private void SetSource(EvvoNor.Enity.IActionSource s)
         {
-            // Without an action there is nothing to bind, so the combo box stays empty.
-            if (curAction == null) { return; }
+            // Without an action or a source there is nothing to bind, so the combo box stays empty.
+            if (curAction == null || s == null) { return; }
             curAction.SourceObje = s;
             curAction.SourceID = s.Code;
 
@@ -112,7 +112,7 @@ namespace EvvoNor.ActionView
         }
         private void BtnCancel_Click(object sender, RoutedEventArgs e)
         {
-            
+            this.Close();
         }
     }
 }

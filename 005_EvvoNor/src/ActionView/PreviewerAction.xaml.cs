@@ -76,7 +76,7 @@ namespace EvvoNor.ActionView
         public ActionSourceType ActionType
         {
       
-            get { return ActionSourceType.PreviewActionType; }
+            get { return ActionSourceType.Previewer; }
         }
         public Window AcitionView(ObservableCollection<EnityAction> mouseActionList, object dragInfo, EnityAction action)
         {

@@ -97,7 +97,7 @@ namespace EvvoNor.ActionView
         {
             get
             {
-                return ActionSourceType.SetDevActionType;
+                return ActionSourceType.ProgramList;
             }
         }
 

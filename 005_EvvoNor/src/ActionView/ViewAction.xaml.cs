@@ -192,7 +192,7 @@ namespace EvvoNor.ActionView
 
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.ChangView; }
+            get { return ActionSourceType.View; }
         }
 
       

@@ -94,6 +94,12 @@ namespace EvvoNor.View
             // never changes it.
             cbbLayout.ItemsSource = CustomLayoutManager.Instance.LayoutList;
 
+            // 执行命令：多屏控件的预加载命令，Tag 为命令名，默认选第一项
+            cboxCommand.Items.Add(new ComboBoxItem { Content = "开始预加载", Tag = EnityBigScreen.StartPrevLoad });
+            cboxCommand.Items.Add(new ComboBoxItem { Content = "应用预加载", Tag = EnityBigScreen.ApplyPrevLoad });
+            cboxCommand.Items.Add(new ComboBoxItem { Content = "取消预加载", Tag = EnityBigScreen.CancelPrevLoad });
+            cboxCommand.SelectedIndex = 0;
+
             SetRadioButtonState(this.desingerAction.Condition);
 
             switch (this.desingerAction.Condition)
@@ -426,11 +432,11 @@ namespace EvvoNor.View
         }
 
         /// <summary>
-        /// This value ties the exported view to actions whose source type is CutScreen.
+        /// This value ties the exported view to actions whose source type is BigScreen.
         /// </summary>
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.CutScreen; }
+            get { return ActionSourceType.BigScreen; }
         }
     }
 }

@@ -128,6 +128,11 @@ namespace EvvoNor.View
             // Action is taken from cboxState for every kind. Hide and Show overwrite it below with
             // fixed text.
             desingerAction.Action = cboxState.Text;
+            // 只有调用动作带 RollingButton 标记，改成其他动作时恢复为本对话框的类型
+            if (desingerAction.ActionType == ActionSourceType.RollingButton)
+            {
+                desingerAction.ActionType = ActionType;
+            }
             if (radioTest.IsChecked == true)
             {
                 desingerAction.IsCondition = true;

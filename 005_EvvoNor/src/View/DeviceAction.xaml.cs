@@ -261,7 +261,7 @@ namespace EvvoNor.View
         {
             get
             {
-                return ActionSourceType.DeviceOperator;
+                return ActionSourceType.Device;
             }
         }
     }

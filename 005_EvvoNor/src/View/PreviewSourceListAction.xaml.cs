@@ -59,6 +59,7 @@ namespace EvvoNor.View
             InitializeComponent();
             this.WinTitle.MouseDown += WinTitle_MouseDown;
             desingerAction = action;           
+            dragSource = action.SourceObje as EnitySignalPreviewList;
             this.Loaded += PreviewSourceListAction_Loaded;
         }
 
@@ -237,7 +238,7 @@ namespace EvvoNor.View
         }
 
         /// <summary>
-        /// This is the edit entry point: there is no list and no drag source.
+        /// This is the edit entry point: there is no list, and the source comes from the action.
         /// </summary>
         public System.Windows.Window AcitionView(EnityAction action)
         {
@@ -248,7 +249,7 @@ namespace EvvoNor.View
         {
             get
             {
-                return ActionSourceType.页面;
+                return ActionSourceType.SignalPreview;
             }
         }
 
