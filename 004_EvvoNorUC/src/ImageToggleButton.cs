@@ -29,14 +29,14 @@ namespace EvvoNor.UC
             this.Loaded += ImageToggleButton_Loaded;
         }
         /// <summary>
-        /// Only applies when WidthType is Text; a missing template or "txt" part leaves the width
+        /// Only applies when WidthType is HorizontalAuto; a missing template or "txt" part leaves the width
         /// unchanged, and any failure is swallowed so loading goes on.
         /// </summary>
         private void ImageToggleButton_Loaded(object sender, RoutedEventArgs e)
         {
             try
             {
-                if (this.WidthType != EWidthType.Text) { return; }
+                if (this.WidthType != EWidthType.HorizontalAuto) { return; }
                 if (Template == null) { return; }
                 // A direct cast, so a "txt" part that is not a Label throws and is caught below.
                 Label tb = (Label)this.Template.FindName("txt", this);

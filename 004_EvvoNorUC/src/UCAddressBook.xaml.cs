@@ -15,14 +15,15 @@ namespace EvvoNor.UC
         private EnityAddressBook mEnity;
 
         /// <summary>
-        /// Background must hold a colour string ColorConverter can read; an empty or unknown value
-        /// throws here, unlike the property page, which checks for empty.
+        /// An empty Background keeps the default look, as the property page does; any other value
+        /// must be a colour string ColorConverter can read.
         /// </summary>
         public UCAddressBook(EnityAddressBook enity)
         {
             InitializeComponent();
             this.mEnity = enity;
-            this.grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
+            if (!string.IsNullOrEmpty(mEnity.Background))
+                this.grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
         }
 
         public double GetHeight()

@@ -180,12 +180,12 @@ namespace EvvoNor.UC
                 slider.Orientation = EvvoNor.Enity.Orientation.Vertical;
             }
 
-            // Adds the slider to the global list only once, matched by ID, so editing an existing
-            // slider does not duplicate it.
+            // Adds the slider to the global list only once, matched by reference, so editing an
+            // existing slider does not duplicate it and a new slider (no ID yet) is still added.
             bool isAdd = false;
             foreach (var temp in EnityAloneSlider.All)
             {
-                if (temp.ID == slider.ID)
+                if (temp == slider)
                 {
                     isAdd = true;
                     break;

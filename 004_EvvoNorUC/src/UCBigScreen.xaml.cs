@@ -38,8 +38,10 @@ namespace EvvoNor.UC
                 grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            // Throws if Background is not a valid colour string.
-            grid.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(info.Background));
+            // An empty Background (a new screen) keeps the default; otherwise it must be a valid
+            // colour string.
+            if (!string.IsNullOrEmpty(info.Background))
+                grid.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(info.Background));
             // Outer frame spans the whole grid; with zero columns or rows the span of 0 is
             // rejected.
             var bd = new Border();

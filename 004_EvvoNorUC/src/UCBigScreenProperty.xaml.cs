@@ -111,6 +111,7 @@ namespace EvvoNor.UC
             txtRow.Value = enBigScreen.RowNumber;
             txtCol.Value = enBigScreen.ColNumber;
             check_Zoom.IsChecked = enBigScreen.EnableZoom;
+            check_IsEqual.IsChecked = enBigScreen.useEqualLayout;
 
             textIp.Text = enBigScreen.IP == null ? "" : enBigScreen.IP;
             textCode.Text = enBigScreen.Code == null ? "" : enBigScreen.Code;
@@ -180,8 +181,9 @@ namespace EvvoNor.UC
         {
             // Drawing waits for Loaded so that gridSreen has an ActualWidth and ActualHeight to
             // divide among the cells. Before layout these are zero and every cell would be
-            // zero-sized.
-            DrawSreen(bigScreen.ColNumber, bigScreen.RowNumber);
+            // zero-sized. The row and column boxes hold the entity's counts, raised to their
+            // minimum of 1 for a new screen, whose counts are still 0.
+            DrawSreen((int)txtCol.Value, (int)txtRow.Value);
         }
 
         /// <summary>
@@ -257,9 +259,9 @@ namespace EvvoNor.UC
         {
             //音频模式
             bigScreen.AudioOutMode = (AudioMode)cob_AudioMode.SelectedIndex;
-            // Open-window audio is derived from the audio mode, so the checkbox state is not saved
-            // directly.
-            bigScreen.EnableAudio = bigScreen.AudioOutMode == AudioMode.开窗模式;
+            // Open-window audio follows the checkbox, which the audio mode locks to off (mix) or on
+            // (open window) and leaves to the user in fixed-window mode.
+            bigScreen.EnableAudio = cbBox_EnableOpenWinAudio.IsChecked == true;
             bigScreen.FixAudioEncoder = txt_OutNodeIP.Text.Trim();
 
 
@@ -279,6 +281,8 @@ namespace EvvoNor.UC
             bigScreen.ViewTop = (int)txtViewTop.Value.Value;
             bigScreen.ViewLeft = (int)txtViewLeft.Value.Value;
             bigScreen.DecMaxWinCount = (int)txtDecMaxCount.Value.Value;
+            bigScreen.EnableZoom = check_Zoom.IsChecked == true;
+            bigScreen.useEqualLayout = check_IsEqual.IsChecked == true;
             if (bgColor.SelectedColor.HasValue)
             {
                 bigScreen.Background = (new System.Windows.Media.SolidColorBrush(bgColor.SelectedColor.Value)).ToString();
@@ -476,7 +480,7 @@ namespace EvvoNor.UC
             EnityDevice device = e.Data.GetData(typeof(EnityDevice)) as EnityDevice;
             // Only devices classified as decoders can be dropped. A drop onto an occupied cell
             // replaces its binding, and the replaced decoder's Idle flag is left unchanged.
-            if (device != null && device.Classify == DeviceClassify.解码器)
+            if (device != null && device.Classify == DeviceClassify.Decoder)
             {
                 int iCol = Grid.GetColumn(grid);
                 int iRow = Grid.GetRow(grid);
@@ -559,20 +563,20 @@ namespace EvvoNor.UC
             AudioMode audioMode = (AudioMode)cob_AudioMode.SelectedIndex;
             switch (audioMode)
             {
-                case AudioMode.混音输出:
+                case AudioMode.noAudio:
                     {
                         // In mix output the checkbox is unchecked and locked. In open-window mode
                         // it is checked and locked. In fixed-window mode the user may toggle it.
                         cbBox_EnableOpenWinAudio.IsChecked = cbBox_EnableOpenWinAudio.IsEnabled = false;
                         break;
                     }
-                case AudioMode.开窗模式:
+                case AudioMode.withVideo:
                     {
                         cbBox_EnableOpenWinAudio.IsChecked = true;
                         cbBox_EnableOpenWinAudio.IsEnabled = false;
                         break;
                     }
-                case AudioMode.固定窗口输出:
+                case AudioMode.fixDevice:
                     {
                         cbBox_EnableOpenWinAudio.IsEnabled = true;
                         break;

@@ -52,11 +52,16 @@ namespace EvvoNor.UC
         }
 
         /// <summary>
-        /// Entity fields are assigned before the format check, so an empty format returns with
-        /// position, size and font already changed on the entity.
+        /// The format check runs before any field is assigned, so an empty format leaves the
+        /// entity unchanged.
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (string.IsNullOrEmpty(textFormat.Text))
+            {
+                MessageBox.Show("时间格式不能为空");
+                return;
+            }
             entityTime.Name = textName.Text;
             entityTime.Left = (int)textLeft.Value.Value + win.Left;
             entityTime.Height = (int)textHeight.Value.Value;
@@ -64,11 +69,6 @@ namespace EvvoNor.UC
             entityTime.Top = (int)textTop.Value.Value + win.Top;
             entityTime.Format = textFormat.Text;
             entityTime.FontSize = (int)textFontSize.Value.Value;
-            if (string.IsNullOrEmpty(textFormat.Text))
-            {
-                MessageBox.Show("时间格式不能为空");
-                return;
-            }
             // Colour is stored as the brush's string form so the constructor can read it back
             // through ColorConverter.
             if(this.bgColor.SelectedColor != null)

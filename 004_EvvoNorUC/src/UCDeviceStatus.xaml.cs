@@ -44,10 +44,10 @@ namespace EvvoNor.UC
             image_Online.Source = AIO.Common.ResourceHelper.GetImage(info.OnlineImage);
             image_Offline.Source = AIO.Common.ResourceHelper.GetImage(info.OfflineImage);
             this.Animation();
-            // The describe overlay shows only for non-Invalid types, and the images only for
-            // Invalid.
-            proccess.Visibility = info.Type == StateType.Invalid ? Visibility.Collapsed : Visibility.Visible;
-            image_Online.Visibility = image_Offline.Visibility = info.Type == StateType.Invalid ? Visibility.Visible : Visibility.Collapsed;
+            // The describe overlay shows only for types other than State (online status), and the
+            // images only for State.
+            proccess.Visibility = info.Type == StateType.State ? Visibility.Collapsed : Visibility.Visible;
+            image_Online.Visibility = image_Offline.Visibility = info.Type == StateType.State ? Visibility.Visible : Visibility.Collapsed;
             text_Describe.Text = info.Type.ToString();
         }
 

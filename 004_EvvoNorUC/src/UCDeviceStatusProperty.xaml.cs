@@ -54,9 +54,15 @@ namespace EvvoNor.UC
                 imgActivated.Source = ResourceHelper.GetImage(info.OnlineImage);
                 gridDelActivated.Visibility = System.Windows.Visibility.Visible;
             }
-            // Combo index is taken straight from the enum value, so item order must match
-            // StateType.
-            combox_Type.SelectedIndex = (int)info.Type;
+            // Combo items carry StateType names; the item naming the stored type is selected, as
+            // OK parses the selected item's text back.
+            foreach (ComboBoxItem item in combox_Type.Items)
+            {
+                if (item.Content.ToString() == info.Type.ToString())
+                {
+                    combox_Type.SelectedItem = item;
+                }
+            }
         }
 
 
@@ -108,11 +114,16 @@ namespace EvvoNor.UC
         }
 
         /// <summary>
-        /// Entity fields, including Type, are assigned before the device code check, so an empty
-        /// code returns with them already changed.
+        /// The device code check runs before any field is assigned, so an empty code leaves the
+        /// entity unchanged.
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (string.IsNullOrEmpty(this.text_DevCode.Text))
+            {
+                MessageBox.Show("设备号不能为空");
+                return;
+            }
             entityStatus.Name = textName.Text;
             entityStatus.Left = (int)textLeft.Value.Value + win.Left;
             entityStatus.Height = (int)textHeight.Value.Value;
@@ -121,11 +132,6 @@ namespace EvvoNor.UC
             // Type is parsed from the selected item's text, which must match a StateType name
             // exactly.
             entityStatus.Type = (StateType)Enum.Parse(typeof(StateType), (combox_Type.SelectedItem as ComboBoxItem).Content.ToString());
-            if (string.IsNullOrEmpty(this.text_DevCode.Text))
-            {
-                MessageBox.Show("设备号不能为空");
-                return;
-            }
             entityStatus.DeviceCode = this.text_DevCode.Text;
             // Adds the entity to All only if that same instance is not already present.
             bool isUp = false;

@@ -21,14 +21,15 @@ namespace EvvoNor.UC
         }
 
         /// <summary>
-        /// Background must be a string ColorConverter can parse; null or an invalid value throws
-        /// here.
+        /// Background is a "#AARRGGBB" colour string once set in the property panel; the entity's
+        /// default is an image path, not a colour, and keeps the default look.
         /// </summary>
         public UCDial(EnityDial info)
         {
             InitializeComponent();
             mEnity = info;
-            grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
+            if (mEnity.Background != null && mEnity.Background.StartsWith("#"))
+                grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
         }
 
         public double GetHeight()

@@ -44,9 +44,9 @@ namespace EvvoNor.UC
         }
         void UCDialProperty_Loaded(object sender, RoutedEventArgs e)
         {
-            // Background is stored as a colour string. When it is empty, the picker keeps its own
-            // default.
-            if (!string.IsNullOrEmpty(mEnity.Background))
+            // Background is stored as a colour string. When it is empty or still the entity's
+            // default image path, the picker keeps its own default.
+            if (!string.IsNullOrEmpty(mEnity.Background) && mEnity.Background.StartsWith("#"))
             {
                 bgColor.SelectedColor = (Color)ColorConverter.ConvertFromString(mEnity.Background);
             }

@@ -44,20 +44,20 @@ namespace EvvoNor.UC
                 btn.WidthType = mInfo.WidthType;
                 switch (mInfo.WidthType)
                 {
-                    case EWidthType.Auto:
+                    case EWidthType.HorizontalAuto:
                         // Half the spacing goes on each side, so neighbours end up Spacing apart:
                         // 10 gives 5 + 5. Integer division drops the odd unit, so 11 gives 5 + 5.
                         btn.Margin = new Thickness(mInfo.Spacing / 2, 0, mInfo.Spacing / 2, 0);
                         break;
-                    case EWidthType.FixWidth:
+                    case EWidthType.HorizontalFixed:
                         btn.Width = mInfo.ItemSize;
                         btn.Margin = new Thickness(mInfo.Spacing / 2, 0, mInfo.Spacing / 2, 0);
                         break;
-                    case EWidthType.FixHeight:
+                    case EWidthType.VerticalFixed:
                         btn.Height = mInfo.ItemSize;
                         // With a fixed height the items stack vertically, so the spacing moves to
                         // the top and bottom.
-                        this.panel.Orientation = Orientation.Vertical;
+                        this.panel.Orientation = System.Windows.Controls.Orientation.Vertical;
                         btn.Margin = new Thickness(0, mInfo.Spacing / 2, 0, mInfo.Spacing / 2);
                         break;
                 }

@@ -13,7 +13,7 @@ namespace EvvoNor.UC
     public partial class UCDisplayItem : UserControl
     {
         /// <summary>
-        /// 按钮显示样式（黑白 OR 彩色）
+        /// 所在列表的排列方式（竖向、横向或自动换行）
         /// </summary>
         public EShowType ShowType { get; set; }
 
@@ -42,9 +42,9 @@ namespace EvvoNor.UC
 
         private void ReSetHeight()
         {
-            // In colour or bold mode, width drives height at 9/16: a width of 320 gives 180, and
-            // 40 is added for the name row and margin.
-            if (this.ShowType == EShowType.Color || this.ShowType == EShowType.Bold)
+            // In a vertical stack or a wrap panel, width drives height at 9/16: a width of 320 gives
+            // 180, and 40 is added for the name row and margin.
+            if (this.ShowType == EShowType.Vertical || this.ShowType == EShowType.AutoWrap)
             {
                 border_Content.Height = border_Content.ActualWidth * 0.5625;
 

@@ -28,20 +28,20 @@ namespace EvvoNor.UC
             {
                 // Only Wrap hides the StackPanel; the other two cases just set its orientation, so
                 // the XAML default decides visibility there.
-                case EShowType.WrapPanel:
+                case EShowType.AutoWrap:
                     {
                         this.WrapPanel_Content.Visibility = Visibility.Visible;
                         this.StackPanel_Content.Visibility = Visibility.Collapsed;
                         break;
                     }
-                case EShowType.HorizontalStack:
+                case EShowType.Horizontal:
                     {
-                        StackPanel_Content.Orientation = Orientation.Horizontal;
+                        StackPanel_Content.Orientation = System.Windows.Controls.Orientation.Horizontal;
                         break;
                     }
-                case EShowType.VerticalStack:
+                case EShowType.Vertical:
                     {
-                        StackPanel_Content.Orientation = Orientation.Vertical;
+                        StackPanel_Content.Orientation = System.Windows.Controls.Orientation.Vertical;
                         break;
                     }
             }
@@ -59,22 +59,22 @@ namespace EvvoNor.UC
                 tempItem.ShowType = this.mInfo.ShowType;
                 switch(mInfo.ShowType)
                 {
-                    case EShowType.WrapPanel:
+                    case EShowType.AutoWrap:
                         tempItem.Width =mInfo.ItemWidth;
                         // Left and top are fixed at 10, so the far margins are Spacing minus 10 to
                         // make the gap between neighbours equal Spacing: Spacing 30 gives 10 plus
                         // 20. Spacing below 10 yields a negative margin and items overlap.
                         tempItem.Margin = new Thickness(10,10,mInfo.Spacing-10,mInfo.Spacing-10);
                         break;
-                    case EShowType.HorizontalStack:
+                    case EShowType.Horizontal:
                          tempItem.Margin = new Thickness(10,10,mInfo.Spacing-10,10);
                         break;
-                    case EShowType.VerticalStack:
+                    case EShowType.Vertical:
                         tempItem.Margin = new Thickness(10, 10,10, mInfo.Spacing -10);
                         break;
                 }
                 // Items go to whichever panel was made visible above.
-                if (mInfo.ShowType == EShowType.WrapPanel)
+                if (mInfo.ShowType == EShowType.AutoWrap)
                 {
                     this.WrapPanel_Content.Children.Add(tempItem);
                 }

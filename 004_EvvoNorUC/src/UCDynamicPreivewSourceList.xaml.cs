@@ -47,9 +47,9 @@ namespace EvvoNor.UC
             //上下滚动条
             myScrollbar.Maximum = (this.mEnity.Inputs.Count - this.mEnity.Rtsps.Count);
             myScrollbar.SmallChange= this.mEnity.Rtsps.Count;
-            // Only VerticalStack gets the vertical style; any other value, Wrap included, uses the
+            // Only Vertical gets the vertical style; any other value, AutoWrap included, uses the
             // horizontal one.
-            if (this.mEnity.Orientation == EShowType.VerticalStack)
+            if (this.mEnity.Orientation == EShowType.Vertical)
             {
                 // FindResource throws if the style key is not reachable from this control's
                 // resources.

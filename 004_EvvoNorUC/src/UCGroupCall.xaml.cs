@@ -20,8 +20,9 @@ namespace EvvoNor.UC
         {
             InitializeComponent();
             this.mEnity = enity;
-            // Background must be a string ColorConverter can parse, such as "#FFFF0000".
-            grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.mEnity.Background));
+            // Background must be empty or a string ColorConverter can parse, such as "#FFFF0000".
+            if (!string.IsNullOrEmpty(this.mEnity.Background))
+                grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.mEnity.Background));
         }
 
         /// <summary>

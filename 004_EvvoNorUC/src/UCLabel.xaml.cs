@@ -44,7 +44,8 @@ namespace EvvoNor.UC
                  default:
                      break;
              }
-             this.lab.FontFamily = new System.Windows.Media.FontFamily(this.info.Font);
+             if (!string.IsNullOrEmpty(this.info.Font))
+                 this.lab.FontFamily = new System.Windows.Media.FontFamily(this.info.Font);
         }
 
         public double GetHeight()

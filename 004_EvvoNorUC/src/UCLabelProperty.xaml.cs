@@ -42,8 +42,9 @@ namespace EvvoNor.UC
         {
             win = EvvoNor.Enity.EnityWindow.GetWindowByID(this.label.WindowID);
             // Foreground must be a SolidColorBrush here. The explicit cast throws for any other
-            // brush type.
-            fgColor.SelectedColor = ((SolidColorBrush)this.label.Foreground).Color;
+            // brush type; a new label with no foreground leaves the picker unset.
+            if (this.label.Foreground != null)
+                fgColor.SelectedColor = ((SolidColorBrush)this.label.Foreground).Color;
             this.textName.Text = this.label.Name;
             // The panel shows position relative to the window. For example, Top 240 in a window at
             // Top 200 shows 40.

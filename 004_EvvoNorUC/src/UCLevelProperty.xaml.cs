@@ -65,7 +65,7 @@ namespace EvvoNor.UC
             txtMinValue.Value = mEnity.MinValue;
             txtVar.Text = mEnity.Variable;
             cbIsSyn.IsChecked = mEnity.isSyn;
-            if (mEnity.Orientation == Orientation.H)
+            if (mEnity.Orientation == Orientation.Horizontal)
             {
                 cbOri.SelectedIndex = 0;
             }
@@ -164,11 +164,11 @@ namespace EvvoNor.UC
             mEnity.isSyn = (bool)cbIsSyn.IsChecked;
             if (cbOri.SelectedIndex == 0)
             {
-                mEnity.Orientation = Orientation.H;
+                mEnity.Orientation = Orientation.Horizontal;
             }
             else
             {
-                mEnity.Orientation = Orientation.V;
+                mEnity.Orientation = Orientation.Vertical;
             }
 
             // Entities are matched by ID, so an edited slider already in the list is not added
@@ -250,7 +250,7 @@ namespace EvvoNor.UC
             else
             {
                 var ent= EnityLevel.CreateEnity(ucInfo.Left, ucInfo.Top, ucInfo.WinID);
-                ent.Orientation = Orientation.H;
+                ent.Orientation = Orientation.Horizontal;
                 return new UCLevelProperty(ent, ucInfo.Notify);
             }
         }

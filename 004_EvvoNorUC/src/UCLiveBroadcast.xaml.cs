@@ -23,14 +23,16 @@ namespace EvvoNor.UC
             this.Loaded += UCLiveBroadcast_Loaded;
         }
         /// <summary>
-        /// The background string must be parseable by ColorConverter; the parse runs on every Load.
+        /// The background string must be empty or parseable by ColorConverter; the parse runs on
+        /// every Load.
         /// </summary>
         void UCLiveBroadcast_Loaded(object sender, RoutedEventArgs e)
         {
             txtName.Text = mEnity.Name;
-            this.Background =
-                new SolidColorBrush((Color)
-                    ColorConverter.ConvertFromString(mEnity.Background));
+            if (!String.IsNullOrEmpty(mEnity.Background))
+                this.Background =
+                    new SolidColorBrush((Color)
+                        ColorConverter.ConvertFromString(mEnity.Background));
         }
 
         #region IDesignerUC 成员

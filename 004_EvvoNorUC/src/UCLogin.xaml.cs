@@ -54,6 +54,7 @@ namespace EvvoNor.UC
                     this.recBorder.Visibility = Visibility.Hidden;
                 }
                 var icoPath = info.BackIcon;
+                this.btnOKimg.Source = ResourceHelper.GetImage(icoPath);
                 this.btnOK_Bg.Fill = info.Background;
                 this.btnOK_Text.Foreground = info.BTNForeground;
                 // Input boxes are twice the font size high so the text fits.
@@ -62,7 +63,7 @@ namespace EvvoNor.UC
                 this.txtUser.FontSize = info.FontSize;
                 this.txtPassword.FontSize= info.FontSize;
                 // Password-only login hides the user-name row by giving it zero height.
-                if (info.UserType == UserType.PASSWORD)
+                if (info.UserType == UserType.NoUser)
                 {
                     this.gdInput.RowDefinitions[0].Height = new GridLength(0);
                 }

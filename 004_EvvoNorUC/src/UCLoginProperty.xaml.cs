@@ -33,7 +33,7 @@ namespace EvvoNor.UC
             this.InitializeComponent();
             if (DesignerCache.ProjectInfo != null)
             {
-                if (DesignerCache.ProjectInfo.VerType == VersionType.客户端)
+                if (DesignerCache.ProjectInfo.VerType == VersionType.Standard)
                 {
                     rbSys.Visibility = System.Windows.Visibility.Visible;
                 }
@@ -82,13 +82,13 @@ namespace EvvoNor.UC
             // enLogin.
             switch (enLogin.UserType)
             {
-                case UserType.无用户:
+                case UserType.NoUser:
                     rbNoUser.IsChecked = true;
                     break;
-                case UserType.本地用户:
+                case UserType.LocalUser:
                     rbLocal.IsChecked = true;
                     break;
-                case UserType.系统用户:
+                case UserType.SystemUser:
                     rbSys.IsChecked = true;
                     break;
             }

@@ -32,7 +32,7 @@ namespace EvvoNor.UC
                 else
                 {
                     this.gdRoot.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#3877BB"));
-                    this.backImage.Source = new BitmapImage(new Uri("pack://application:,,,/EvvoNor.UC;component//Resources/Images/image.png"));
+                    this.backImage.Source = new BitmapImage(new Uri("pack://application:,,,/EvvoNor.UC;component/Resources/Images/image.png"));
                 }
 
             }

@@ -42,7 +42,7 @@ namespace EvvoNor.UC
         /// </summary>
         private void CbShowName_Click(object sender, RoutedEventArgs e)
         {
-            border_BackImage.IsEnabled = cbShowName.IsEnabled;
+            border_BackImage.IsEnabled = cbShowName.IsChecked == true;
             if (cbShowName.IsChecked == false)
             {
                 prev.BgImage = null;

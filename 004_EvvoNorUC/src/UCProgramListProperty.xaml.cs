@@ -49,16 +49,18 @@ namespace EvvoNor.UC
             this.textBox_DevCode.Text = mEnity.DevCode;
             this.textBox_Bindvar.Text = mEnity.BindVar;
             // Background and FontColor are kept as colour strings, so each must parse with
-            // ColorConverter or loading throws.
-            bgColor.SelectedColor=(Color)ColorConverter.ConvertFromString(mEnity.Background);
-            this.fontColor.SelectedColor = (Color)ColorConverter.ConvertFromString(mEnity.FontColor);
+            // ColorConverter or loading throws; an empty one (a new list) leaves its picker unset.
+            if (!string.IsNullOrEmpty(mEnity.Background))
+                bgColor.SelectedColor=(Color)ColorConverter.ConvertFromString(mEnity.Background);
+            if (!string.IsNullOrEmpty(mEnity.FontColor))
+                this.fontColor.SelectedColor = (Color)ColorConverter.ConvertFromString(mEnity.FontColor);
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             mEnity.Name = textName.Text;
-            // No validation runs here, so an empty numeric field or a cleared colour picker throws
-            // on .Value.
+            // No validation runs here, so an empty numeric field throws on .Value. An unset colour
+            // picker keeps the stored colour.
             mEnity.Left = (int)textLeft.Value.Value + mWin.Left;
             mEnity.Height = (int)textHeight.Value.Value;
             mEnity.Width =(int)textWidth.Value.Value;
@@ -67,8 +69,10 @@ namespace EvvoNor.UC
             mEnity.BindVar = this.textBox_Bindvar.Text;
             // SolidColorBrush.ToString gives a colour string that ColorConverter can read back on
             // the next load.
-            mEnity.Background =new SolidColorBrush(bgColor.SelectedColor.Value).ToString();
-            mEnity.FontColor = new SolidColorBrush(fontColor.SelectedColor.Value).ToString();
+            if (bgColor.SelectedColor.HasValue)
+                mEnity.Background =new SolidColorBrush(bgColor.SelectedColor.Value).ToString();
+            if (fontColor.SelectedColor.HasValue)
+                mEnity.FontColor = new SolidColorBrush(fontColor.SelectedColor.Value).ToString();
             bool isAdd = false;
             // A reference check keeps a newly created list from being added twice.
             foreach (var item in EntityProgramList.All)

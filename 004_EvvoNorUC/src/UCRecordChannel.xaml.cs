@@ -25,9 +25,10 @@ namespace EvvoNor.UC
             InitializeComponent();
             this.mEnity = enity;
             
-            // Background must be a colour string ColorConverter can parse; a null or invalid value
-            // throws here.
-            this.grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
+            // Background must be empty (the default look) or a colour string ColorConverter can
+            // parse; an invalid value throws here.
+            if (!string.IsNullOrEmpty(mEnity.Background))
+                this.grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
             this.listBox_Chan.FontSize = enity.FontSize;
         }
 

@@ -18,8 +18,9 @@ namespace EvvoNor.UC
             : this()
         {
             mEnity = enity;
-            // Background must hold a colour string. This constructor does not check it for empty.
-            grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
+            // Background holds a colour string; an empty one (no colour picked) keeps the default look.
+            if (!string.IsNullOrEmpty(mEnity.Background))
+                grid_Root.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(mEnity.Background));
             // XAML bindings read the entity's properties.
             DataContext = mEnity;
         }

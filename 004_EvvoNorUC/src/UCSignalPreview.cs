@@ -14,12 +14,15 @@ namespace EvvoNor.UC
         {
             InitializeComponent();
             this.Loaded += UCSignalPreview_Loaded;
-            this.DataContext = this;
         }
 
+        /// <summary>
+        /// The bindings read PreviewColor and BgImage when the DataContext is set; these are plain
+        /// properties set after construction, so it is set here once they hold their values.
+        /// </summary>
         private void UCSignalPreview_Loaded(object sender, RoutedEventArgs e)
         {
-
+            this.DataContext = this;
         }
 
         public Brush PreviewColor { get; set; } = Brushes.Green;

@@ -58,9 +58,9 @@ namespace EvvoNor.UC
             }
             else
             {
-                // The right margin is subtracted twice and the left margin not at all. Example: a
-                // width of 100, a knob 40 wide and a right margin of 5 give (100-40)/2-5-5 = 20.
-                double width = (gdRoot.ActualWidth - imgPush.ActualWidth) / 2 - border_back.Margin.Right - border_back.Margin.Right;
+                // Example: a width of 100, a knob 40 wide and a right margin of 5 give
+                // (100-40)/2-5 = 25.
+                double width = (gdRoot.ActualWidth - imgPush.ActualWidth) / 2 - border_back.Margin.Right;
                 border_back.Width = width < 0 ? 0 : width;
                 border_back.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             }
@@ -78,9 +78,10 @@ namespace EvvoNor.UC
             // example after the control is re-parented.
             gdRoot.ColumnDefinitions.Clear();
             gdRoot.RowDefinitions.Clear();
-            // ConvertFromString throws on a null or unparsable color string, so BackgroundColor
-            // has to hold a valid color here.
-            border_back.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(info.BackgroundColor));
+            // ConvertFromString throws on an unparsable color string, so BackgroundColor has to
+            // be empty (no color picked yet) or hold a valid color here.
+            if (!string.IsNullOrEmpty(info.BackgroundColor))
+                border_back.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(info.BackgroundColor));
             if (info.Orientation == Orientation.Vertical)
             {
                 // Cell 0 holds the level display and cell 1 holds the knob, as set up in XAML.
@@ -221,7 +222,8 @@ namespace EvvoNor.UC
             txtVolMargin.Text = String.IsNullOrEmpty(slider.VolMargin) ? "0" : slider.VolMargin;
             txtSliderMargin.Text = String.IsNullOrEmpty(slider.SliderMargin) ? "0": slider.SliderMargin;
             txtBackgroundMargin.Text = String.IsNullOrEmpty(slider.BackgroundMargin) ? "0" : slider.BackgroundMargin;
-            pickerGround.SelectedColor = (Color)ColorConverter.ConvertFromString(slider.BackgroundColor);
+            if (!string.IsNullOrEmpty(slider.BackgroundColor))
+                pickerGround.SelectedColor = (Color)ColorConverter.ConvertFromString(slider.BackgroundColor);
             cbShowVol.IsChecked = slider.ShowVol;
             dev.DataContext = EnityDevice.GetDevByCode(slider.DevCode);
             cbIsSyn.IsChecked = slider.isSyn;

@@ -36,18 +36,18 @@ namespace EvvoNor.UC
 
                 switch (mInfo.WidthType)
                 {
-                    case EWidthType.width:
+                    case EWidthType.HorizontalFixed:
                         back.Width = mInfo.ItemSize;
                         // Half the spacing goes on each side, so two neighbours are one full
                         // Spacing apart. With Spacing 10 each side gets 5.
                         back.Margin = new Thickness(mInfo.Spacing / 2, 0, mInfo.Spacing / 2, 0);
                         break;
-                    case EWidthType.height:
+                    case EWidthType.VerticalFixed:
                         back.Height = mInfo.ItemSize;
                         // Height mode turns the row into a column. Nothing sets Orientation back,
                         // so it stays vertical if the same control is loaded again after the mode
                         // changes.
-                        panel.Orientation = Orientation.Vertical;
+                        panel.Orientation = System.Windows.Controls.Orientation.Vertical;
                         back.Margin = new Thickness(0, mInfo.Spacing / 2, 0, mInfo.Spacing / 2);
                         break;
                     // Any other width type sets neither size nor margin, and the button keeps its

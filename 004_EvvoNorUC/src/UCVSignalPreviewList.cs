@@ -25,9 +25,9 @@ namespace EvvoNor.UC
             // Children are rebuilt on every Loaded, because a control can be loaded again when it
             // is re-parented. Without the Clear, previews would duplicate.
             this.plane.Children.Clear();
-            // A Vertical entity lays its items out horizontally in the panel. The SizeChanged
-            // handler then sets item heights, not widths, for that case.
-            if (info.Orientation==Enity.Orientation.Vertical)
+            // A Horizontal entity lays its items out in a row. The SizeChanged handler then sets
+            // item heights, not widths, for that case.
+            if (info.Orientation==Enity.Orientation.Horizontal)
             {
                 this.plane.Orientation = System.Windows.Controls.Orientation.Horizontal;
             }
@@ -46,7 +46,7 @@ namespace EvvoNor.UC
                             BgImage = ResourceHelper.GetImage(info.BgImage),
                             FontSize = info.FontSize,
                             Foreground = info.Foreground,
-                            PreviewColor = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(info.Background))
+                            PreviewColor = string.IsNullOrEmpty(info.Background) ? Brushes.Green : new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(info.Background))
                         };
                         this.plane.Children.Add(p);
                     }
@@ -64,7 +64,7 @@ namespace EvvoNor.UC
                         BgImage = ResourceHelper.GetImage(info.BgImage),
                         FontSize = info.FontSize,
                         Foreground = info.Foreground,
-                        PreviewColor = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(info.Background))
+                        PreviewColor = string.IsNullOrEmpty(info.Background) ? Brushes.Green : new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(info.Background))
                     };
                     this.plane.Children.Add(p);
                 }
@@ -81,7 +81,7 @@ namespace EvvoNor.UC
                 {
                     // Each item is sized to the panel's extent minus 10, which matches the 5-pixel
                     // margin on each side. Example: a 200-pixel panel gives 190-pixel items.
-                    if (info.Orientation == Enity.Orientation.Vertical)
+                    if (info.Orientation == Enity.Orientation.Horizontal)
                     {
                         (item as UCSignalPreview).SetHeight(this.plane.ActualHeight - 10);
                     }

@@ -60,13 +60,16 @@ namespace EvvoNor.UC
             {
                 this.bgColor.SelectedColor = (Color?)ColorConverter.ConvertFromString(info.Background);
             }
-            this.fgColor.SelectedColor = ((SolidColorBrush)info.Foreground).Color;
+            if (info.Foreground != null)
+                this.fgColor.SelectedColor = ((SolidColorBrush)info.Foreground).Color;
             
 
             this.CommandBindings.Add(new CommandBinding(Delete, Delete_Executed, Delete_Enabled));
             this.CommandBindings.Add(new CommandBinding(Eidt, Eidt_Executed, Eidt_Enabled));
             this.CommandBindings.Add(new CommandBinding(Clear, Clear_Executed, Clear_Enabled));
 
+            // A new list has no preview entries yet; it gets an empty one that Loaded fills.
+            signalPreview.PreviewList = signalPreview.PreviewList ?? new System.Collections.ObjectModel.ObservableCollection<PreviewDeviceInfo>();
             this.listBox.ItemsSource = signalPreview.PreviewList;//绑定列表
 
             this.Loaded += UCVSignalPreviewListProperty_Loaded;
@@ -103,7 +106,7 @@ namespace EvvoNor.UC
                 signalPreview.PreviewList.Clear();
 
                 var devices = from d in EnityDevice.All
-                              where d.Classify == DeviceClassify.Signal
+                              where d.Classify == DeviceClassify.VideoSource
                               orderby d.Name
                               select d;
 
@@ -213,7 +216,7 @@ namespace EvvoNor.UC
             signalPreview.BindVar = textbxo_Var.Text;
             if (fgColor.SelectedColor.HasValue)
             {
-                signalPreview.Foreground = new SolidColorBrush(fgColor.SelectedColor.Value);
+                signalPreview.ForegroundStr = new SolidColorBrush(fgColor.SelectedColor.Value).ToString();
             }
             if (bgColor.SelectedColor.HasValue)
             {
@@ -281,7 +284,7 @@ namespace EvvoNor.UC
             {
                 return;
             }
-            if (device.Classify != DeviceClassify.Signal)
+            if (device.Classify != DeviceClassify.VideoSource)
             {
                 return;
             }

@@ -28,9 +28,9 @@ namespace EvvoNor.UC
 
         void UCView_Loaded(object sender, RoutedEventArgs e)
         {
-            // Only null counts as no image here, while the property panel also treats an empty
-            // string as no image. An empty BackIcon still goes down the image path.
-            if (info.BackIcon != null)
+            // A view shows its background image only when an icon was picked for it (BackIcon
+            // otherwise falls back to a default icon path); without one the colour is used.
+            if (info.BackIconObj != null)
             {
                 imgBg.Source = AIO.Common.ResourceHelper.GetImage(info.BackIcon);
                 imgBg.Visibility = Visibility.Visible;

@@ -34,13 +34,14 @@ namespace EvvoNor.UC
             textLeft.Value = info.Left;
             textTop.Value = info.Top;
             txtWid.Value = info.Width;
-            if (!string.IsNullOrEmpty(info.BackIcon))
+            if (info.BackIconObj != null)
             {
                 imgBackgroup.Visibility = Visibility.Visible;
                 imgBackgroup.Source = AIO.Common.ResourceHelper.GetImage(info.BackIcon);
                 gridDelBackgroup.Visibility = Visibility.Visible;
             }
-            bgColor.SelectedColor = ((SolidColorBrush)info.Brackgroup).Color;
+            if (info.Brackgroup != null)
+                bgColor.SelectedColor = ((SolidColorBrush)info.Brackgroup).Color;
             //窗口名称
             textName.Text = info.Name;
             textGroup.Text = info.GroupNumber;

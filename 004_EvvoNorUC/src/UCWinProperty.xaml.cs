@@ -54,8 +54,9 @@ namespace EvvoNor.UC
                 this.gridDelBackgroup.Visibility = Visibility.Visible;
             }
             // This cast assumes the stored background is a SolidColorBrush. Any other brush type
-            // throws here.
-            this.bgColor.SelectedColor = ((SolidColorBrush)window.Brackgroup).Color;
+            // throws here; a window with no background leaves the picker unset.
+            if (window.Brackgroup != null)
+                this.bgColor.SelectedColor = ((SolidColorBrush)window.Brackgroup).Color;
             this.textName.Text = win.Name;
          
             this.textGroup.Text = win.GroupNumber;
