@@ -72,7 +72,7 @@ namespace EvvoNor.View
                 {
                     var item = new ComboBoxItem();
                     item.Content = v.Value.Name;
-                    item.Tag = v.Value.DevId;
+                    item.Tag = v.Value.ID;
                     this.cboxMemory.Items.Add(item);
                 }
             }
@@ -89,7 +89,7 @@ namespace EvvoNor.View
         {
             if (isEdit)
             {
-                dragMarked = desingerAction.Source as EnityMarked;
+                dragMarked = desingerAction.SourceObje as EnityMarked;
 
             }
             this.txtExpress.Text = Global.Current.GetActionValue(dragMarked.Control, dragMarked.Property);
@@ -107,13 +107,10 @@ namespace EvvoNor.View
         {
             if(isEdit)
             {
-                desingerAction.Source=dragMarked;
+                desingerAction.SourceObje=dragMarked;
             
-                // Single throws unless the action appears exactly once in the list, so an edited
-                // action must already be in it.
-                var group = from p in mouseActionList where p == desingerAction select p;
-
-                var action = group.Single();
+                // 修改的是动作本身，不需要动作列表
+                var action = desingerAction;
 
 
                 switch(this.cboxMemory.SelectedIndex)
@@ -133,7 +130,7 @@ namespace EvvoNor.View
                 // Guards against adding the same action twice when it is already present.
                 if(mouseActionList.Contains(desingerAction) == false)
                 {
-                    desingerAction.Source=dragMarked;
+                    desingerAction.SourceObje=dragMarked;
                     switch(this.cboxMemory.SelectedIndex)
                     {
                         case 0:if (this.txtExpress.Text == "")

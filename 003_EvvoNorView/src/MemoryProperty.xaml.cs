@@ -22,18 +22,17 @@ namespace EvvoNor.View
         }
 
         /// <summary>
-        /// Editing an existing memory: the name is locked, and the sync box always starts unchecked
-        /// whatever the stored permission is.
+        /// Editing an existing memory: the name is locked and the fields show the stored values.
         /// </summary>
         public MemoryProperty(EvvoNor.Enity.EnityMemory memory)
         {
             InitializeComponent();
 
-          
+            this.DataContext = memory;
 
             this.textName.Text = memory.Name;
 
-            if (memory.dataType == Enity.MemoryDataBits.INT)
+            if (memory.isInt)
             {
                 this.radioInt.IsChecked = true;
                 this.radioString.IsChecked = false;
@@ -46,7 +45,7 @@ namespace EvvoNor.View
 
             this.textValue.Text = memory.Value;
 
-            this.cbIsSyn.IsChecked =false;
+            this.cbIsSyn.IsChecked = memory.IsSyn;
 
             this.isEidt = true;
 
@@ -67,15 +66,15 @@ namespace EvvoNor.View
                 {
                     var name = this.textName.Text;
 
-                    if (!prop.NameList.Contains(name))
+                    if (!Global.Current.Project.Memorys.Any(p => p.Name == name))
                     {
                         prop.Name = this.textName.Text;
 
-                        prop.dataType = this.radioInt.IsChecked == true ? Enity.MemoryDataBits.INT : Enity.MemoryDataBits.STRING;
+                        prop.isInt = this.radioInt.IsChecked == true;
 
                         prop.Value = this.textValue.Text;
                         
-                        prop.rwPermission = this.cbIsSyn.IsChecked == true ? true : false;
+                        prop.IsSyn = this.cbIsSyn.IsChecked == true ? true : false;
 
                         Window.GetWindow(this).DialogResult = true;
                     }
@@ -93,11 +92,11 @@ namespace EvvoNor.View
                 }
                 else
                 {
-                    prop.dataType = this.radioInt.IsChecked == true ? Enity.MemoryDataBits.INT : Enity.MemoryDataBits.STRING;
+                    prop.isInt = this.radioInt.IsChecked == true;
 
                     prop.Value = this.textValue.Text;
 
-                    prop.rwPermission = this.cbIsSyn.IsChecked == true ? true : false;
+                    prop.IsSyn = this.cbIsSyn.IsChecked == true ? true : false;
 
                     Window.GetWindow(this).DialogResult = true;
                 }
@@ -111,9 +110,7 @@ namespace EvvoNor.View
 
         private void button2_Click(object sender, RoutedEventArgs e)
         {
-            // Closes the parent through reflection, which only works if the parent exposes a
-            // public parameterless Close.
-            this.Parent.GetType().GetMethod("Close").Invoke(this.Parent, null);
+            Window.GetWindow(this).Close();
         }
 
         /// <summary>

@@ -1,8 +1,8 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using EvvoNor.Enity;
-using EvvoNor.Plugin;
 using EvvoNor.Utils;
 
 namespace EvvoNor.View
@@ -23,14 +23,16 @@ namespace EvvoNor.View
 
         /// <summary>
         /// Chains to the default constructor so the components exist before fields are filled;
-        /// query settings load only when checkSType is True.
+        /// query settings load only when IsQuery is set.
         /// </summary>
         public MonitorProperty(EvvoNor.Enity.EnityMonitor info)
             : this()
         {
 
             this.textName.Text = info.Name;
-            if (info.checkSType == CheckDeviceType.True)
+            // OK 修改的是 Global.Current.Property 里的监测
+            Global.Current.Property = info;
+            if (info.IsQuery)
             {
                 this.ckQuery.IsChecked = true;
                 this.cbCodeType.IsEnabled = true;
@@ -40,23 +42,24 @@ namespace EvvoNor.View
                 this.textIP.IsEnabled = true;
                 this.textMsec.IsEnabled = true;
 
-                this.cbDevice.SelectedValuePath = "DevId";
-                this.cbDevice.DisplayMemberPath = "DevName";
+                this.cbDevice.SelectedValuePath = "ID";
+                this.cbDevice.DisplayMemberPath = "Name";
                 this.cbDevice.ItemsSource = Global.Current.Project.Devices;
-                this.cbProperty.DisplayMemberPath = "NAME";
-                this.cbProperty.SelectedValuePath = "NAME";
+                this.cbProperty.DisplayMemberPath = "Name";
+                this.cbProperty.SelectedValuePath = "Name";
                 // The property list depends on the device, so it is bound only when a device is
                 // present.
-                if (info.device != null)
+                EnityDevice device = Global.Current.Project.Devices.FirstOrDefault(p => p.ID == info.MonitorDeviceID);
+                if (device != null)
                 {
-                    this.cbDevice.SelectedValue = info.device.DevId;
-                    this.cbProperty.ItemsSource = info.device.DriverProperty.Parameters;
+                    this.cbDevice.SelectedValue = device.ID;
+                    this.cbProperty.ItemsSource = device.SystemParameters;
                 }
 
-                this.textPort.Value = info.port;
-                this.textIP.Text = info.ip;
-                this.textCommand.Text = info.queryCommand;
-                this.textMsec.Value = info.queryMSec;
+                this.textPort.Value = info.Port;
+                this.textIP.Text = info.IP;
+                this.textCommand.Text = info.QueryCommand;
+                this.textMsec.Value = info.Millisecond;
             }
             else
             {
@@ -68,11 +71,11 @@ namespace EvvoNor.View
                 this.textIP.IsEnabled = false;
                 this.textMsec.IsEnabled = false;
             }
-            // ConnectType is stored as the index into the monitor type list: 0 TCP, 1 TCP query, 2
+            // MonitorType is stored as the index into the monitor type list: 0 TCP, 1 TCP query, 2
             // UDP, 3 UDP multicast.
-            this.cbMonitorType.SelectedValue = info.ConnectType;
-            this.cbIsServer.IsChecked = info.isServer;
-            this.numer_localPort.Value = info.localPort;
+            this.cbMonitorType.SelectedIndex = Convert.ToInt32(info.MonitorType);
+            this.cbIsServer.IsChecked = info.IsServer;
+            this.numer_localPort.Value = info.LocalPort;
             
             this.textName.IsEnabled = false;
             
@@ -95,11 +98,11 @@ namespace EvvoNor.View
                 this.cbProperty.IsEnabled = true;
                 this.textIP.IsEnabled = true;
                 this.textMsec.IsEnabled = true;
-                this.cbDevice.SelectedValuePath = "DevId";
-                this.cbDevice.DisplayMemberPath = "DevName";
+                this.cbDevice.SelectedValuePath = "ID";
+                this.cbDevice.DisplayMemberPath = "Name";
                 this.cbDevice.ItemsSource = Global.Current.Project.Devices;
-                this.cbProperty.DisplayMemberPath = "NAME";
-                this.cbProperty.SelectedValuePath = "NAME";
+                this.cbProperty.DisplayMemberPath = "Name";
+                this.cbProperty.SelectedValuePath = "Name";
 
 
             }
@@ -122,7 +125,7 @@ namespace EvvoNor.View
         {
             EnityDevice device = this.cbDevice.SelectedItem as EnityDevice;
             if (device != null)
-                this.cbProperty.ItemsSource = device.DriverProperty.Parameters;
+                this.cbProperty.ItemsSource = device.SystemParameters;
         }
 
         /// <summary>
@@ -154,7 +157,7 @@ namespace EvvoNor.View
                 {
                     if (mon.Name == this.textName.Text)
                     {
-                        if (mon.Id == (Global.Current.Property as EnityMonitor).Id)
+                        if (mon.ID == (Global.Current.Property as EnityMonitor).ID)
                         { break; }
                         else
                         {
@@ -172,21 +175,21 @@ namespace EvvoNor.View
                 // Assumes Global.Current.Property is the monitor being edited; the cast yields
                 // null otherwise.
                 EnityMonitor info = Global.Current.Property as EnityMonitor;
-                info.ConnectType = this.cbMonitorType.SelectedIndex;
-                info.port = Convert.ToInt32(this.textPort.Value);
-                info.ip = this.textIP.Text;
-                info.isServer = this.cbIsServer.IsChecked.Value;
+                info.MonitorType = this.cbMonitorType.SelectedIndex.ToString();
+                info.Port = Convert.ToInt32(this.textPort.Value);
+                info.IP = this.textIP.Text;
+                info.IsServer = this.cbIsServer.IsChecked.Value;
                
-                info.localPort = Convert.ToInt32(this.numer_localPort.Value);
-                info.checkSType = (bool)this.ckQuery.IsChecked ? CheckDeviceType.True : CheckDeviceType.False;
-                // Device and query fields are saved only for type index 1, even though checkSType
+                info.LocalPort = Convert.ToInt32(this.numer_localPort.Value);
+                info.IsQuery = (bool)this.ckQuery.IsChecked;
+                // Device and query fields are saved only for type index 1, even though IsQuery
                 // is saved from the check box.
                 if (this.cbMonitorType.SelectedIndex == 1)
                 {
-                    info.device = this.cbDevice.SelectedItem as EnityDevice;
-                    info.queryCommand = this.textCommand.Text;
+                    info.MonitorDeviceID = this.cbDevice.SelectedValue as string;
+                    info.QueryCommand = this.textCommand.Text;
 
-                    info.queryMSec = Convert.ToInt32(this.textMsec.Value);
+                    info.Millisecond = Convert.ToInt32(this.textMsec.Value);
 
 
 
@@ -213,20 +216,20 @@ namespace EvvoNor.View
                 EnityMonitor monitor = new EnityMonitor()
                 {
                     Name = this.textName.Text,
-                    ConnectType = this.cbMonitorType.SelectedIndex,
-                    port = Convert.ToInt32(this.textPort.Value),
-                    ip = this.textIP.Text,
-                    isServer = (bool)this.cbIsServer.IsChecked,
+                    MonitorType = this.cbMonitorType.SelectedIndex.ToString(),
+                    Port = Convert.ToInt32(this.textPort.Value),
+                    IP = this.textIP.Text,
+                    IsServer = (bool)this.cbIsServer.IsChecked,
                     
-                    localPort = Convert.ToInt32(this.numer_localPort.Value),
-                    checkSType = (bool)this.ckQuery.IsChecked ? CheckDeviceType.True : CheckDeviceType.False,
+                    LocalPort = Convert.ToInt32(this.numer_localPort.Value),
+                    IsQuery = (bool)this.ckQuery.IsChecked,
                 };
                 // A new monitor gets query fields whenever query is checked, whatever its type.
-                if (monitor.checkSType == CheckDeviceType.True)
+                if (monitor.IsQuery)
                 {
-                    monitor.queryCommand = this.textCommand.Text;
-                    monitor.queryMSec = Convert.ToInt32(this.textMsec.Value);
-                    monitor.device = this.cbDevice.SelectedItem as EnityDevice;
+                    monitor.QueryCommand = this.textCommand.Text;
+                    monitor.Millisecond = Convert.ToInt32(this.textMsec.Value);
+                    monitor.MonitorDeviceID = this.cbDevice.SelectedValue as string;
 
                 }
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using EvvoNor.Plugin;
 using System.Collections.Generic;
 
 namespace EvvoNor.View
@@ -70,7 +69,7 @@ namespace EvvoNor.View
                 {
                     // Once a named type is found the loop stops, so 1920 is kept rather than being
                     // overwritten by 1280.
-                    var names = from p in mControls where p.MinWidth > maxWidth select p.ControlName;
+                    var names = from p in mControls where p.MinWidth > maxWidth select p.Name;
                     foreach (var item in names)
                     {
                         if (item == "OLContainer" || item == "OLPolygon" || item == "OLPath" || item == "OLPolyline")
@@ -84,7 +83,7 @@ namespace EvvoNor.View
                         }
                     }
 
-                    var Heights = from p in mControls where p.MinHeight > maxHeight select p.ControlName;
+                    var Heights = from p in mControls where p.MinHeight > maxHeight select p.Name;
                     foreach (var item in Heights)
                     {
                         if (item == "OLContainer" || item == "OLPolygon" || item == "OLPath" || item == "OLPolyline")
@@ -100,10 +99,10 @@ namespace EvvoNor.View
                 }
 
                 this.project.ZppData.IsAutoSelectScreen = true;
-                // Any result under 1280 falls back to 1280, so the canvas is always 1280 or 1920
-                // wide and 720 or 1080 high.
-                this.project.ZppData.CanvasWidget = modWigth < 1280 ? 1280 : 1920;
-                this.project.ZppData.CanvasHeight = modHeght < 720 ? 720 : 1080;
+                // Anything short of 1920 / 1080 gives 1280 / 720, so the canvas is always 1280 or
+                // 1920 wide and 720 or 1080 high.
+                this.project.ZppData.CanvasWidget = modWigth < 1920 ? 1280 : 1920;
+                this.project.ZppData.CanvasHeight = modHeght < 1080 ? 720 : 1080;
             }
             else
             {

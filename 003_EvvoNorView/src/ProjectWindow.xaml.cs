@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using EvvoNor.Plugin;
 
 namespace EvvoNor.View
 {

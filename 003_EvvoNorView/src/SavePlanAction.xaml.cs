@@ -42,13 +42,14 @@ namespace EvvoNor.View
 
 
         /// <summary>
-        /// Edit-only entry; dragMarked stays null, so OK sets the action source to null.
+        /// Edit-only entry; the marker is the action's own source.
         /// </summary>
         public SavePlanAction(EnityAction action)
         {
             InitializeComponent();
 
             this.desingerAction = action;
+            this.dragMarked = action.SourceObje as EnityMarked;
             this.isEdit = true;
         }
 
@@ -65,12 +66,10 @@ namespace EvvoNor.View
         {
             if (isEdit)
             {
-                desingerAction.Source = dragMarked;
+                desingerAction.SourceObje = dragMarked;
 
-                var group = from p in mouseActionList where p == desingerAction select p;
-
-                // Single requires the edited action to be in the list exactly once.
-                var action = group.Single();
+                // 修改的是动作本身，不需要动作列表
+                var action = desingerAction;
 
                 action.RightVal = "ScreenExec(\"" + this.txtScreenCode.Text + "\")";
             }
@@ -79,7 +78,7 @@ namespace EvvoNor.View
                 // Adds the action only if it is not already listed.
                 if (mouseActionList.Contains(desingerAction) == false)
                 {
-                    desingerAction.Source = dragMarked;
+                    desingerAction.SourceObje = dragMarked;
                     desingerAction.RightVal = "ScreenExec(\"" + this.txtScreenCode.Text + "\")";
                     mouseActionList.Add(desingerAction);
                 }

@@ -57,9 +57,9 @@ namespace EvvoNor.View
             EnityDevice devSel = cbDevs.SelectedItem as EnityDevice;
             // DevType is only refreshed for a device that has a DeviceObjectList; otherwise the
             // previous DevType is kept.
-            if (devSel != null && devSel.DeviceObjectList != null)
+            if (devSel != null && devSel.DeviceInterfaces != null)
             {
-                enSlider.SliderBindDevice.DevType = devSel.DeviceType.TypeValue;
+                enSlider.SliderBindDevice.DevType = devSel.DeviceType;
             }
             EnityMarked oriSel = cbOri.SelectedItem as EnityMarked;
             // Picking a marker turns on operation mode; with no marker selected the other-object
@@ -80,8 +80,8 @@ namespace EvvoNor.View
             }
             // Convert.ToInt32 rounds the channel value to the nearest integer, with halves going
             // to the even number.
-            enSlider.Value = Convert.ToInt32(this.txtChn.Value);
-            enSlider.Var = this.txtVar.Text;
+            enSlider.Channel = Convert.ToInt32(this.txtChn.Value).ToString();
+            enSlider.BindVar = this.txtVar.Text;
             this.DialogResult = true;
             Close();
 

@@ -54,7 +54,9 @@ namespace EvvoNor.View
             this.cboxDevice.ItemsSource = DeviceList();
             if (desingerAction != null)//修改时给属性赋值
             {
-                this.cboxDevice.SelectedItem = desingerAction.SourceObj as EnityDevice;
+                // 先标记修改，选中单选按钮时不清掉载入的值
+                this.isEdit = true;
+                this.cboxDevice.SelectedItem = desingerAction.SourceObje as EnityDevice;
                 // ValueParams layout is [value, mode, channel], where mode "1" is manual input and
                 // "2" is memory, as written by btnOk_Click.
                 this.textValue.Text = desingerAction.ValueParams.ElementAt(0).ToString();
@@ -68,7 +70,6 @@ namespace EvvoNor.View
                     radioBtnMemory.IsChecked = true;
                     // isEdit makes the next Checked event keep the loaded text instead of clearing
                     // it, and radioBtnMemory_Checked resets it after one use.
-                    this.isEdit = true;
                     radioBtnMemory.Checked += radioBtnMemory_Checked;
                     // IsChecked was already set true above, so setting it again raises no Checked
                     // event; whether the handler attached here fires depends on any earlier
@@ -87,7 +88,7 @@ namespace EvvoNor.View
             {
                 // Only these five device types, and only when they have at least one channel, can
                 // be bound to a value assignment.
-                if ((preDevice.DeviceType.TypeValue == "InGear" || preDevice.DeviceType.TypeValue == "InNormalGear" || preDevice.DeviceType.TypeValue == "Potentiometer" || preDevice.DeviceType.TypeValue == "SlideA" || preDevice.DeviceType.TypeValue == "AdjustmentA") && (preDevice.Channels != null) && (preDevice.Channels.Count > 0))
+                if ((preDevice.DeviceType == "InGear" || preDevice.DeviceType == "InNormalGear" || preDevice.DeviceType == "Potentiometer" || preDevice.DeviceType == "SlideA" || preDevice.DeviceType == "AdjustmentA") && (preDevice.DeviceInterfaces != null) && (preDevice.DeviceInterfaces.Count > 0))
                 {
                     device.Add(preDevice);
                 }
@@ -129,7 +130,7 @@ namespace EvvoNor.View
             }
             else
             {
-                this.cboxValue.ItemsSource = cbSelItem.Channels;
+                this.cboxValue.ItemsSource = cbSelItem.DeviceInterfaces;
             }
             this.mouseActionList = Instance.Service.ActionList;
         }
@@ -137,9 +138,7 @@ namespace EvvoNor.View
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
 
-            // The trimmed result is thrown away, so the checks below see the raw text and a
-            // leading or trailing space fails the regex.
-            this.textValue.Text.Trim();
+            this.textValue.Text = this.textValue.Text.Trim();
             int number;
             // TryParse fails for a decimal such as "12.5" and leaves number at 0, so the negative
             // check below only guards whole numbers.
@@ -175,11 +174,11 @@ namespace EvvoNor.View
                             // Channel suffixes count from 1, so the third entry in the list (index
                             // 2) gives "%<channel>.3".
                             var index = cboxValue.SelectedIndex + 1;
-                            var chn = "%" + deviceItem.DeviceChannel.Channel + "." + index;
+                            var chn = "%" + deviceItem.PinPrefix + "." + index;
                             // position -1 and count (the number of actions already in the tree,
                             // children included) are set here; the mode flag "1" marks manual
                             // input.
-                            mouseActionList.Add(new EnityAction() { Key = deviceItem.DeviceGuid, position = -1, SourceObj = deviceItem, SourceType = ActionSourceType.Device, ActionTypeId = ActionDeviceOperation.ValueAss.ToSBCHTitle(), ValueParams = { this.textValue.Text, "1", chn }, count = this.CalcCount(mouseActionList) });
+                            mouseActionList.Add(new EnityAction() { SourceID = deviceItem.ID, position = -1, SourceObje = deviceItem, ActionType = ActionSourceType.Device, ActionName = ActionDeviceOperation.ValueAss.ToSBCHTitle(), ValueParams = { this.textValue.Text, "1", chn }, count = UCDesignerActionView.CalcCount(mouseActionList) });
                             #region 添加日志信息
                             string matkerbType = string.Empty; string markedLogradioBtn = string.Empty; string markedLogcboxValue = string.Empty; string markedLogtextValue = string.Empty;
                             markedLogradioBtn = this.radioBtnHandwork.IsChecked == true ? radioBtnHandwork.Content.ToString() : radioBtnMemory.Content.ToString();
@@ -188,24 +187,24 @@ namespace EvvoNor.View
 
                             // Device type label used only for the log entry; any other type is
                             // logged with an empty label.
-                            if (deviceItem.DeviceType.TypeValue == "InGear")
+                            if (deviceItem.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";
 
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "InNormalGear")
+                            else if (deviceItem.DeviceType == "InNormalGear")
                             {
                                 matkerbType = "油门手柄";
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "Potentiometer")
+                            else if (deviceItem.DeviceType == "Potentiometer")
                             {
                                 matkerbType = "旋钮";
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "SlideA")
+                            else if (deviceItem.DeviceType == "SlideA")
                             {
                                 matkerbType = "主光字滑动按键";
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "AdjustmentA")
+                            else if (deviceItem.DeviceType == "AdjustmentA")
                             {
                                 matkerbType = "主光字调节按键";
                             }
@@ -229,34 +228,34 @@ namespace EvvoNor.View
 
                             EnityDevice deviceItem = Instance.Service.SelectionDevice;
                             var index = cboxValue.SelectedIndex + 1;
-                            var chn = "%" + deviceItem.DeviceChannel.Channel + "." + index;
+                            var chn = "%" + deviceItem.PinPrefix + "." + index;
                             // Same as the manual branch except that mode flag "2" records memory
                             // mode.
-                            mouseActionList.Add(new EnityAction() { Key = deviceItem.DeviceGuid, position = -1, SourceObj = deviceItem, SourceType = ActionSourceType.Device, ActionTypeId = ActionDeviceOperation.ValueAss.ToSBCHTitle(), ValueParams = { this.textValue.Text, "2", chn }, count = this.CalcCount(mouseActionList) });
+                            mouseActionList.Add(new EnityAction() { SourceID = deviceItem.ID, position = -1, SourceObje = deviceItem, ActionType = ActionSourceType.Device, ActionName = ActionDeviceOperation.ValueAss.ToSBCHTitle(), ValueParams = { this.textValue.Text, "2", chn }, count = UCDesignerActionView.CalcCount(mouseActionList) });
                             #region 添加日志信息
                             string matkerbType = string.Empty; string markedLogradioBtn = string.Empty; string markedLogcboxValue = string.Empty; string markedLogtextValue = string.Empty;
                             markedLogradioBtn = this.radioBtnHandwork.IsChecked == true ? radioBtnHandwork.Content.ToString() : radioBtnMemory.Content.ToString();
                             markedLogcboxValue = this.cboxValue.SelectedItem.ToString();
                             markedLogtextValue = this.textValue.Text.Trim();
 
-                            if (deviceItem.DeviceType.TypeValue == "InGear")
+                            if (deviceItem.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";
 
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "InNormalGear")
+                            else if (deviceItem.DeviceType == "InNormalGear")
                             {
                                 matkerbType = "油门手柄";
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "Potentiometer")
+                            else if (deviceItem.DeviceType == "Potentiometer")
                             {
                                 matkerbType = "旋钮";
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "SlideA")
+                            else if (deviceItem.DeviceType == "SlideA")
                             {
                                 matkerbType = "主光字滑动按键";
                             }
-                            else if (deviceItem.DeviceType.TypeValue == "AdjustmentA")
+                            else if (deviceItem.DeviceType == "AdjustmentA")
                             {
                                 matkerbType = "主光字调节按键";
                             }
@@ -285,15 +284,15 @@ namespace EvvoNor.View
 
                             EnityDevice deviceItem = Instance.Service.SelectionDevice;
                             var index = cboxValue.SelectedIndex + 1;
-                            var chn = "%" + deviceItem.DeviceChannel.Channel + "." + index;
+                            var chn = "%" + deviceItem.PinPrefix + "." + index;
                             // The edit path takes the device from the service's current selection
                             // instead of the combo box, so the two have to agree.
-                            desingerAction.SourceObj = deviceItem;
-                            desingerAction.Key = deviceItem.DeviceGuid;
+                            desingerAction.SourceObje = deviceItem;
+                            desingerAction.SourceID = deviceItem.ID;
                             // Uses the literal title instead of ToSBCHTitle(); it has to match
                             // what ActionDeviceOperation.ValueAss produces, or edited actions get
                             // a different type id.
-                            desingerAction.ActionTypeId = "数值赋值";
+                            desingerAction.ActionName = "数值赋值";
                             // ValueParams is replaced with a new collection rather than changed
                             // item by item, so handlers attached to the old collection are not
                             // called.
@@ -305,24 +304,24 @@ namespace EvvoNor.View
                             markedLogcboxValue = this.cboxValue.SelectedItem.ToString();
                             markedLogtextValue = this.textValue.Text.Trim();
                             EnityDevice ed = Instance.Service.SelectionDevice;
-                            if (ed.DeviceType.TypeValue == "InGear")
+                            if (ed.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";
 
                             }
-                            else if (ed.DeviceType.TypeValue == "InNormalGear")
+                            else if (ed.DeviceType == "InNormalGear")
                             {
                                 matkerbType = "油门手柄";
                             }
-                            else if (ed.DeviceType.TypeValue == "Potentiometer")
+                            else if (ed.DeviceType == "Potentiometer")
                             {
                                 matkerbType = "旋钮";
                             }
-                            else if (ed.DeviceType.TypeValue == "SlideA")
+                            else if (ed.DeviceType == "SlideA")
                             {
                                 matkerbType = "主光字滑动按键";
                             }
-                            else if (ed.DeviceType.TypeValue == "AdjustmentA")
+                            else if (ed.DeviceType == "AdjustmentA")
                             {
                                 matkerbType = "主光字调节按键";
                             }
@@ -345,10 +344,10 @@ namespace EvvoNor.View
                         {
                             EnityDevice deviceItem = Instance.Service.SelectionDevice;
                             var index = cboxValue.SelectedIndex + 1;
-                            var chn = "%" + deviceItem.DeviceChannel.Channel + "." + index;
-                            desingerAction.SourceObj = deviceItem;
-                            desingerAction.Key = deviceItem.DeviceGuid;
-                            desingerAction.ActionTypeId = "数值赋值";
+                            var chn = "%" + deviceItem.PinPrefix + "." + index;
+                            desingerAction.SourceObje = deviceItem;
+                            desingerAction.SourceID = deviceItem.ID;
+                            desingerAction.ActionName = "数值赋值";
                             desingerAction.ValueParams = new System.Collections.ObjectModel.ObservableCollection<object> { this.textValue.Text, "2", chn };
 
                             #region 添加日志信息
@@ -357,24 +356,24 @@ namespace EvvoNor.View
                             markedLogcboxValue = this.cboxValue.SelectedItem.ToString();
                             markedLogtextValue = this.textValue.Text.Trim();
                             EnityDevice ed = Instance.Service.SelectionDevice;
-                            if (ed.DeviceType.TypeValue == "InGear")
+                            if (ed.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";
 
                             }
-                            else if (ed.DeviceType.TypeValue == "InNormalGear")
+                            else if (ed.DeviceType == "InNormalGear")
                             {
                                 matkerbType = "油门手柄";
                             }
-                            else if (ed.DeviceType.TypeValue == "Potentiometer")
+                            else if (ed.DeviceType == "Potentiometer")
                             {
                                 matkerbType = "旋钮";
                             }
-                            else if (ed.DeviceType.TypeValue == "SlideA")
+                            else if (ed.DeviceType == "SlideA")
                             {
                                 matkerbType = "主光字滑动按键";
                             }
-                            else if (ed.DeviceType.TypeValue == "AdjustmentA")
+                            else if (ed.DeviceType == "AdjustmentA")
                             {
                                 matkerbType = "主光字调节按键";
                             }

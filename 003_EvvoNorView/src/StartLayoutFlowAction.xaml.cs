@@ -55,7 +55,7 @@ namespace EvvoNor.View
             {
                 // No validation: the address and screen id text go into ValueParams as they are,
                 // and an empty value is stored as an empty string.
-                EnityAction current = new EnityAction() { ActionTypeId = ActionFlowOperation.StartLayoutFlow.ToSBCHTitle(), SourceObj = dragMarked, SourceType = ActionSourceType.Marked, Key = dragMarked.MarkGuid, position = -1, ValueParams = { txtAddress.Text, txtBigScreen.Text }, count = this.CalcCount(mouseActionList) };
+                EnityAction current = new EnityAction() { ActionName = ActionFlowOperation.StartLayoutFlow.ToSBCHTitle(), SourceObje = dragMarked, ActionType = ActionSourceType.Marked, SourceID = dragMarked.ID, position = -1, ValueParams = { txtAddress.Text, txtBigScreen.Text }, count = UCDesignerActionView.CalcCount(mouseActionList) };
                 mouseActionList.Add(current);
                 #region 添加日志信息
                 EnityMarked em = dragMarked as EnityMarked;
@@ -127,7 +127,7 @@ namespace EvvoNor.View
                 #region 添加日志信息
                 string matkerbType = string.Empty;
                 // The log on the edit path describes Instance.Service.SelectionMark, not the
-                // action's own SourceObj.
+                // action's own SourceObje.
                 EnityMarked em = Instance.Service.SelectionMark;
                 if (em.MarkerType.TypeValue == "Knob")//旋钮
                 {

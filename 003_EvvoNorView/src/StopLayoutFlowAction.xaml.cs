@@ -51,7 +51,7 @@ namespace EvvoNor.View
             if (desingerAction == null)
             {
                 // The screen id is stored unvalidated as the only parameter.
-                EnityAction current = new EnityAction() { ActionTypeId = ActionFlowOperation.StopLayoutFlow.ToSBCHTitle(), SourceObj = dragMarked, SourceType = ActionSourceType.Marked, Key = dragMarked.MarkGuid, position = -1, ValueParams = {  txtBigScreen.Text }, count = this.CalcCount(mouseActionList) };
+                EnityAction current = new EnityAction() { ActionName = ActionFlowOperation.StopLayoutFlow.ToSBCHTitle(), SourceObje = dragMarked, ActionType = ActionSourceType.Marked, SourceID = dragMarked.ID, position = -1, ValueParams = {  txtBigScreen.Text }, count = UCDesignerActionView.CalcCount(mouseActionList) };
                 mouseActionList.Add(current);
                 #region 添加日志信息
                 EnityMarked em = dragMarked as EnityMarked;

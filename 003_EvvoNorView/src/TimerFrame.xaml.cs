@@ -11,6 +11,11 @@ namespace EvvoNor.View
     /// </summary>
     public partial class TimerProperty : Window
     {
+        /// <summary>
+        /// 正在修改的定时器；新增时为 null
+        /// </summary>
+        private EnityTimer editTimer;
+
         public TimerProperty()
         {
             InitializeComponent();
@@ -20,19 +25,20 @@ namespace EvvoNor.View
         }
 
         /// <summary>
-        /// Also used with null, which leaves all fields blank; a non-null timer pre-fills them, but
-        /// OK still always adds a new timer.
+        /// Also used with null, which leaves all fields blank; a non-null timer pre-fills them and
+        /// OK changes that timer.
         /// </summary>
         public TimerProperty(EnityTimer t)
         {
             InitializeComponent();
+            this.editTimer = t;
             if (t != null)
             {
                 this.textName.Text = t.Name;
-                this.textH.Text = t.H + "";
-                this.textM.Text = t.M + "";
-                this.textS.Text = t.S + "";
-                this.textMS.Text = t.Ms + "";
+                this.textH.Text = (int)t.span.TotalHours + "";
+                this.textM.Text = t.span.Minutes + "";
+                this.textS.Text = t.span.Seconds + "";
+                this.textMS.Text = t.span.Milliseconds + "";
             }
         }
 
@@ -70,7 +76,7 @@ namespace EvvoNor.View
             // null and this throws.
             foreach (var timer in ev.TimerCollection)
             {
-                if (timer.Name == textName.Text)
+                if (timer != editTimer && timer.Name == textName.Text)
                 {
                     if (Instance.Service.DisplayBox("定时器名称已存在，请重新输入！", "确定", "")){}
                     return;
@@ -80,7 +86,7 @@ namespace EvvoNor.View
             // Checks the same collection without the cast.
             foreach (var expected in Instance.Presentation.TimerCollection)
             {
-                if (expected.Name == this.textName.Text)
+                if (expected != editTimer && expected.Name == this.textName.Text)
                 {
                     msgResult = "定时器名称重复，请重新输入！";
                     break;
@@ -100,14 +106,13 @@ namespace EvvoNor.View
                 return;
             }
 
-            EnityTimer t = new EnityTimer();
+            EnityTimer t = editTimer ?? new EnityTimer();
             t.Name = this.textName.Text;
-            t.H = Convert.ToInt32(textH.Text);
-            t.M = Convert.ToInt32(textM.Text);
-            t.S = Convert.ToInt32(textS.Text);
-            t.Ms = Convert.ToInt32(textMS.Text);
-            // Adding goes through the service instead of changing TimerCollection here.
-            Instance.Service.AddTimer(t);
+            t.span = new TimeSpan(0, Convert.ToInt32(textH.Text), Convert.ToInt32(textM.Text), Convert.ToInt32(textS.Text), Convert.ToInt32(textMS.Text));
+            // Adding goes through the service instead of changing TimerCollection here; an edited
+            // timer is changed in place.
+            if (editTimer == null)
+                Instance.Service.AddTimer(t);
             this.DialogResult = true;
             Close();
         }

@@ -25,6 +25,32 @@ namespace EvvoNor.View
         public static Dictionary<ActionSourceType, IAcitonView> actionViewList= new Dictionary<ActionSourceType, IAcitonView>();
         private static bool IsInit = false;
 
+        /// <summary>
+        /// 本类的单例
+        /// </summary>
+        private static UCDesignerActionHelper Instance
+        {
+            get
+            {
+                if (_Instance == null)
+                {
+                    _Instance = new UCDesignerActionHelper();
+                }
+                return _Instance;
+            }
+        }
+
+        /// <summary>
+        /// 程序目录下的插件目录：EvvoNor*.dll（本程序的代码也在 EvvoNor.View.dll 里）
+        /// </summary>
+        public AggregateCatalog PluginCatalog(out CompositionContainer container)
+        {
+            AggregateCatalog catalog = new AggregateCatalog();
+            catalog.Catalogs.Add(new DirectoryCatalog(AppDomain.CurrentDomain.BaseDirectory, "EvvoNor*.dll"));
+            container = new CompositionContainer(catalog);
+            return catalog;
+        }
+
         #region 方法
 
         /// <summary>
@@ -54,9 +80,9 @@ namespace EvvoNor.View
         /// <param name="sourceAction">源Action</param>
         public static void DragEnityForListbox(IActionSource enInfo, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
-            if (actionViewList.Keys.Contains(enInfo.SoureceType) && actionViewList[enInfo.SoureceType] != null)
+            if (actionViewList.Keys.Contains(enInfo.ActionType) && actionViewList[enInfo.ActionType] != null)
             {
-                actionViewList[enInfo.SoureceType].RunMouseAction(enInfo, mouseActionList);
+                actionViewList[enInfo.ActionType].AcitionView(mouseActionList, enInfo, new EnityAction())?.ShowDialog();
             }
         }
 
@@ -77,9 +103,9 @@ namespace EvvoNor.View
                 sort = "Slider";
             }
             // Marker drops only run when the registered view also implements IMarkedActionView.
-            if (actionViewList.Keys.Contains(dragMarked.SoureceType) && actionViewList[dragMarked.SoureceType] is IMarkedActionView)
+            if (actionViewList.Keys.Contains(dragMarked.ActionType) && actionViewList[dragMarked.ActionType] is IMarkedActionView)
             {
-                (actionViewList[dragMarked.SoureceType] as IMarkedActionView).RunMouseAction(dragMarked, mouseActionList, sort);
+                (actionViewList[dragMarked.ActionType] as IMarkedActionView).RunMouseAction(dragMarked, mouseActionList, sort);
             }
         }
 
@@ -91,9 +117,9 @@ namespace EvvoNor.View
         /// <param name="sourceAction">源Action</param>
         public static void DragFeedBackForListbox(EnityFeedBack dragFeedBack, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
-            if (actionViewList.Keys.Contains(dragFeedBack.SoureceType) && actionViewList[dragFeedBack.SoureceType] != null)
+            if (actionViewList.Keys.Contains(dragFeedBack.ActionType) && actionViewList[dragFeedBack.ActionType] != null)
             {
-                actionViewList[dragFeedBack.SoureceType].RunMouseAction(dragFeedBack, mouseActionList);
+                actionViewList[dragFeedBack.ActionType].AcitionView(mouseActionList, dragFeedBack, new EnityAction())?.ShowDialog();
             }
         }
 
@@ -105,9 +131,9 @@ namespace EvvoNor.View
         /// <param name="sourceAction">源Action</param>
         public static void DragSourceForeListBox(EnitySignalPreviewList sourceList, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
-            if (actionViewList.Keys.Contains(sourceList.SoureceType) && actionViewList[sourceList.SoureceType] is ISourceActionView)
+            if (actionViewList.Keys.Contains(sourceList.ActionType) && actionViewList[sourceList.ActionType] is ISourceActionView)
             {
-                (actionViewList[sourceList.SoureceType] as ISourceActionView).RunMouseAction(sourceList, mouseActionList);
+                (actionViewList[sourceList.ActionType] as ISourceActionView).RunMouseAction(sourceList, mouseActionList);
             }
         }
 
@@ -119,9 +145,9 @@ namespace EvvoNor.View
         /// <param name="sourceAction">源Action</param>
         public static void DragTimerForListbox(EnityTimer dragTimer, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
-            if (actionViewList.Keys.Contains(dragTimer.SoureceType) && actionViewList[dragTimer.SoureceType] != null)
+            if (actionViewList.Keys.Contains(dragTimer.ActionType) && actionViewList[dragTimer.ActionType] != null)
             {
-                actionViewList[dragTimer.SoureceType].RunMouseAction(dragTimer, mouseActionList);
+                actionViewList[dragTimer.ActionType].AcitionView(mouseActionList, dragTimer, new EnityAction())?.ShowDialog();
             }
         }
 
@@ -133,9 +159,9 @@ namespace EvvoNor.View
         /// <param name="sourceAction">源Action</param>
         public static void DragActionForListbox(EnityAction dragAction, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
-            if (actionViewList.Keys.Contains(dragAction.SourceType) && actionViewList[dragAction.SourceType] is IEvenActionView)
+            if (actionViewList.Keys.Contains(dragAction.ActionType) && actionViewList[dragAction.ActionType] is IEvenActionView)
             {
-                (actionViewList[dragAction.SourceType] as IEvenActionView).RunMouseAction(dragAction, mouseActionList);
+                (actionViewList[dragAction.ActionType] as IEvenActionView).RunMouseAction(dragAction, mouseActionList);
             }
         }
         
@@ -148,9 +174,9 @@ namespace EvvoNor.View
         {
             // Editing works only when the view for the action's source type implements
             // IActionItemView; otherwise nothing happens.
-            if (actionViewList.Keys.Contains(designerAcion.SourceType) && actionViewList[designerAcion.SourceType] is IActionItemView)
+            if (actionViewList.Keys.Contains(designerAcion.ActionType) && actionViewList[designerAcion.ActionType] is IActionItemView)
             {
-                (actionViewList[designerAcion.SourceType] as IActionItemView).EditAction(designerAcion);
+                (actionViewList[designerAcion.ActionType] as IActionItemView).EditAction(designerAcion);
             }
         }
 

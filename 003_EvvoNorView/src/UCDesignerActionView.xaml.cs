@@ -1,4 +1,5 @@
 using EvvoNor.Enity;
+using EvvoNor.Utils.CommandBuilder;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -46,53 +47,53 @@ namespace EvvoNor.View
             {
                 // An empty short name falls back to the full marker name; a null short name is
                 // kept as it is.
-                title = ": " + (marked.ShortName == "" ? marked.MarkName : marked.ShortName);
+                title = ": " + (marked.ShortName == "" ? marked.Name : marked.ShortName);
             }
             //为设备传值
             EnityDevice dev = enInfo as EnityDevice;
             if (dev != null)
             {
                 // Only these device types get a title; any other type keeps the earlier title.
-                switch (dev.DeviceType.TypeValue)
+                switch (dev.DeviceType)
                 {
                     case "Jumper":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "Triangle":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "InGear":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "InNormalGear":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "Hall":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "Linear":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "Potentiometer":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "AdjustmentF":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "AdjustmentA":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "SlideF":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "SlideA":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "inSys":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                     case "outSys":
-                        title = ": " + dev.DeviceName;
+                        title = ": " + dev.Name;
                         break;
                 }
             }
@@ -205,7 +206,7 @@ namespace EvvoNor.View
         {
             if (!isDrag) { return; }
             ListBox drag = sender as ListBox;
-            ListBoxItem dropItem = Helper.GetParentObject<ListBoxItem>(e.OriginalSource as DependencyObject);
+            ListBoxItem dropItem = VisualTreeHelperExtension.FindParent<ListBoxItem>(e.OriginalSource as DependencyObject);
             EnityAction targetAction;
             ObservableCollection<EnityAction> targetActionList;
             // A drop on empty space goes to the top-level list; a drop on a child item goes to its
@@ -239,7 +240,7 @@ namespace EvvoNor.View
             {
                 for (int i = 0; i < list.Count; i++)
                 {
-                    list[i].Order = (i + 1).ToString();
+                    list[i].ActionOrder = (i + 1).ToString();
                     list[i].ParentAction = null;
                     if (list[i].Childrens != null && list[i].Childrens.Count > 0)
                     {
@@ -255,7 +256,7 @@ namespace EvvoNor.View
                 // collection.
                 for (int i = 0; i < parent.Childrens.Count; i++)
                 {
-                    parent.Childrens[i].Order = (i + 1).ToString();
+                    parent.Childrens[i].ActionOrder = (i + 1).ToString();
                     list[i].ParentAction = parent;
                     if (list[i].Childrens != null && list[i].Childrens.Count > 0)
                     {
@@ -271,7 +272,7 @@ namespace EvvoNor.View
         /// Counts every action in the tree, nested ones included; e.g. 2 items where one has 3
         /// children gives 5.
         /// </summary>
-        private int CalcCount(ObservableCollection<EnityAction> list)
+        internal static int CalcCount(ObservableCollection<EnityAction> list)
         {
             int number = 0;
 
@@ -397,14 +398,13 @@ namespace EvvoNor.View
         private void Del_Click(object sender, RoutedEventArgs e)
         {
             EnityAction designerAcion = ((sender as System.Windows.Controls.MenuItem).DataContext) as EnityAction;
-            // The null branch reads designerAcion.SourceObj right away, so it always throws once
-            // confirmed.
+            // 行的数据不是动作时是设备：删除与该设备绑定的控制器
             if (designerAcion == null)
             {
                 if (Instance.Service.DisplayBox("删除控制器", "删除", "保留", "您确定要删除此事件对应的控制器吗？"))
                 {
-                    EnityDevice devInfo = designerAcion.SourceObj as EnityDevice;
-                    Instance.Service.RemoveConsole(new EnitySlider() { Key = devInfo.DeviceGuid });
+                    EnityDevice devInfo = ((sender as System.Windows.Controls.MenuItem).DataContext) as EnityDevice;
+                    Instance.Service.RemoveConsole(new EnitySlider() { DevCode = devInfo.ID });
                     StatisticsSingleton.Instance().PropaGanda("slider", 0);
                     this.lstActions.ItemsSource = null;
                 }
@@ -467,9 +467,9 @@ namespace EvvoNor.View
             // IActionItemView.
             if (sender is ListBoxItem && this.lstActions.SelectedItem is EnityAction)
             {
-                if (UCDesignerActionHelper.actionViewList.Keys.Contains((lstActions.SelectedItem as EnityAction).SourceType) && UCDesignerActionHelper.actionViewList[(lstActions.SelectedItem as EnityAction).SourceType] is IActionItemView)
+                if (UCDesignerActionHelper.actionViewList.Keys.Contains((lstActions.SelectedItem as EnityAction).ActionType) && UCDesignerActionHelper.actionViewList[(lstActions.SelectedItem as EnityAction).ActionType] is IActionItemView)
                 {
-                    (UCDesignerActionHelper.actionViewList[(lstActions.SelectedItem as EnityAction).SourceType] as IActionItemView).EditAction(lstActions.SelectedItem as EnityAction);
+                    (UCDesignerActionHelper.actionViewList[(lstActions.SelectedItem as EnityAction).ActionType] as IActionItemView).EditAction(lstActions.SelectedItem as EnityAction);
                 }
             }
         }

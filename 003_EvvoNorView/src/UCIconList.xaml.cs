@@ -97,7 +97,7 @@ namespace EvvoNor.View
             {
                 // A scroll event that reports zero for both old and new values triggers a jump to
                 // the offset computed from the template size and item count.
-                if ((e.NewValue == e.OldValue) && (e.NewValue == 0.0))
+                if ((e.NewValue == this.lbox.GetVerticalOffset()) && (e.NewValue == 0.0))
                 {
                     // The handler is detached while it scrolls, so ScrollToVerticalOffset cannot
                     // re-enter this method, and it is attached again afterwards.
@@ -130,7 +130,7 @@ namespace EvvoNor.View
                     if (num7 > actualHeight)
                     {
                         double num9 = num7 - actualHeight;
-                        if ((e.NewValue < e.OldValue) && (e.NewValue > -num7))
+                        if ((e.NewValue < this.lbox.GetVerticalOffset()) && (e.NewValue > -num7))
                         {
                             // Scrolling up snaps to a whole multiple of the overflow height, using
                             // rounding when scrolling up and the ceiling otherwise.

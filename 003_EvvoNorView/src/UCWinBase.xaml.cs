@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using EvvoNor.Controller;
+using EvvoNor.Contract;
 
 namespace EvvoNor.View
 {
@@ -15,19 +15,20 @@ namespace EvvoNor.View
         public UCWinBase()
         {
             InitializeComponent();
-            // Any CloseEvent raised through eventNotify closes this host window.
-            eventNotify.CloseEvent += EventNotify_CloseEvent;
+            // 面板以自己的 Tag 发出 CloseEvent，只关闭该面板所在的宿主窗口
+            EventNotify.CloseEvent += EventNotify_CloseEvent;
             this.Closed += new EventHandler(UCWinBase_Closed);
         }
 
         void UCWinBase_Closed(object sender, EventArgs e)
         {
             // Unsubscribing on close keeps the static event from holding on to a closed window.
-            eventNotify.CloseEvent -= EventNotify_CloseEvent;
+            EventNotify.CloseEvent -= EventNotify_CloseEvent;
         }
 
         private void EventNotify_CloseEvent(object sender, EventArgs e)
         {
+            if (curUC == null || sender != curUC.Tag) { return; }
             this.Close();
         }
 

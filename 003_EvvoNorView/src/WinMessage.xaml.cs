@@ -1,4 +1,3 @@
-using EvvoNor.Enity.Modal;
 using EvvoNor.Language;
 using EvvoNor.Controller;
 using System.Windows;

@@ -1,4 +1,5 @@
 using EvvoNor.Enity;
+using EvvoNor.View;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
@@ -66,7 +67,7 @@ namespace EvvoNor.ActionView
             if (isEdit)
             {
                 // SelectedItem must be a ComboBoxItem and not null, or the cast throws.
-                desingerAction.Operation = comBox_action.SelectedItem.ToString();
+                desingerAction.Operation = ((ComboBoxItem)comBox_action.SelectedItem).Content.ToString();
                 desingerAction.OperationID = ((ComboBoxItem)comBox_action.SelectedItem).Uid;
                 this.DialogResult = true;
             }
@@ -74,7 +75,7 @@ namespace EvvoNor.ActionView
             {
                 EnityAction action = new EnityAction();
                 action.ID = (mouseActionList.Count == 0 ? 0 : mouseActionList.Max(item => item.ID)) + 1;
-                action.Operation = comBox_action.SelectedItem.ToString();
+                action.Operation = ((ComboBoxItem)comBox_action.SelectedItem).Content.ToString();
                 action.OperationID = ((ComboBoxItem)comBox_action.SelectedItem).Uid;
                 // Action type 2 marks an application launch; IsApplicationExist checks the same
                 // type.

@@ -1,15 +1,14 @@
 using EvvoNor.Enity;
+using EvvoNor.View;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Collections.ObjectModel;
-using EvvoNor.NModel;
 using EvvoNor.Utils;
 using WPFLocalizeExtension.Engine;
 using EvvoNor.Common;
-using EvvoNor.Common.Resources.Config;
 namespace EvvoNor.ActionView
 {
     public partial class ExecProcessAction : Window
@@ -36,6 +35,8 @@ namespace EvvoNor.ActionView
             this.mouseActionList = mouseActionList;
             this.dragMarked = dragMarked;
             this.desingerAction = action;
+            // 新动作经标注动作中心加进当前流程的动作列表
+            EnityMarkedCenter.GetInstance().ActionList = mouseActionList;
 
             MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
             this.Owner = mainWindow;

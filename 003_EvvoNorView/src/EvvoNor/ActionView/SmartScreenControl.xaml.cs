@@ -1,4 +1,5 @@
 using EvvoNor.Enity;
+using EvvoNor.View;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
