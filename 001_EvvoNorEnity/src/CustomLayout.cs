@@ -84,5 +84,17 @@ namespace EvvoNor.Enity
             get { return cameras; }
             set { cameras = value; }
         }
+
+        /// <summary>
+        /// 复制一份布局（分割线与设备列表为新列表），供编辑时改动而不影响原布局
+        /// </summary>
+        public CustomLayout Clone()
+        {
+            CustomLayout layout = (CustomLayout)MemberwiseClone();
+            layout.rowLines = new List<int>(rowLines);
+            layout.colLines = new List<int>(colLines);
+            layout.cameras = new List<VideoDevice>(cameras);
+            return layout;
+        }
     }
 }

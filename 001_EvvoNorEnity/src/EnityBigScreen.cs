@@ -137,6 +137,16 @@ namespace EvvoNor.Enity
         /// </summary>
         public List<EnityBigScreenItem> BindList = new List<EnityBigScreenItem>() { };
 
+        /// <summary>
+        /// 自定义布局
+        /// </summary>
+        private CustomLayout customLayout;
+
+        /// <summary>
+        /// 布局中各格子绑定的视频设备
+        /// </summary>
+        private List<VideoDevice> vDeviceList = new List<VideoDevice>();
+
         #region 实体对象管理
         public override void EnityAdd(EnityControl enobj)
         {
@@ -372,6 +382,24 @@ namespace EvvoNor.Enity
         {
             get { return decMaxWinCount; }
             set { decMaxWinCount = value; OnPropertyChanged(); }
+        }
+
+        /// <summary>
+        /// 自定义布局，由布局编辑器保存
+        /// </summary>
+        public CustomLayout CustomLayout
+        {
+            get { return customLayout; }
+            set { customLayout = value; OnPropertyChanged(); }
+        }
+
+        /// <summary>
+        /// 布局中各格子绑定的视频设备
+        /// </summary>
+        public List<VideoDevice> VDeviceList
+        {
+            get { return vDeviceList; }
+            set { vDeviceList = value; OnPropertyChanged(); }
         }
 
         /// <summary>

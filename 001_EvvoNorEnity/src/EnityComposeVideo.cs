@@ -114,5 +114,35 @@ namespace EvvoNor.Enity
         /// 视频设备编码
         /// </summary>
         public string Code { get; set; }
+
+        /// <summary>
+        /// 设备ID
+        /// </summary>
+        public string ID { get; set; }
+
+        /// <summary>
+        /// 所绑定大屏的ID，未绑定为空
+        /// </summary>
+        public string BigID { get; set; }
+
+        /// <summary>
+        /// 在布局网格中占的行数
+        /// </summary>
+        public int Rows { get; set; }
+
+        /// <summary>
+        /// 在布局网格中占的列数
+        /// </summary>
+        public int Cols { get; set; }
+
+        /// <summary>
+        /// 在布局网格中的列号
+        /// </summary>
+        public int ClolIndex { get; set; }
+
+        /// <summary>
+        /// 在布局网格中的行号
+        /// </summary>
+        public int RowIndex { get; set; }
     }
 }

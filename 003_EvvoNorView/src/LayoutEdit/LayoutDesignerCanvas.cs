@@ -174,7 +174,7 @@ namespace EvvoNor.View.LayoutEdit
                 var module = new Controls.UCVideo();
                 module.BigScreen = true;
                 module.ID = item.ID;
-                module.MachineCode = item.MachineCode;
+                module.MachineCode = item.Code;
                 wi.Content = module;
                 module.ScreenWidth = this.ScreenWidth;
                 module.ScreenHeight = this.ScreenHeight;
@@ -230,7 +230,7 @@ namespace EvvoNor.View.LayoutEdit
                 var module = new Controls.UCVideo();
                 module.BigScreen = true;
                 module.ID = item.ID;
-                module.MachineCode = item.MachineCode;
+                module.MachineCode = item.Code;
                 wi.Content = module;
                 module.ScreenWidth = this.ScreenWidth;
                 module.ScreenHeight = this.ScreenHeight;
@@ -244,8 +244,8 @@ namespace EvvoNor.View.LayoutEdit
         }
 
         /// <summary>
-        /// Hides the render of every ResizableControl child, then shows only the one right-clicked.
-        /// The final cast throws if sender is not a ResizableControl.
+        /// Hides the render of every ResizableControl child, then shows only the one right-clicked
+        /// (cells are SurfaceItems, which are ResizableControls).
         /// </summary>
         void Item_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {

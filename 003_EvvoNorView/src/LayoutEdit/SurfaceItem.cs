@@ -6,7 +6,7 @@ namespace EvvoNor.View.LayoutEdit
     /// <summary>
     /// Canvas cell whose Real values are measured in grid units of the owning canvas, not pixels.
     /// </summary>
-    public class SurfaceItem : ContentControl
+    public class SurfaceItem : Controls.ResizableControl
     {
         private double realWidth = 0;
         private double realHeight = 0;

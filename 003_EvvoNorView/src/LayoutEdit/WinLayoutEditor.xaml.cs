@@ -10,6 +10,7 @@ using System.Windows.Media;
 using EvvoNor.Enity;
 using System.Windows.Media.Effects;
 using EvvoNor.Common;
+using EvvoNor.Utils.CommandBuilder;
 
 namespace EvvoNor.View.LayoutEdit
 {
@@ -24,6 +25,10 @@ namespace EvvoNor.View.LayoutEdit
         /// </summary>
         CustomLayout curLayout;
         /// <summary>
+        /// 打开编辑器的大屏，保存时布局写回它
+        /// </summary>
+        EnityBigScreen screen;
+        /// <summary>
         /// 自定义布局窗口
         /// </summary>
         public WinLayoutEditor(EnityBigScreen s)
@@ -35,11 +40,13 @@ namespace EvvoNor.View.LayoutEdit
             //绑定布局列表
             lstLayout.ItemsSource = MainWindow.mainWindow.BigScreenList;
             EnityBigScreen currScreen = s;
-            // A screen with no custom layout falls back to the first entry; otherwise the passed
-            // screen itself must be in BigScreenList to be selected.
-            if (currScreen.CustomLayout == null) //如果大屏布局为空 选中第一个布局
+            screen = s;
+            // A screen with no custom layout gets a new 9 by 16 one the size of the whole screen;
+            // the passed screen itself must be in BigScreenList to be selected.
+            if (currScreen.CustomLayout == null) //如果大屏布局为空 新建布局
             {
-                lstLayout.SelectedIndex = 0;
+                currScreen.CustomLayout = new CustomLayout() { Rows = 9, Cols = 16, Row = 9, Col = 16, Width = currScreen.ViewWidth, Height = currScreen.ViewHeight };
+                lstLayout.SelectedItem = currScreen;
             }
             else
             {
@@ -50,28 +57,26 @@ namespace EvvoNor.View.LayoutEdit
 
         void WinLayoutEditor_Loaded(object sender, RoutedEventArgs e)
         {
-            // The working layout comes from the main window's current screen, which may differ
-            // from the selected list item.
-            curLayout = MainWindow.mainWindow._curBigScreen.CustomLayout;
+            // The working layout is a copy of the layout of the screen the editor was opened for;
+            // only Save writes it back.
+            curLayout = screen.CustomLayout.Clone();
             var videoList = VideoDeviceList.LoadFullDevice();
 
             //分割布局视图
             VideoDevice device;
             int a = 0;
-            EnityBigScreen e1 = lstLayout.SelectedItem as EnityBigScreen;
+            EnityBigScreen e1 = screen;
             if (e1 != null)
             {
-                // e1 is checked here but used unconditionally below, so a null selection throws on
-                // the next loop.
                 nudPixel.Value = e1.CustomLayout.Style311Ratio;
             }
             foreach (var item in e1.VDeviceList)
             {
                
-                if (!string.IsNullOrEmpty(item.MachineCode))
+                if (!string.IsNullOrEmpty(item.Code))
                 {
                     // Single throws if no device, or more than one, has this machine code.
-                    device = videoList.Single(video => video.MachineCode == item.MachineCode);
+                    device = videoList.Single(video => video.Code == item.Code);
 
                     // Devices in positions 0 to 2, 5 and 6 are forced to a 3 by 3 span; every
                     // bound device is taken out of the list of devices offered for adding.
@@ -118,9 +123,10 @@ namespace EvvoNor.View.LayoutEdit
             cvsScreen.Height = Math.Min(cvsScreen.Height, SystemParameters.FullPrimaryScreenHeight - 80);
             // A list whose first entry has a machine code is loaded as devices; otherwise the
             // stored layout is used.
-            if (e1.VDeviceList.Count != 0 && e1.VDeviceList[0].MachineCode != "")
+            if (e1.VDeviceList.Count != 0 && e1.VDeviceList[0].Code != "")
             {
-                //初始化布局加载
+                //初始化布局加载：先取布局的行列和分割线，设备按它们摆放
+                cvsScreen.InitLayout(curLayout);
                 cvsScreen.InitLayout(e1.VDeviceList);
             }
             else
@@ -128,7 +134,7 @@ namespace EvvoNor.View.LayoutEdit
                 //初始化布局加载
                 cvsScreen.InitLayout(curLayout);
             }
-            cvsScreen.PreviewMouseDown += new MouseButtonEventHandler(Item_MouseDoubleClick);//右键右边屏改变
+            cvsScreen.PreviewMouseDown += new MouseButtonEventHandler(Item_MouseDoubleClick);//双击移除格子
 #endregion
 
             // Lines are sorted so FirstOrDefault below finds the next line above each splitter.
@@ -185,10 +191,10 @@ namespace EvvoNor.View.LayoutEdit
         {
             EnityBigScreen s = lstLayout.SelectedItem as EnityBigScreen;
             EnityBigScreen currScreen = s;
-            // An ID of 0 is treated as no saved screen, and nothing is restored.
-            if (currScreen == null || currScreen.ID == 0)
+            // A screen with no ID or no saved layout has nothing to restore.
+            if (currScreen == null || string.IsNullOrEmpty(currScreen.ID) || currScreen.CustomLayout == null)
                 return;
-            curLayout = currScreen.CustomLayout;
+            curLayout = currScreen.CustomLayout.Clone();
 
             this.DataContext = this.curLayout;
 
@@ -212,7 +218,7 @@ namespace EvvoNor.View.LayoutEdit
                 }
             }
 
-            EnityBigScreen s = lstLayout.SelectedItem as EnityBigScreen;
+            EnityBigScreen s = screen;
             EnityBigScreen currScreen = s;
             if (currScreen == null)
             {
@@ -247,11 +253,16 @@ namespace EvvoNor.View.LayoutEdit
             // The device list is padded with blank entries to one per grid cell, 144 for 9 by 16.
             for (int k = BindingVideoDeviceList.Count; k < curLayout.Row * curLayout.Col; k++)
             {
-                BindingVideoDeviceList.Add(new VideoDevice() { MachineCode = "" });
+                BindingVideoDeviceList.Add(new VideoDevice() { Code = "" });
             }
             currScreen.VDeviceList.Clear();
             currScreen.VDeviceList.AddRange(BindingVideoDeviceList.ToList<VideoDevice>());
+            //布局登记到布局列表（多屏动作按名称选用），替换该大屏原来的布局
+            if (string.IsNullOrEmpty(curLayout.Name))
+                curLayout.Name = currScreen.Name;
+            CustomLayoutManager.Instance.LayoutList.Remove(currScreen.CustomLayout);
             currScreen.CustomLayout = curLayout;
+            CustomLayoutManager.Instance.LayoutList.Add(curLayout);
             cvsScreen.Clear();
             int i = 0;
             for (; i < curLayout.RowLines.Count; i++)
@@ -325,12 +336,14 @@ namespace EvvoNor.View.LayoutEdit
         {//Remove
             try
             {
-                SurfaceItem item = sender as SurfaceItem;
-
+                SurfaceItem item = VisualTreeHelperExtension.FindParent<SurfaceItem>(e.OriginalSource as DependencyObject);
+                if (e.ClickCount != 2 || item == null)
+                    return;
+                // The cell's place among the cells is read before it is removed; cells drawn from
+                // the layout are in the order of its cameras.
+                int index = cvsScreen.Children.OfType<SurfaceItem>().ToList().IndexOf(item);
                 cvsScreen.Children.Remove(item);
-                // The item is removed before its index is read, so IndexOf returns -1 and
-                // RemoveAt(-2) throws; the catch swallows it.
-                curLayout.Cameras.RemoveAt(cvsScreen.Children.IndexOf(item) - 1);
+                curLayout.Cameras.RemoveAt(index);
             }
             catch (Exception)
             {
@@ -352,11 +365,13 @@ namespace EvvoNor.View.LayoutEdit
                 }
                 VideoDevice re1 = lstScrean.SelectedItem as VideoDevice;
 
-                // The first six children are skipped as non-cell elements; any non-SurfaceItem
-                // beyond them makes the cast null and ends the search through the catch.
+                // The first six children are skipped as non-cell elements; splitters beyond them
+                // are passed over.
                 for (int k = 6; k < cvsScreen.Children.Count; k++)
                 {
                     SurfaceItem si = cvsScreen.Children[k] as SurfaceItem;
+                    if (si == null)
+                        continue;
                     // A cell is only a candidate if the device's span fits in the grid from that
                     // cell's corner.
                     if (re1.Cols + si.RealX > cvsScreen.Col || re1.Rows + si.RealY > cvsScreen.Row)
@@ -366,6 +381,8 @@ namespace EvvoNor.View.LayoutEdit
                     for (int i = cvsScreen.Children.Count - 1; i >= 6; i--) //寻找
                     {
                         SurfaceItem item = cvsScreen.Children[i] as SurfaceItem;
+                        if (item == null)
+                            continue;
 
                         Rect itemRect = new Rect(item.RealX, item.RealY, item.RealWidth, item.RealHeight);
 
@@ -390,7 +407,7 @@ namespace EvvoNor.View.LayoutEdit
                     module.LargeColum = this.cvsScreen.Col;
                     module.BigScreen = true;
                     module.ID = item1.ID;
-                    module.MachineCode = item1.MachineCode;
+                    module.MachineCode = item1.Code;
                     wi.Content = module;
                     module.ScreenWidth = this.cvsScreen.ScreenWidth;
                     module.ScreenHeight = this.cvsScreen.ScreenHeight;
@@ -411,7 +428,7 @@ namespace EvvoNor.View.LayoutEdit
             {
                 // The button's Tag gives the column count; vertical lines are redrawn before
                 // horizontal ones.
-                nudCol.Value = (int)((sender as RadioButton).Tag);
+                nudCol.Value = Convert.ToInt32((sender as RadioButton).Tag);
                 AddVerLine_Click(sender, e);
                 AddHorLine_Click(sender, e);
             }

@@ -23,7 +23,7 @@ namespace EvvoNor.View.LayoutEdit.Controls
             Vertical
         }
 
-        private const double Thickness = 3d;
+        private const double LineThickness = 3d;
         private readonly Dir direction;
         private readonly LayoutDesignerCanvas canvas;
         private int rc;
@@ -45,13 +45,13 @@ namespace EvvoNor.View.LayoutEdit.Controls
             Background = Brushes.OrangeRed;
             if (dir == Dir.Horizontal)
             {
-                Height = Thickness;
+                Height = LineThickness;
                 SetBinding(WidthProperty, new Binding("ActualWidth") { Source = canvas });
                 Cursor = Cursors.SizeNS;
             }
             else
             {
-                Width = Thickness;
+                Width = LineThickness;
                 SetBinding(HeightProperty, new Binding("ActualHeight") { Source = canvas });
                 Cursor = Cursors.SizeWE;
             }
