@@ -54,6 +54,10 @@ namespace EvvoNor.Enity
             set { _code = value; }
         }
         /// <summary>
+        /// 设备树里挂在本设备下的设备
+        /// </summary>
+        public List<EnityDevice> Children { get; set; }
+        /// <summary>
         /// 动作来源类型
         /// </summary>
         public ActionSourceType ActionType

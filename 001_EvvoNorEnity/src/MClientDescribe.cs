@@ -18,12 +18,16 @@ namespace EvvoNor.Enity
         public string Version { get; set; }
         public string Ip { get; set; }
         public string MachineCode { get; set; }
+        /// <summary>
+        /// 终端所在位置
+        /// </summary>
+        public string PosName { get; set; }
         public long Value { get; set; }
         public long Total { get; set; }
         public bool Selected { get; set; }
-        public string Result { get; set; }
+        public string Result { get; set { field = value; OnPropertyChanged(nameof(Result)); } }
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void OnPropertyChanged(string propertyName) { }
+        protected void OnPropertyChanged(string propertyName) { PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName)); }
     }
 }

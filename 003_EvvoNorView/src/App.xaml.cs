@@ -1,4 +1,6 @@
+using System.Configuration;
 using System.Windows;
+using EvvoNor.Enity;
 
 namespace EvvoNor.View
 {
@@ -9,5 +11,11 @@ namespace EvvoNor.View
     /// </summary>
     public partial class App : Application
     {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            // 显示控件默认的主码流地址取自程序配置（App.config 的 DisplayMainUrl），没有时用实体里的缺省值
+            EnityDisplay.DefaultMainUrl = ConfigurationManager.AppSettings["DisplayMainUrl"] ?? EnityDisplay.DefaultMainUrl;
+            base.OnStartup(e);
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace EvvoNor.View
     /// <summary>
     /// 设计器的常用功能：选文件、错误提示、拖动中的对象、列表滚动位置
     /// </summary>
-    public static class Common
+    public static partial class Common
     {
         /// <summary>
         /// 正在拖动的对象

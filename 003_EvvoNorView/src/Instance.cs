@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Windows;
 using EvvoNor.Enity;
@@ -37,6 +39,25 @@ namespace EvvoNor.View
         public static MainWindow MainWindow
         {
             get { return EvvoNor.View.MainWindow.mainWindow; }
+        }
+
+        private static AggregateCatalog catalog;
+        private static CompositionContainer container;
+
+        /// <summary>
+        /// 程序目录下的插件：EvvoNor*.dll（程序自己的代码也在 EvvoNor.View.dll 里）。
+        /// 只组合一次，属性面板、动作编辑窗口和设备参数编辑器都从同一个容器取
+        /// </summary>
+        public static AggregateCatalog PluginCatalog(out CompositionContainer container)
+        {
+            if (catalog == null)
+            {
+                catalog = new AggregateCatalog();
+                catalog.Catalogs.Add(new DirectoryCatalog(AppDomain.CurrentDomain.BaseDirectory, "EvvoNor*.dll"));
+                Instance.container = new CompositionContainer(catalog);
+            }
+            container = Instance.container;
+            return catalog;
         }
     }
 

@@ -25,37 +25,11 @@ namespace EvvoNor.View
         public static Dictionary<ActionSourceType, IAcitonView> actionViewList= new Dictionary<ActionSourceType, IAcitonView>();
         private static bool IsInit = false;
 
-        /// <summary>
-        /// 本类的单例
-        /// </summary>
-        private static UCDesignerActionHelper Instance
-        {
-            get
-            {
-                if (_Instance == null)
-                {
-                    _Instance = new UCDesignerActionHelper();
-                }
-                return _Instance;
-            }
-        }
-
-        /// <summary>
-        /// 程序目录下的插件目录：EvvoNor*.dll（本程序的代码也在 EvvoNor.View.dll 里）
-        /// </summary>
-        public AggregateCatalog PluginCatalog(out CompositionContainer container)
-        {
-            AggregateCatalog catalog = new AggregateCatalog();
-            catalog.Catalogs.Add(new DirectoryCatalog(AppDomain.CurrentDomain.BaseDirectory, "EvvoNor*.dll"));
-            container = new CompositionContainer(catalog);
-            return catalog;
-        }
-
         #region 方法
 
         /// <summary>
-        /// Loads the plug-in views through MEF. IsInit is never set to true here, so each call
-        /// composes again.
+        /// Loads the plug-in views through MEF (the program's one composition, Instance.PluginCatalog)
+        /// and keys them by ActionType; later calls return at once.
         /// </summary>
         public static void Init()
         {
@@ -67,9 +41,23 @@ namespace EvvoNor.View
             {
                 _Instance = new UCDesignerActionHelper();
             }
-            // Replaces Service with the exported views; nothing shown here fills actionViewList
-            // from them.
+            // Replaces Service with the exported views and files each one under its ActionType.
             _Instance.Service = (from x in container.GetExportedValues<IAcitonView>() select x) as IEnumerable<IAcitonView>;
+            foreach (IAcitonView view in _Instance.Service)
+            {
+                actionViewList[view.ActionType] = view;
+            }
+            IsInit = true;
+        }
+
+        /// <summary>
+        /// 以主窗口为 Owner 模态打开动作编辑窗口；编辑器没有给窗口时什么也不做
+        /// </summary>
+        private static void ShowView(System.Windows.Window view)
+        {
+            if (view == null) { return; }
+            view.Owner = Instance.MainWindow;
+            view.ShowDialog();
         }
 
         /// <summary>
@@ -82,7 +70,7 @@ namespace EvvoNor.View
         {
             if (actionViewList.Keys.Contains(enInfo.ActionType) && actionViewList[enInfo.ActionType] != null)
             {
-                actionViewList[enInfo.ActionType].AcitionView(mouseActionList, enInfo, new EnityAction())?.ShowDialog();
+                ShowView(actionViewList[enInfo.ActionType].AcitionView(mouseActionList, enInfo, new EnityAction() { ActionType = enInfo.ActionType }));
             }
         }
 
@@ -95,17 +83,9 @@ namespace EvvoNor.View
         public static void DragMarkedForListbox(EnityMarked dragMarked, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
             if (dragMarked == null) { return; }
-            // Any marker other than SliderA/SliderL is sent with the category "Maeked"; the
-            // plug-in has to match this exact spelling.
-            var sort = "Maeked";
-            if (dragMarked.MarkerType == UIType.SliderA || dragMarked.MarkerType == UIType.SliderL)
+            if (actionViewList.Keys.Contains(dragMarked.ActionType) && actionViewList[dragMarked.ActionType] != null)
             {
-                sort = "Slider";
-            }
-            // Marker drops only run when the registered view also implements IMarkedActionView.
-            if (actionViewList.Keys.Contains(dragMarked.ActionType) && actionViewList[dragMarked.ActionType] is IMarkedActionView)
-            {
-                (actionViewList[dragMarked.ActionType] as IMarkedActionView).RunMouseAction(dragMarked, mouseActionList, sort);
+                ShowView(actionViewList[dragMarked.ActionType].AcitionView(mouseActionList, dragMarked, new EnityAction() { ActionType = dragMarked.ActionType }));
             }
         }
 
@@ -119,7 +99,7 @@ namespace EvvoNor.View
         {
             if (actionViewList.Keys.Contains(dragFeedBack.ActionType) && actionViewList[dragFeedBack.ActionType] != null)
             {
-                actionViewList[dragFeedBack.ActionType].AcitionView(mouseActionList, dragFeedBack, new EnityAction())?.ShowDialog();
+                ShowView(actionViewList[dragFeedBack.ActionType].AcitionView(mouseActionList, dragFeedBack, new EnityAction() { ActionType = dragFeedBack.ActionType }));
             }
         }
 
@@ -131,9 +111,9 @@ namespace EvvoNor.View
         /// <param name="sourceAction">源Action</param>
         public static void DragSourceForeListBox(EnitySignalPreviewList sourceList, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
-            if (actionViewList.Keys.Contains(sourceList.ActionType) && actionViewList[sourceList.ActionType] is ISourceActionView)
+            if (actionViewList.Keys.Contains(sourceList.ActionType) && actionViewList[sourceList.ActionType] != null)
             {
-                (actionViewList[sourceList.ActionType] as ISourceActionView).RunMouseAction(sourceList, mouseActionList);
+                ShowView(actionViewList[sourceList.ActionType].AcitionView(mouseActionList, sourceList, new EnityAction() { ActionType = sourceList.ActionType }));
             }
         }
 
@@ -147,7 +127,7 @@ namespace EvvoNor.View
         {
             if (actionViewList.Keys.Contains(dragTimer.ActionType) && actionViewList[dragTimer.ActionType] != null)
             {
-                actionViewList[dragTimer.ActionType].AcitionView(mouseActionList, dragTimer, new EnityAction())?.ShowDialog();
+                ShowView(actionViewList[dragTimer.ActionType].AcitionView(mouseActionList, dragTimer, new EnityAction() { ActionType = dragTimer.ActionType }));
             }
         }
 
@@ -159,9 +139,9 @@ namespace EvvoNor.View
         /// <param name="sourceAction">源Action</param>
         public static void DragActionForListbox(EnityAction dragAction, ObservableCollection<EnityAction> mouseActionList, EnityAction sourceAction = null)
         {
-            if (actionViewList.Keys.Contains(dragAction.ActionType) && actionViewList[dragAction.ActionType] is IEvenActionView)
+            if (actionViewList.Keys.Contains(dragAction.ActionType) && actionViewList[dragAction.ActionType] != null)
             {
-                (actionViewList[dragAction.ActionType] as IEvenActionView).RunMouseAction(dragAction, mouseActionList);
+                ShowView(actionViewList[dragAction.ActionType].AcitionView(mouseActionList, dragAction.SourceObje, new EnityAction() { ActionType = dragAction.ActionType }));
             }
         }
         
@@ -172,11 +152,11 @@ namespace EvvoNor.View
         /// <param name="designerAcion">源Action</param>
         public static void ActionEdit(EnityAction designerAcion)
         {
-            // Editing works only when the view for the action's source type implements
-            // IActionItemView; otherwise nothing happens.
-            if (actionViewList.Keys.Contains(designerAcion.ActionType) && actionViewList[designerAcion.ActionType] is IActionItemView)
+            // The action keeps its source type (set when it was added), which picks the view;
+            // a type with no view does nothing.
+            if (actionViewList.Keys.Contains(designerAcion.ActionType) && actionViewList[designerAcion.ActionType] != null)
             {
-                (actionViewList[designerAcion.ActionType] as IActionItemView).EditAction(designerAcion);
+                ShowView(actionViewList[designerAcion.ActionType].AcitionView(designerAcion));
             }
         }
 

@@ -219,14 +219,15 @@ namespace EvvoNor.View
         {
             IDragItem drag = null;
             EnityAction sourceAction = null;
-            // Only DesignerData payloads give a drag item; a "DesingerAction" payload alone leaves
-            // drag null, and the next call throws.
+            // Only DesignerData payloads give a drag item; any other payload (a row of this list
+            // dragged onto it, a "DesingerAction" payload) has none and is ignored.
             if (e.Data.GetDataPresent(DesignerData.DataFormat, false))
                 drag = e.Data.GetData(DesignerData.DataFormat) as IDragItem;
             else if (e.Data.GetDataPresent("DesingerAction", false))
             {
                 sourceAction = e.Data.GetData("DesingerAction") as EnityAction;
             }
+            if (drag == null) { return; }
             drag.UCAction = this;
             drag.RunMouseAction(sourceAction, targetActionList);
         }
@@ -463,14 +464,10 @@ namespace EvvoNor.View
 
         private void Item_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            // Opens the plug-in edit dialog for the selected action when its source type has an
-            // IActionItemView.
+            // Opens the plug-in edit dialog for the selected action, as the Edit menu does.
             if (sender is ListBoxItem && this.lstActions.SelectedItem is EnityAction)
             {
-                if (UCDesignerActionHelper.actionViewList.Keys.Contains((lstActions.SelectedItem as EnityAction).ActionType) && UCDesignerActionHelper.actionViewList[(lstActions.SelectedItem as EnityAction).ActionType] is IActionItemView)
-                {
-                    (UCDesignerActionHelper.actionViewList[(lstActions.SelectedItem as EnityAction).ActionType] as IActionItemView).EditAction(lstActions.SelectedItem as EnityAction);
-                }
+                UCDesignerActionHelper.ActionEdit(lstActions.SelectedItem as EnityAction);
             }
         }
     }

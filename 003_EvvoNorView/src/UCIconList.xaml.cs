@@ -1,5 +1,6 @@
 namespace EvvoNor.View
 {
+    using EvvoNor.Enity;
     using EvvoNor.Utils;
     using System;
     using System.Runtime.CompilerServices;
@@ -12,13 +13,14 @@ namespace EvvoNor.View
     public partial class UCIconList : UserControl
     {
         /// <summary>
-        /// Icon picker: adds image files as BitmapImage items, deletes the selected ones, starts a
-        /// drag of the selection, and adjusts the scroll offset.
+        /// Icon picker: adds image files to the icon library (EnityIcon.All), deletes the selected
+        /// ones, starts a drag of the selected EnityIcon, and adjusts the scroll offset.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UCIconList()
         {
             InitializeComponent();
+            this.lbox.ItemsSource = EnityIcon.All;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -32,10 +34,11 @@ namespace EvvoNor.View
                     string fileName = strArray[i];
                     // A null result marks the file as unreadable and stops the loop, so files
                     // after the first bad one are never added.
-                    BitmapImage item = ImageIconUtils.ReadBitmapIconUseless(fileName.Trim());
-                    if (item != null)
+                    BitmapImage image = ImageIconUtils.ReadBitmapIconUseless(fileName.Trim());
+                    if (image != null)
                     {
-                        this.lbox.Items.Add(item);
+                        EnityIcon item = new EnityIcon() { ID = Guid.NewGuid().ToString("N"), Name = System.IO.Path.GetFileName(fileName.Trim()), Path = fileName.Trim() };
+                        EnityIcon.All.Add(item);
                         this.lbox.ScrollIntoView(item);
                         // Moving the selection to the last item after each add leaves the newest
                         // icon selected once the loop ends.
@@ -67,7 +70,7 @@ namespace EvvoNor.View
                 // empty.
                 while (this.lbox.SelectedItems.Count > 0)
                 {
-                    this.lbox.Items.Remove(this.lbox.SelectedItems[0]);
+                    EnityIcon.All.Remove(this.lbox.SelectedItems[0] as EnityIcon);
                 }
             }
         }
@@ -81,7 +84,7 @@ namespace EvvoNor.View
                 {
                     // The shared DraggingObject holds only SelectedItem, the first selected item,
                     // even when several items are selected.
-                    Common.DraggingObject = this.lbox.SelectedItem as BitmapImage;
+                    Common.DraggingObject = this.lbox.SelectedItem as EnityIcon;
                     DragDrop.DoDragDrop(this.lbox, this.lbox.SelectedItem, DragDropEffects.Move);
                 }
                 // Handled is set whenever something is selected, even without a button pressed, so

@@ -15,6 +15,7 @@ namespace EvvoNor.View
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Forms;
+    using UserInfo = EvvoNor.Enity.UserInfo;
 
     public partial class UCServerSeting : MetroWindow
     {
@@ -37,6 +38,7 @@ namespace EvvoNor.View
         {
             this.fileNameDic = new Dictionary<string, string>();
             this.udp = null;
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             this.InitializeComponent();
             this.Loaded += new RoutedEventHandler(this.UCServerSeting_Loaded);
         }
@@ -187,9 +189,10 @@ namespace EvvoNor.View
                         // Constants.serverIP.
                         if ((((sourceArray != null) && (sourceArray.Length >= 0x12)) && ((remoteEP.Address.ToString() != Constants.serverIP) && ((sourceArray[0] == 0x52) && (sourceArray[1] == 0x47)))) && ((sourceArray[2] == 70) && ((sourceArray[3] == 0x43) && (sourceArray[4] == 12))))
                         {
-                            // Byte 14 is the device's authorisation level. A higher level than the
-                            // current nonzero one prompts the user, and Yes copies authIPC into
-                            // authClient.
+                            // Byte 14 is the device's authorisation level, kept in authIPC. A higher
+                            // level than the current nonzero one prompts the user, and Yes copies
+                            // authIPC into authClient.
+                            this.authIPC = sourceArray[14];
                             if ((sourceArray[14] > this.authClient) && (this.authClient != 0))
                             {
                                 MessageBoxResult result1 = System.Windows.MessageBox.Show("当前发现新版本授权码，是否采用此新版本授权码", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes);
@@ -217,7 +220,7 @@ namespace EvvoNor.View
                                     // cloudlink.
                                     if (!this.fileNameDic.ContainsKey(remoteEP.Address.ToString()))
                                     {
-                                        if (!(this.fileName.Text == "HuanQPU_M1_Main.bin"))
+                                        if (!(Path.GetFileName(this.fileName.Text) == "HuanQPU_M1_Main.bin"))
                                         {
                                             if (this.fileName.Text.IndexOf("中继_") >= 0)
                                             {
@@ -311,8 +314,8 @@ namespace EvvoNor.View
                         this.openFile.Filter = "(*.bin)|*.bin";
                     }
                     this.openFile.FileName = this.fileName.Text;
-                    // OpenFile is used only to read the length, and the stream is not closed here.
-                    this.totalSize = (ulong) this.openFile.OpenFile().Length;
+                    // OpenFile is used only to read the length; the stream is closed right after.
+                    using (Stream stream = this.openFile.OpenFile()) { this.totalSize = (ulong) stream.Length; }
                     // Layout: a 5-byte header, 9 fixed bytes, the auth byte at 14, the file size
                     // as 8 bytes at 15 to 22, then the GBK file path from 23. For example, a
                     // 10-byte path gives 33 bytes.

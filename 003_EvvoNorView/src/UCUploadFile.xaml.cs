@@ -106,9 +106,9 @@ namespace EvvoNor.View
                     else if (mc.Count == 1)
                     {
                         string[] newValues = ip.Split('-');
-                        // Both ends must pass IsMulticastAddress, otherwise the condition error is
+                        // Both ends must be unicast addresses, otherwise the condition error is
                         // shown and no search runs.
-                        if (NetWorkApi.IsMulticastAddress(newValues[0]) && NetWorkApi.IsMulticastAddress(newValues[1]))
+                        if (NetWorkApi.IsUnicastAddress(newValues[0]) && NetWorkApi.IsUnicastAddress(newValues[1]))
                         {
                             startIP = newValues[0];
                             endIP = newValues[1];
@@ -150,7 +150,7 @@ namespace EvvoNor.View
                         IList<MClientDescribe> newValue = dataGrid_Client.ItemsSource as IList<MClientDescribe>;
                         if (newValue != null)
                         {
-                            MClientDescribe item = newValue.FirstOrDefault(c => { return c.IPAddress.Equals(value.IPAddress); });
+                            MClientDescribe item = newValue.FirstOrDefault(c => { return c.Ip.Equals(value.Ip); });
                             if (item != null)
                             {
                                 newValue.Remove(item);
@@ -211,11 +211,11 @@ namespace EvvoNor.View
 
                       bool isSucess = false;
 
-                      RuntimeControllers.UploadFileClient2(item.IPAddress, localPath + ProinfoNames.AppFolderName + @"\IASDesigner.exe", @"./bin/IASDesigner.exe", (value, tot) =>
+                      RuntimeControllers.UploadFileClient2(item.Ip, localPath + ProinfoNames.AppFolderName + @"\IASDesigner.exe", @"./bin/IASDesigner.exe", (value, tot) =>
                       {
                           if (value == tot)
                           {
-                              ret = RuntimeControllers.UpgradeClient(item.IPAddress, 4000);
+                              ret = RuntimeControllers.UpgradeClient(item.Ip, 4000);
                               // The upgrade request is sent only once the whole file is
                               // transferred (value == tot).
                               isSucess = ret == 342;
@@ -223,7 +223,7 @@ namespace EvvoNor.View
                               lock (lockstr)
                               {
                                   if (isSucess)
-                                      item.RecordStatus = LanguageConfig.Language.UC_Upgrade_ing;
+                                      item.Result = LanguageConfig.Language.UC_Upgrade_ing;
 
                                   // Releases the completion callback, which waits on this handle
                                   // before showing the result.
@@ -244,15 +244,15 @@ namespace EvvoNor.View
                           {
                               if (ret == 342)
                               {
-                                  item.RecordStatus = LanguageConfig.Language.UC_Handling_Success;
+                                  item.Result = LanguageConfig.Language.UC_Handling_Success;
                               }
                               else if (ret == 597)
                               {
-                                  item.RecordStatus = LanguageConfig.Language.UC_Handling_NoServices;
+                                  item.Result = LanguageConfig.Language.UC_Handling_NoServices;
                               }
                               else
                               {
-                                  item.RecordStatus = LanguageConfig.Language.UC_Handling_Failed;
+                                  item.Result = LanguageConfig.Language.UC_Handling_Failed;
                               }
 
                               pbUpload.Visibility = Visibility.Hidden;
@@ -273,16 +273,17 @@ namespace EvvoNor.View
             ChangeElements(false, LanguageConfig.Language.UC_Ing_DeviceUploaded);
 
             //硬件同步控制器
-            ManualResetEvent handler = new ManualResetEvent(false);
+            int pending = mClients.Count(c => c.Selected);
+            ManualResetEvent handler = new ManualResetEvent(pending == 0);
 
             // Shared across all parallel uploads; one failure marks the whole run failed.
             bool isSucess = true;
 
-            mClients.Where(c => c.IsAssigned).AsParallel().ForAll(value => { RuntimeControllers.UploadFileClient2(value.IPAddress, Path, @"./" + ProinfoNames.DeviceFileName, (s, tot) =>
+            mClients.Where(c => c.Selected).AsParallel().ForAll(value => { RuntimeControllers.UploadFileClient2(value.Ip, Path, @"./" + ProinfoNames.DeviceFileName, (s, tot) =>
             {
                 if (tot == s)
                 {
-                    if (!RuntimeControllers.UpdateClientDeviceVersion(value.IPAddress, (MClientDescribe c, EnityDevice arg) =>
+                    if (!RuntimeControllers.UpdateClientDeviceVersion(value.Ip, (MClientDescribe c, EnityDevice arg) =>
                     {
                         return arg.Children.SerializeJson(windowsManager.DeviceManager.TextFileCoding,_JsonTpname.ListDevicek);
 
@@ -297,20 +298,20 @@ namespace EvvoNor.View
                     {
                         if (isSucess)
                         {
-                            value.RecordStatus = LanguageConfig.Language.UC_Handling_Success;
+                            value.Result = LanguageConfig.Language.UC_Handling_Success;
                         }
                         else
                         {
-                            value.RecordStatus = LanguageConfig.Language.UC_Handling_Failed;
+                            value.Result = LanguageConfig.Language.UC_Handling_Failed;
                         }
                     }));
                 }
 
             }
-            , r => { isSucess = isSucess && r; if (isSucess == false) handler.Set(); }); });
+            , r => { isSucess = isSucess && r; if (Interlocked.Decrement(ref pending) == 0) handler.Set(); }); });
 
             // Waits off the UI thread so the dialog stays responsive while waiting on the handle.
-            new Action(delegate()
+            Task.Run(new Action(delegate()
             {
                 handler.WaitOne();
 
@@ -318,13 +319,12 @@ namespace EvvoNor.View
                 {
                     ChangeElements(true, isSucess ? LanguageConfig.Language.UC_DeviceHandling_Success : LanguageConfig.Language.UC_DeviceHandling_Failed);
                 }));
-            }).BeginInvoke(null, null);
+            }));
             #endregion
         }
 
         /// <summary>
-        /// Pushes the project file to every listed client, checked or not, and asks each one to
-        /// upgrade.
+        /// Pushes the project file to every checked client and asks each one to upgrade.
         /// </summary>
         private void UploadProj()
         {
@@ -332,28 +332,31 @@ namespace EvvoNor.View
             #region
 
             ChangeElements(false, LanguageConfig.Language.UC_Ing_ProUploaded);
-            mClients.AsParallel().ForAll(client =>
+            List<MClientDescribe> clients = mClients.Where(c => c.Selected).ToList();
+            CountdownEvent uploads = new CountdownEvent(clients.Count);
+            clients.AsParallel().ForAll(client =>
             {
-                RuntimeControllers.UploadFileClient2(client.IPAddress, Path, @"./" + ProinfoNames.ProinfoFileName, (value, tot) =>
+                RuntimeControllers.UploadFileClient2(client.Ip, Path, @"./" + ProinfoNames.ProinfoFileName, (value, tot) =>
                  {
                      if (value == tot)
                      {
-                         int ret = RuntimeControllers.UpgradeClient(client.IPAddress, 4000);
+                         int ret = RuntimeControllers.UpgradeClient(client.Ip, 4000);
                          Application.Current.Dispatcher.Invoke(new Action(delegate
                          {
                              if (ret == 342)
                              {
-                                 client.RecordStatus = LanguageConfig.Language.UC_Handling_Success;
+                                 client.Result = LanguageConfig.Language.UC_Handling_Success;
                              }
                              else
                              {
-                                 client.RecordStatus = LanguageConfig.Language.UC_Handling_Failed;
+                                 client.Result = LanguageConfig.Language.UC_Handling_Failed;
                              }
                          }));
                      }
 
                  }, result =>
                   {
+                      uploads.Signal();
                   });
             });
 
@@ -368,17 +371,21 @@ namespace EvvoNor.View
                 Directory.CreateDirectory(backLocation);
             //备份上传文件
             System.IO.File.Copy(fileInfo.FullName, backLocation + "/" + name, true);
-            // The success message is set here and is not tied to the per-client results, which
-            // update the rows on their own.
-            Application.Current.Dispatcher.Invoke(new Action(delegate
+            // The end message is shown once every upload has ended; the per-client results update
+            // the rows on their own.
+            Task.Run(new Action(delegate()
             {
-                pbUpload.Visibility = Visibility.Hidden;
+                uploads.Wait();
+                Application.Current.Dispatcher.Invoke(new Action(delegate
+                {
+                    pbUpload.Visibility = Visibility.Hidden;
 
-                textMsg.Text = LanguageConfig.Language.UC_Handling_FileSuccess;
-                dataGrid_Client.IsEnabled = true;
-                Border_Title.IsEnabled = true;
+                    textMsg.Text = LanguageConfig.Language.UC_Handling_FileSuccess;
+                    dataGrid_Client.IsEnabled = true;
+                    Border_Title.IsEnabled = true;
 
-                panel_Client.Visibility = Visibility.Visible;
+                    panel_Client.Visibility = Visibility.Visible;
+                }));
             }));
             #endregion
             #endregion
@@ -390,9 +397,9 @@ namespace EvvoNor.View
         /// </summary>
         private void ChangeElements(bool b, string msg)
         {
-            // BeginInvoke hands the UI update off to another thread, so it may land after the
+            // Task.Run hands the UI update off to another thread, so it may land after the
             // caller goes on.
-            new Action(delegate()
+            Task.Run(new Action(delegate()
             {
                 Application.Current.Dispatcher.Invoke(new Action(delegate
                 {
@@ -402,7 +409,7 @@ namespace EvvoNor.View
                     Border_Title.IsEnabled = b;
 
                 }));
-            }).BeginInvoke(null, null);
+            }));
         }
 
         private void ShowMsg(string msg)
@@ -427,7 +434,7 @@ namespace EvvoNor.View
         /// </summary>
         private void Btn_Close_Click(object sender, RoutedEventArgs e)
         {
-            new Action(delegate()
+            Task.Run(new Action(delegate()
             {
                 if (this.Dispatcher.CheckAccess())
                 {
@@ -441,7 +448,7 @@ namespace EvvoNor.View
                           this.Close();
                       }), null);
                 }
-            }).BeginInvoke(null, null);
+            }));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace EvvoNor.Controller
     /// <summary>
     /// 运行中的数据管理
     /// </summary>
-    public static class RuntimeControllers
+    public static partial class RuntimeControllers
     {
         private static readonly DataManager dataManager = new DataManager();
 
@@ -30,7 +30,7 @@ namespace EvvoNor.Controller
         private readonly Dictionary<Type, List<object>> store = new Dictionary<Type, List<object>>();
 
         /// <summary>
-        /// 新增：新设备分类（CategoryId 为 0）取现有最大编号加一
+        /// 新增：新设备分类（CategoryId 为 0）取现有最大编号加一，并加载到设备列表显示的分类里
         /// </summary>
         public void Add(object item, bool notify)
         {
@@ -39,6 +39,10 @@ namespace EvvoNor.Controller
             if (info != null && info.CategoryId == 0)
             {
                 info.CategoryId = list.OfType<SystemDeviceInfo>().Select(p => p.CategoryId).DefaultIfEmpty(0).Max() + 1;
+            }
+            if (info != null)
+            {
+                windowsManager.DeviceManager.LoadDevice(info);
             }
             list.Add(item);
             if (notify)

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Text;
 using EvvoNor.Enity;
 
 namespace EvvoNor.Controller
@@ -24,14 +26,25 @@ namespace EvvoNor.Controller
     /// </summary>
     public class DeviceManager
     {
-        private readonly List<SystemDeviceInfo> loaded = new List<SystemDeviceInfo>();
+        private readonly ObservableCollection<SystemDeviceInfo> loaded = new ObservableCollection<SystemDeviceInfo>();
+        private readonly ReadOnlyObservableCollection<SystemDeviceInfo> loadedView;
+
+        public DeviceManager()
+        {
+            loadedView = new ReadOnlyObservableCollection<SystemDeviceInfo>(loaded);
+        }
 
         /// <summary>
-        /// 已加载的设备分类
+        /// 设备文本文件（发给终端的设备列表）的编码
         /// </summary>
-        public IList<SystemDeviceInfo> LoadedDevices
+        public Encoding TextFileCoding { get; set; } = Encoding.UTF8;
+
+        /// <summary>
+        /// 已加载的设备分类（设备列表按它显示分类；卸载再加载使改名后的分类重新显示）
+        /// </summary>
+        public ReadOnlyObservableCollection<SystemDeviceInfo> LoadedDevices
         {
-            get { return loaded.AsReadOnly(); }
+            get { return loadedView; }
         }
 
         /// <summary>
