@@ -50,10 +50,7 @@ namespace EvvoNor.Enity
         public const string SmartScreenControl = "SmartScreenControl";
         #endregion  
 
-        /// <summary>
-        /// Never assigned in this class, so All stays null unless it is set elsewhere.
-        /// </summary>
-        private static System.Collections.ObjectModel.ObservableCollection<EnityMarked> _all;
+        private static System.Collections.ObjectModel.ObservableCollection<EnityMarked> _all = new System.Collections.ObjectModel.ObservableCollection<EnityMarked>();
         public static System.Collections.ObjectModel.ObservableCollection<EnityMarked> All
         {
             get { return _all; }

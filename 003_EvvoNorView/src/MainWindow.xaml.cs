@@ -125,6 +125,17 @@ namespace EvvoNor.View
             lstMemory.ItemsSource = Global.Current.Project.Memorys;
             lstMonitor.ItemsSource = Global.Current.Project.Monitors;
             lstTimer.ItemsSource = Instance.Presentation.TimerCollection;
+            lstCategory.ItemsSource = EvvoNor.Controller.windowsManager.DeviceManager.LoadedDevices;
+
+            // 标注：EnityMarked 固定数据的每一种，拖到事件面板上加对应的动作
+            string[,] markeds = { { EnityMarked.StartFlow, "启动流程" }, { EnityMarked.StopFlow, "停止流程" }, { EnityMarked.WakeUp, "唤醒" },
+                { EnityMarked.ExecProcess, "执行业务" }, { EnityMarked.SavePlan, "保存状态" }, { EnityMarked.FeedBackSave, "反馈接力" },
+                { EnityMarked.LoopStep, "循环" }, { EnityMarked.ApplicationAction, "其他程序动作" }, { EnityMarked.SmartScreenControl, "控制SmartScreen窗口" } };
+            for (int i = 0; i < markeds.GetLength(0); i++)
+            {
+                EnityMarked.All.Add(new EnityMarked() { ID = markeds[i, 0], Name = markeds[i, 1] });
+            }
+            lstMarked.ItemsSource = EnityMarked.All;
 
             // 型号库（JYModel 读取的数据文件）里的设备型号：ID 与名称
             string models = JYModel.DallModel.DBHelperFactory.DbHelper.FileName;
@@ -325,6 +336,24 @@ namespace EvvoNor.View
             selectionBox.Content = trigger == null ? null : new UCDesignerActionView(trigger, trigger.GetActions());
         }
 
+        /// <summary>
+        /// 右键：滑块绑定设备，大屏编辑布局
+        /// </summary>
+        private void canvas_PreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            IDesignerUC uc = HitTest(e.GetPosition(canvas));
+            object info = uc == null ? null : uc.GetInfo();
+            if (info is EnitySlider)
+            {
+                new SliderForBindDeviceAction((EnitySlider)info) { Owner = this }.ShowDialog();
+            }
+            else if (info is EnityBigScreen)
+            {
+                _curBigScreen = (EnityBigScreen)info;
+                menuLayout_Click(sender, e);
+            }
+        }
+
         #endregion
 
         #region 拖动资源
@@ -384,6 +413,10 @@ namespace EvvoNor.View
             else if (item is EnityTimer)
             {
                 new TimerProperty((EnityTimer)item) { Owner = this }.ShowDialog();
+            }
+            else if (item is SystemDeviceInfo)
+            {
+                new WinCategoryManage((SystemDeviceInfo)item) { Owner = this }.ShowDialog();
             }
         }
 
