@@ -56,7 +56,7 @@ namespace EvvoNor.Enity
             }
             return de;
         }
-        private string _background = "#00000000";
+        private string _background = "Linkage/Dial/dial.png";
         public string Binding { get; set; } = "校内电话设备";
         public override bool IsPanel
         {

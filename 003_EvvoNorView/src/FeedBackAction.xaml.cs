@@ -36,7 +36,7 @@ namespace EvvoNor.View
         }
 
         /// <summary>
-        /// A non-null action means the dialog edits an existing entry rather than adding a new one.
+        /// An action already in the list means the dialog edits that entry; a new one is added on OK.
         /// </summary>
         public FeedBackAction(ObservableCollection<EnityAction> mouseActionList, EnityMarked dragMarked, EnityAction action)
         {
@@ -48,7 +48,7 @@ namespace EvvoNor.View
 
             this.desingerAction = action;
 
-            if(desingerAction != null)
+            if(desingerAction != null && mouseActionList.Contains(desingerAction))
                 this.isEdit = true;
 
 
@@ -56,7 +56,7 @@ namespace EvvoNor.View
 
         /// <summary>
         /// Edit-only entry point: the marked source is read from the action itself when the window
-        /// loads, and the memory list is filled from the client memories.
+        /// loads.
         /// </summary>
         public FeedBackAction(EnityAction action)
         {
@@ -65,6 +65,15 @@ namespace EvvoNor.View
             this.desingerAction = action;
             this.isEdit = true;
 
+        }
+
+        /// <summary>
+        /// In edit mode the source comes from the action, so dragMarked from the constructor is
+        /// replaced before it is read.
+        /// </summary>
+        private void FeedBackAction_Loaded(object sender, RoutedEventArgs e)
+        {
+            // 新增和编辑都从客户端存储器填存储器列表
             var mem = Global.Current.Monitor.GetAllClientMemory();
             if (mem != null)
             {
@@ -79,14 +88,6 @@ namespace EvvoNor.View
            
             // Preselects the first memory so that index 0 is the default case in the OK handler.
             this.cboxMemory.SelectedIndex = 0;
-        }
-
-        /// <summary>
-        /// In edit mode the source comes from the action, so dragMarked from the constructor is
-        /// replaced before it is read.
-        /// </summary>
-        private void FeedBackAction_Loaded(object sender, RoutedEventArgs e)
-        {
             if (isEdit)
             {
                 dragMarked = desingerAction.SourceObje as EnityMarked;

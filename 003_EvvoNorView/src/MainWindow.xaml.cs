@@ -30,9 +30,14 @@ namespace EvvoNor.View
         private static ResourceManager resource;
 
         /// <summary>
-        /// 可调用的应用（程序目录下的其他 exe）：Content 为名称，Uid 为文件名
+        /// 可调用的应用（程序目录下的其他 exe）：Content 为名称，Uid 为文件名。
+        /// 每次取都新建下拉项：一个 ComboBoxItem 只能放进一个下拉框，再开一个调用应用窗口时不能再用
         /// </summary>
-        public ObservableCollection<ComboBoxItem> ApplicationList { get; private set; }
+        public ObservableCollection<ComboBoxItem> ApplicationList
+        {
+            get { return new ObservableCollection<ComboBoxItem>(applications.Select(p => new ComboBoxItem() { Content = System.IO.Path.GetFileNameWithoutExtension(p), Uid = p })); }
+        }
+        private readonly List<string> applications = new List<string>();
 
         /// <summary>
         /// 工程里的大屏
@@ -93,13 +98,12 @@ namespace EvvoNor.View
         {
             InitializeComponent();
             mainWindow = this;
-            ApplicationList = new ObservableCollection<ComboBoxItem>();
             string self = System.IO.Path.GetFileName(Environment.ProcessPath ?? string.Empty);
             foreach (string file in System.IO.Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.exe"))
             {
                 if (!string.Equals(System.IO.Path.GetFileName(file), self, StringComparison.OrdinalIgnoreCase))
                 {
-                    ApplicationList.Add(new ComboBoxItem() { Content = System.IO.Path.GetFileNameWithoutExtension(file), Uid = System.IO.Path.GetFileName(file) });
+                    applications.Add(System.IO.Path.GetFileName(file));
                 }
             }
 
@@ -127,13 +131,13 @@ namespace EvvoNor.View
             lstTimer.ItemsSource = Instance.Presentation.TimerCollection;
             lstCategory.ItemsSource = EvvoNor.Controller.windowsManager.DeviceManager.LoadedDevices;
 
-            // 标注：EnityMarked 固定数据的每一种，拖到事件面板上加对应的动作
+            // 标注：EnityMarked 固定数据的每一种（功能标注），拖到事件面板上加对应的动作
             string[,] markeds = { { EnityMarked.StartFlow, "启动流程" }, { EnityMarked.StopFlow, "停止流程" }, { EnityMarked.WakeUp, "唤醒" },
                 { EnityMarked.ExecProcess, "执行业务" }, { EnityMarked.SavePlan, "保存状态" }, { EnityMarked.FeedBackSave, "反馈接力" },
                 { EnityMarked.LoopStep, "循环" }, { EnityMarked.ApplicationAction, "其他程序动作" }, { EnityMarked.SmartScreenControl, "控制SmartScreen窗口" } };
             for (int i = 0; i < markeds.GetLength(0); i++)
             {
-                EnityMarked.All.Add(new EnityMarked() { ID = markeds[i, 0], Name = markeds[i, 1] });
+                EnityMarked.All.Add(new EnityMarked() { ID = markeds[i, 0], Name = markeds[i, 1], MarkerType = new UIType("even") });
             }
             lstMarked.ItemsSource = EnityMarked.All;
 
@@ -333,7 +337,9 @@ namespace EvvoNor.View
             pressedUC = null;
             _curBigScreen = info as EnityBigScreen;
             IEventTrigger trigger = info as IEventTrigger;
-            selectionBox.Content = trigger == null ? null : new UCDesignerActionView(trigger, trigger.GetActions());
+            // 没有事件表（GetActions 为 null）的控件不显示事件面板
+            Dictionary<string, ObservableCollection<EnityAction>> actions = trigger == null ? null : trigger.GetActions();
+            selectionBox.Content = actions == null ? null : new UCDesignerActionView(trigger, actions);
         }
 
         /// <summary>
@@ -420,6 +426,14 @@ namespace EvvoNor.View
             }
         }
 
+        /// <summary>
+        /// 选中标注：记为当前标注（流程动作的编辑日志记它）
+        /// </summary>
+        private void lstMarked_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            Instance.Service.SelectionMark = lstMarked.SelectedItem as EnityMarked;
+        }
+
         #endregion
 
         #region 设备
@@ -442,7 +456,7 @@ namespace EvvoNor.View
         }
 
         /// <summary>
-        /// 选中设备：记为当前设备，右边列出它的系统参数和用户参数
+        /// 选中设备：记为当前设备，设备列表下面列出它的系统参数和用户参数（右边的事件面板不换掉，设备可拖到它上面）
         /// </summary>
         private void lstDevice_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -455,7 +469,7 @@ namespace EvvoNor.View
             StackPanel panel = new StackPanel();
             AddParameters(panel, device, device.SystemParameters, true);
             AddParameters(panel, device, device.UserParameters, false);
-            selectionBox.Content = panel;
+            deviceBox.Content = panel;
         }
 
         /// <summary>

@@ -18,13 +18,16 @@ namespace EvvoNor.View
             get { return ActionSourceType.Marked; }
         }
 
+        /// <summary>
+        /// 新增：流程的启动、停止窗口把传入的动作当作要修改的，新增时传 null（由它们自建动作）
+        /// </summary>
         public Window AcitionView(ObservableCollection<EnityAction> mouseActionList, object dragInfo, EnityAction action)
         {
             EnityMarked marked = dragInfo as EnityMarked;
             switch (marked.ID)
             {
-                case EnityMarked.StartFlow: return new StartLayoutFlowAction(mouseActionList, marked, action);
-                case EnityMarked.StopFlow: return new StopLayoutFlowAction(mouseActionList, marked, action);
+                case EnityMarked.StartFlow: return new StartLayoutFlowAction(mouseActionList, marked, null);
+                case EnityMarked.StopFlow: return new StopLayoutFlowAction(mouseActionList, marked, null);
                 case EnityMarked.WakeUp: return new WakeUpAction(mouseActionList, marked, action);
                 case EnityMarked.ExecProcess: return new ExecProcessAction(mouseActionList, marked, action);
                 case EnityMarked.SavePlan: return new SavePlanAction(mouseActionList, marked, action);

@@ -54,7 +54,7 @@ namespace EvvoNor.View
 
         /// <summary>
         /// Does nothing unless the DataContext is an EnityMemory; the new name must not already
-        /// appear in its NameList.
+        /// be the name of a memory in the project.
         /// </summary>
         private void button1_Click(object sender, RoutedEventArgs e)
         {

@@ -24,7 +24,7 @@ namespace EvvoNor.View
         bool isEdit = false;
 
         /// <summary>
-        /// A non-null action puts the dialog in edit mode.
+        /// An action already in the list puts the dialog in edit mode; a new one is added on OK.
         /// </summary>
         public SavePlanAction(ObservableCollection<EnityAction> mouseActionList, EnityMarked dragMarked, EnityAction action)
         {
@@ -36,7 +36,7 @@ namespace EvvoNor.View
 
             this.desingerAction = action;
 
-            if (desingerAction != null)
+            if (desingerAction != null && mouseActionList.Contains(desingerAction))
                 this.isEdit = true;
         }
 

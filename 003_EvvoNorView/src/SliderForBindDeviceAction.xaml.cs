@@ -55,7 +55,7 @@ namespace EvvoNor.View
             // the binding.
             enSlider.SliderBindDevice.Device = cbDevs.SelectedItem as EnityDevice;
             EnityDevice devSel = cbDevs.SelectedItem as EnityDevice;
-            // DevType is only refreshed for a device that has a DeviceObjectList; otherwise the
+            // DevType is only refreshed for a device that has a DeviceInterfaces list; otherwise the
             // previous DevType is kept.
             if (devSel != null && devSel.DeviceInterfaces != null)
             {

@@ -153,10 +153,11 @@ namespace EvvoNor.View
         public static void ActionEdit(EnityAction designerAcion)
         {
             // The action keeps its source type (set when it was added), which picks the view;
-            // a type with no view does nothing.
-            if (actionViewList.Keys.Contains(designerAcion.ActionType) && actionViewList[designerAcion.ActionType] != null)
+            // a type with no view does nothing. 按钮的调用动作标为 RollingButton，仍由按钮的窗口修改
+            ActionSourceType type = designerAcion.ActionType == ActionSourceType.RollingButton ? ActionSourceType.Button : designerAcion.ActionType;
+            if (actionViewList.Keys.Contains(type) && actionViewList[type] != null)
             {
-                ShowView(actionViewList[designerAcion.ActionType].AcitionView(designerAcion));
+                ShowView(actionViewList[type].AcitionView(designerAcion));
             }
         }
 

@@ -135,6 +135,8 @@ namespace EvvoNor.View
                     tabitem.Width = double.NaN;
                 }
                 this.panel_Event.Children.Add(tabitem);
+                // 事件表可以为 null（实体还没有建这个事件的动作列表），只显示标签
+                if (item.Value == null) { continue; }
                 // Keeps change handlers in step with the list; only the first added or removed
                 // item is handled, so multi-item changes leave the rest without handlers.
                 item.Value.CollectionChanged += (t, e1) =>
@@ -209,9 +211,9 @@ namespace EvvoNor.View
             ListBoxItem dropItem = VisualTreeHelperExtension.FindParent<ListBoxItem>(e.OriginalSource as DependencyObject);
             EnityAction targetAction;
             ObservableCollection<EnityAction> targetActionList;
-            // A drop on empty space goes to the top-level list; a drop on a child item goes to its
-            // parent's child list.
-            if (dropItem == null) { targetAction = null; targetActionList = drag.ItemsSource as ObservableCollection<EnityAction>; }
+            // A drop on empty space goes to the current tab's list (shown again if deleting its last
+            // action cleared the view); a drop on a child item goes to its parent's child list.
+            if (dropItem == null) { targetAction = null; targetActionList = this.ucCurrentActionList; drag.ItemsSource = targetActionList; }
             else { targetAction = dropItem.DataContext as EnityAction; targetActionList = (targetAction == null || targetAction.ParentAction == null) ? drag.ItemsSource as ObservableCollection<EnityAction> : targetAction.ParentAction.Childrens; }
             DoDrop(targetAction, targetActionList, e);
         }
@@ -220,14 +222,15 @@ namespace EvvoNor.View
             IDragItem drag = null;
             EnityAction sourceAction = null;
             // Only DesignerData payloads give a drag item; any other payload (a row of this list
-            // dragged onto it, a "DesingerAction" payload) has none and is ignored.
+            // dragged onto it, a "DesingerAction" payload) has none and is ignored, as is a drop on
+            // an event with no action list.
             if (e.Data.GetDataPresent(DesignerData.DataFormat, false))
                 drag = e.Data.GetData(DesignerData.DataFormat) as IDragItem;
             else if (e.Data.GetDataPresent("DesingerAction", false))
             {
                 sourceAction = e.Data.GetData("DesingerAction") as EnityAction;
             }
-            if (drag == null) { return; }
+            if (drag == null || targetActionList == null) { return; }
             drag.UCAction = this;
             drag.RunMouseAction(sourceAction, targetActionList);
         }

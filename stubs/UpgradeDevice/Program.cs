@@ -1,6 +1,6 @@
 // Runs the upgradable device stand-in (see UpgradeDevice.cs) as a console program:
 //   dotnet run --project stubs/UpgradeDevice -- PORT FOLDER [KIND] [ADDRESS]
-// (KIND 1 by default: 1 all-in-one, 7 M1 main board, 9 relay, 10 cloudlink; AUTH 1; ADDRESS 0.0.0.0, so that
+// (KIND 1 by default: 1 all-in-one, 7 M1 main board, 9 relay, 10 cloudlink; it always reports authorisation level 0; ADDRESS 0.0.0.0, so that
 // the search broadcast reaches it; Ctrl+C stops it)
 using System;
 using System.Net;

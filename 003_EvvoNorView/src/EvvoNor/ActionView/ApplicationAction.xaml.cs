@@ -80,6 +80,9 @@ namespace EvvoNor.ActionView
                 // Action type 2 marks an application launch; IsApplicationExist checks the same
                 // type.
                 action.ActionID = "2";
+                // 标注的动作：修改时按源类型和标注找回本窗口
+                action.ActionType = ActionSourceType.Marked;
+                action.SourceObje = dragMarked;
                 action.ActionName = MainWindow.GetResource().GetString("lcSubPageControl_LargeGridContent2_21");
                 mouseActionList.Add(action);
                 this.DialogResult = true;

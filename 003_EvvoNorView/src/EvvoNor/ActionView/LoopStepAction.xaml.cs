@@ -76,6 +76,9 @@ namespace EvvoNor.ActionView
                 action.Operation = text_LoopName.Text;
                 // Action type 62 marks a loop step action.
                 action.ActionID = "62";
+                // 标注的动作：修改时按源类型和标注找回本窗口
+                action.ActionType = ActionSourceType.Marked;
+                action.SourceObje = dragMarked;
                 action.ActionName = MainWindow.GetResource().GetString("lcSubPageControl_LargeGridContent2_22");
                 mouseActionList.Add(action);
                 this.DialogResult = true;

@@ -70,6 +70,9 @@ namespace EvvoNor.ActionView
                 action.Operation = this.textBox_Code.Text;
                 // Action type 4 marks a touch-screen code action.
                 action.ActionID = "4";
+                // 标注的动作：修改时按源类型和标注找回本窗口
+                action.ActionType = ActionSourceType.Marked;
+                action.SourceObje = dragMarked;
                 action.ActionName = MainWindow.GetResource().GetString("lcSubPageControl_LargeGridContent2_20");
                 mouseActionList.Add(action);
                 this.DialogResult = true;
