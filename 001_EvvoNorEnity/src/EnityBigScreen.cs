@@ -418,6 +418,7 @@ namespace EvvoNor.Enity
                 Height = 108,
                 WindowID = WinID
             };
+            eneity.EnityInitByCreate(left, top);
             eneity.FontSize = Projects.AresDefaultFontSize;
             return eneity;
         }

@@ -314,6 +314,12 @@ namespace EvvoNor.Enity
             // Looks up the model by this.id, so ID must be set before ControlType; with no match
             // every list is built from an empty string.
             JYModel.DallModel.Models.SystemDeviceModel obj = JYModel.DallModel.DBHelperFactory.DbHelper.LoadModelByID(this.id, typeof(JYModel.DallModel.Models.SystemDeviceModel).FullName) as JYModel.DallModel.Models.SystemDeviceModel;
+            //设备的种类随型号而来
+            if (obj != null)
+            {
+                this._deviceType = obj.DeviceType;
+                Enum.TryParse(obj.Classify, out this._classify);
+            }
 
             //控件变化而基础是不变化的，在此处添加必须也要根据控件类型重新加载
 

@@ -219,9 +219,9 @@ namespace EvvoNor.Enity
         }
 
         /// <summary>
-        /// Actions run when the login passes verification; the value is null until it is assigned.
+        /// Actions run when the login passes verification.
         /// </summary>
-        ObservableCollection<EnityAction> _verifyPassActionList;
+        ObservableCollection<EnityAction> _verifyPassActionList = new ObservableCollection<EnityAction>();
         public ObservableCollection<EnityAction> VerifyPassActionList
         {
             get { return _verifyPassActionList; }
@@ -232,7 +232,7 @@ namespace EvvoNor.Enity
             }
         }
         /// <summary>
-        /// Holds the single "VerifyPass" entry; the entry may be null.
+        /// Holds the single "VerifyPass" entry.
         /// </summary>
         public Dictionary<string, ObservableCollection<EnityAction>> GetActions()
         {

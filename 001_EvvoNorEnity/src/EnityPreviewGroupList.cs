@@ -284,7 +284,7 @@ namespace EvvoNor.Enity
 
         public ActionSourceType ActionType
         {
-            get { return ActionSourceType.SignalPreview; }
+            get { return ActionSourceType.NormalAction; }
         }
     }
 

@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -12,7 +13,7 @@ namespace EvvoNor.Enity
     /// <summary>
     /// Timer that can be bound as an action source; its length is stored as whole milliseconds.
     /// </summary>
-    public class EnityTimer : IActionSource
+    public class EnityTimer : IActionSource, INotifyPropertyChanged
     {
         public static ObservableCollection<EnityTimer> All = new ObservableCollection<EnityTimer>();
 
@@ -41,8 +42,10 @@ namespace EvvoNor.Enity
 
         public string Name
         {
-            get;set;
+            get;set { field = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Name))); }
         }
+
+        public event PropertyChangedEventHandler PropertyChanged;
 
         public ActionSourceType ActionType
         {

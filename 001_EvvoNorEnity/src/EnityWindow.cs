@@ -134,9 +134,8 @@ namespace EvvoNor.Enity
                 {
                     return null;
                 }
-                // The resolved path depends on the BLL's file directory lookup with the fixed "22"
-                // argument.
-                return AppEntityBLL.Instance.FileDirectory(BackIconObjID, "22");
+                // The chosen icon's file, found in the icon library by the saved ID.
+                return EnityIcon.All.FirstOrDefault(p => p.ID == BackIconObjID)?.Path;
             }
         }
         /// <summary>

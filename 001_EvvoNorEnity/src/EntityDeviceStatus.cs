@@ -126,8 +126,7 @@ namespace EvvoNor.Enity
         /// </summary>
         public string OnlineImage
         {
-            // Stored as a string reference. It is not resolved to a path here, unlike the window
-            // background, which goes through FileDirectory.
+            // Stored as a string reference. It is not resolved to a path here.
             get
             {
                 return _onlineImage;

@@ -195,7 +195,7 @@ namespace EvvoNor.Enity
 		{ 
 			get; 
 			set; 
-		}
+		} = new ObservableCollection<EnityAction>();
 
 		ObservableCollection<EnityAction> _dropedAction;
 		/// <summary>
@@ -210,8 +210,6 @@ namespace EvvoNor.Enity
 		public Dictionary<string, ObservableCollection<EnityAction>> GetActions()
 		{
 			Dictionary<string, ObservableCollection<EnityAction>> dic = new Dictionary<string, ObservableCollection<EnityAction>>();
-			// The value may be null until SelectedAction is assigned; callers must handle a null
-			// entry.
 			dic.Add("视频浏览事件", SelectedAction);
 			return dic;
 		}

@@ -140,71 +140,71 @@ namespace EvvoNor.Enity
 		public ObservableCollection<EnityAction> FirstPageEvent
 		{
 			get;set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _previousPageEvent;
 		public ObservableCollection<EnityAction> PreviousPageEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _nextPageEvent;
 		public ObservableCollection<EnityAction> NextPageEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _lastPageEvent;
 		public ObservableCollection<EnityAction> LastPageEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _fastforwardEvent;
 		public ObservableCollection<EnityAction> FastforwardEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _backwardEvent;
 		public ObservableCollection<EnityAction> BackwardEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _pauseEvent;
 		public ObservableCollection<EnityAction> PauseEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _startEvent;
 		public ObservableCollection<EnityAction> StartEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _positionEvent;
 		public ObservableCollection<EnityAction> PositionEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _volumeUpEvent;
 		public ObservableCollection<EnityAction> VolumeUpEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _volumeDNEvent;
 		public ObservableCollection<EnityAction> VolumeDNEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _startProgramEvent;
 		public ObservableCollection<EnityAction> StartProgramEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 		ObservableCollection<EnityAction> _volumeChangedEvent;
 		public ObservableCollection<EnityAction> VolumeChangedEvent
 		{
 			get; set;
-		}
+		} = new ObservableCollection<EnityAction>();
 
 		/// <summary>
 		/// Keys are the labels shown for each event and must stay unique, as Dictionary.Add throws
-		/// on a repeated key. Values are null until the matching event property is assigned.
+		/// on a repeated key.
 		/// </summary>
 		public Dictionary<string, ObservableCollection<EnityAction>> GetActions()
 		{

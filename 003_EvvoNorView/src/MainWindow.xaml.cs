@@ -139,6 +139,8 @@ namespace EvvoNor.View
             {
                 EnityMarked.All.Add(new EnityMarked() { ID = markeds[i, 0], Name = markeds[i, 1], MarkerType = new UIType("even") });
             }
+            // 滑条标注：给滑条类设备赋值（SliderForDragAction）
+            EnityMarked.All.Add(new EnityMarked() { ID = UIType.SliderA.TypeValue, Name = "滑条赋值", MarkerType = UIType.SliderA });
             lstMarked.ItemsSource = EnityMarked.All;
 
             // 型号库（JYModel 读取的数据文件）里的设备型号：ID 与名称
@@ -556,7 +558,7 @@ namespace EvvoNor.View
         /// </summary>
         private void menuUpload_Click(object sender, RoutedEventArgs e)
         {
-            Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
+            Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog { Filter = "(*.ias;*DeviceList.json)|*.ias;*DeviceList.json" };
             if (dialog.ShowDialog(this) == true)
             {
                 new UCUploadFile(dialog.FileName, dialog.SafeFileNames) { Owner = this }.ShowDialog();

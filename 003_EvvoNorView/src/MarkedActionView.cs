@@ -7,8 +7,8 @@ using EvvoNor.Enity;
 namespace EvvoNor.View
 {
     /// <summary>
-    /// 标注（EnityMarked）的动作编辑视图：按标注的 ID（EnityMarked 的固定数据）打开对应的动作窗口，
-    /// 其他标注用通用的 MarkedAction
+    /// 标注（EnityMarked）的动作编辑视图：滑条类（SliderA、SliderL）标注打开数值赋值窗口，
+    /// 其余按标注的 ID（EnityMarked 的固定数据）打开对应的动作窗口，其他标注用通用的 MarkedAction
     /// </summary>
     [Export(typeof(IAcitonView))]
     public class MarkedActionView : IAcitonView
@@ -24,6 +24,10 @@ namespace EvvoNor.View
         public Window AcitionView(ObservableCollection<EnityAction> mouseActionList, object dragInfo, EnityAction action)
         {
             EnityMarked marked = dragInfo as EnityMarked;
+            if (marked.MarkerType == UIType.SliderA || marked.MarkerType == UIType.SliderL)
+            {
+                return new SliderForDragAction(mouseActionList, null, null);
+            }
             switch (marked.ID)
             {
                 case EnityMarked.StartFlow: return new StartLayoutFlowAction(mouseActionList, marked, null);

@@ -27,13 +27,13 @@ namespace EvvoNor.View
         private EnityAction desingerAction;
         private bool isEdit = false;
         /// <summary>
-        /// dragDevice is not kept; the device that gets stored always comes from
-        /// Instance.Service.SelectionDevice.
+        /// dragDevice is not kept; the device that gets stored is the one chosen in the device list.
         /// </summary>
         public SliderForDragAction(System.Collections.ObjectModel.ObservableCollection<EvvoNor.Enity.EnityAction> mouseActionList, EvvoNor.Enity.EnityDevice dragDevice, EvvoNor.Enity.EnityAction action)
         {
             InitializeComponent();
             this.mouseActionList = mouseActionList;
+            Instance.Service.ActionList = mouseActionList;
             this.Loaded += SliderForDragAction_Loaded;
             desingerAction = action;
         }
@@ -170,7 +170,7 @@ namespace EvvoNor.View
                         {
 
 
-                            EnityDevice deviceItem = Instance.Service.SelectionDevice;
+                            EnityDevice deviceItem = (EnityDevice)this.cboxDevice.SelectedItem;
                             // Channel suffixes count from 1, so the third entry in the list (index
                             // 2) gives "%<channel>.3".
                             var index = cboxValue.SelectedIndex + 1;
@@ -226,7 +226,7 @@ namespace EvvoNor.View
                         if (this.cboxValue.SelectedItem != null)//当单选按钮选择内存和通道值为空判断
                         {
 
-                            EnityDevice deviceItem = Instance.Service.SelectionDevice;
+                            EnityDevice deviceItem = (EnityDevice)this.cboxDevice.SelectedItem;
                             var index = cboxValue.SelectedIndex + 1;
                             var chn = "%" + deviceItem.PinPrefix + "." + index;
                             // Same as the manual branch except that mode flag "2" records memory
@@ -282,11 +282,9 @@ namespace EvvoNor.View
                         if (this.cboxValue.SelectedItem != null)
                         {
 
-                            EnityDevice deviceItem = Instance.Service.SelectionDevice;
+                            EnityDevice deviceItem = (EnityDevice)this.cboxDevice.SelectedItem;
                             var index = cboxValue.SelectedIndex + 1;
                             var chn = "%" + deviceItem.PinPrefix + "." + index;
-                            // The edit path takes the device from the service's current selection
-                            // instead of the combo box, so the two have to agree.
                             desingerAction.SourceObje = deviceItem;
                             desingerAction.SourceID = deviceItem.ID;
                             // Uses the literal title instead of ToSBCHTitle(); it has to match
@@ -303,7 +301,7 @@ namespace EvvoNor.View
                             markedLogradioBtn = this.radioBtnHandwork.IsChecked == true ? radioBtnHandwork.Content.ToString() : radioBtnMemory.Content.ToString();
                             markedLogcboxValue = this.cboxValue.SelectedItem.ToString();
                             markedLogtextValue = this.textValue.Text.Trim();
-                            EnityDevice ed = Instance.Service.SelectionDevice;
+                            EnityDevice ed = (EnityDevice)this.cboxDevice.SelectedItem;
                             if (ed.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";
@@ -342,7 +340,7 @@ namespace EvvoNor.View
                     {
                         if (this.cboxValue.SelectedItem != null)
                         {
-                            EnityDevice deviceItem = Instance.Service.SelectionDevice;
+                            EnityDevice deviceItem = (EnityDevice)this.cboxDevice.SelectedItem;
                             var index = cboxValue.SelectedIndex + 1;
                             var chn = "%" + deviceItem.PinPrefix + "." + index;
                             desingerAction.SourceObje = deviceItem;
@@ -355,7 +353,7 @@ namespace EvvoNor.View
                             markedLogradioBtn = this.radioBtnHandwork.IsChecked == true ? radioBtnHandwork.Content.ToString() : radioBtnMemory.Content.ToString();
                             markedLogcboxValue = this.cboxValue.SelectedItem.ToString();
                             markedLogtextValue = this.textValue.Text.Trim();
-                            EnityDevice ed = Instance.Service.SelectionDevice;
+                            EnityDevice ed = (EnityDevice)this.cboxDevice.SelectedItem;
                             if (ed.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";

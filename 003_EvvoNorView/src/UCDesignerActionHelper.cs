@@ -19,8 +19,8 @@ namespace EvvoNor.View
         private IEnumerable<IAcitonView> services;
         private static UCDesignerActionHelper _Instance;
         /// <summary>
-        /// Source type to view map that every dispatch method reads; a type with no entry is
-        /// silently ignored.
+        /// Source type to view map that every dispatch method reads; a type with no view of its own
+        /// gets the generic NormalAction view.
         /// </summary>
         public static Dictionary<ActionSourceType, IAcitonView> actionViewList= new Dictionary<ActionSourceType, IAcitonView>();
         private static bool IsInit = false;
@@ -46,6 +46,14 @@ namespace EvvoNor.View
             foreach (IAcitonView view in _Instance.Service)
             {
                 actionViewList[view.ActionType] = view;
+            }
+            IAcitonView normal;
+            if (actionViewList.TryGetValue(ActionSourceType.NormalAction, out normal))
+            {
+                foreach (ActionSourceType type in Enum.GetValues(typeof(ActionSourceType)))
+                {
+                    if (!actionViewList.ContainsKey(type)) { actionViewList[type] = normal; }
+                }
             }
             IsInit = true;
         }
@@ -153,8 +161,14 @@ namespace EvvoNor.View
         public static void ActionEdit(EnityAction designerAcion)
         {
             // The action keeps its source type (set when it was added), which picks the view;
-            // a type with no view does nothing. 按钮的调用动作标为 RollingButton，仍由按钮的窗口修改
+            // a type with no view of its own gets NormalAction. 按钮的调用动作标为 RollingButton，仍由按钮的窗口修改
             ActionSourceType type = designerAcion.ActionType == ActionSourceType.RollingButton ? ActionSourceType.Button : designerAcion.ActionType;
+            // 滑条标注加的数值赋值（设备动作）由它的窗口修改
+            if (designerAcion.ActionName == ActionDeviceOperation.ValueAss.ToSBCHTitle())
+            {
+                ShowView(new SliderForDragAction(designerAcion));
+                return;
+            }
             if (actionViewList.Keys.Contains(type) && actionViewList[type] != null)
             {
                 ShowView(actionViewList[type].AcitionView(designerAcion));

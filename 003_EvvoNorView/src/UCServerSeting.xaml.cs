@@ -176,8 +176,7 @@ namespace EvvoNor.View
         {
             new Thread(delegate ()
             {
-                // The loop ends when udp is cleared by Close, when the search window ends, or
-                // after the first new device is recorded.
+                // The loop ends when udp is cleared by Close or when the search window ends.
                 while ((this.udp != null) && this.searchSatet)
                 {
                     try
@@ -242,9 +241,6 @@ namespace EvvoNor.View
                                         {
                                             this.fileNameDic.Add(remoteEP.Address.ToString(), "CloudLink");
                                         }
-                                        // Any new address, accepted or not, stops the search after
-                                        // this packet is handled.
-                                        this.searchSatet = false;
                                     }
                                 }
                             });

@@ -89,7 +89,7 @@ namespace EvvoNor.View
                     MatchCollection mc = Regex.Matches(ip, @"(([01]?[0-9]{1,2}|2([0-4][0-9]|5[0-5]))\.)(([01]?[0-9]{1,2}|2([0-4][0-9]|5[0-5]))\.)(([01]?[0-9]{1,2}|2([0-4][0-9]|5[0-5]))\.)([0-9]{0,3})(\b-\b)(([01]?[0-9]{1,2}|2([0-4][0-9]|5[0-5]))\.)(([01]?[0-9]{1,2}|2([0-4][0-9]|5[0-5]))\.)(([01]?[0-9]{1,2}|2([0-4][0-9]|5[0-5]))\.)([0-9]{0,3})");
 
                     //同网段查询:192.168.1.5-147
-                    if (Regex.Matches(ip, @"(^(?:(?:25[0-5]|2[0-4]\d|[01]?\d?\d)\.){3}(?:25[0-5]|2[0-4]\d|[01]?\d?\d))(-(?<value>\d{1,3})){0,1}$").Count == 1)
+                    if (Regex.Matches(ip, @"(^(?:(?:25[0-5]|2[0-4]\d|[01]?\d?\d)\.){3}(?:25[0-5]|2[0-4]\d|[01]?\d?\d))(-(?<value>25[0-5]|2[0-4]\d|[01]?\d?\d)){0,1}$").Count == 1)
                     {
                         string[] newValues = ip.Split('-');
                         serverIP = newValues[0];
@@ -198,9 +198,8 @@ namespace EvvoNor.View
 
             await Task.Run(new Action(delegate()
               {
-                  // 342 is the success code compared below; it also stands when no item is
-                  // selected.
-                  int ret = 342;
+                  // Stays a failure unless the upgrade request after a whole upload answers 342.
+                  int ret = RuntimeControllers.ResultFailed;
                   if (item != null)
                   {
                       ManualResetEvent handler = new ManualResetEvent(false);

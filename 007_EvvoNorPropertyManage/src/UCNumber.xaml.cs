@@ -41,10 +41,12 @@ namespace EvvoNor.PropertyManage
             }
         }
         /// <summary>
-        /// Only whole numbers load; text such as "1.5" or "" fails int.TryParse and shows 0.
+        /// Loads on the first Loaded only, so coming back to the tab keeps the value typed. Only
+        /// whole numbers load; text such as "1.5" or "" fails int.TryParse and shows 0.
         /// </summary>
         void UCNumber_Loaded(object sender, RoutedEventArgs e)
         {
+            this.Loaded -= UCNumber_Loaded;
             int value;
             if (int.TryParse(ObjectInof.ToString(),out value))
             {

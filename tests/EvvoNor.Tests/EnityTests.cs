@@ -11,6 +11,7 @@ namespace EvvoNor.Tests
     /// <summary>
     /// Entity model (001) through the code paths that create no WPF object.
     /// </summary>
+    [Collection("EnityDevice.All")]
     public class EnityTests
     {
         [Fact]
@@ -50,6 +51,17 @@ namespace EvvoNor.Tests
             var loop = EnityLoopEdit.CreateEnity(30.7, 40, "W1");
             Assert.Equal(30, loop.Left);
             Assert.Equal(40, loop.Top);
+        }
+
+        [Fact]
+        public void EveryEventOfANewLoginPreviewAndProgramListTakesActions()
+        {
+            IEventTrigger[] triggers = { EnityLogin.CreateEnity(0, 0, "W1"), EntityPreview.CreateEnity(0, 0, "W1"), EntityProgramList.CreateEnity(0, 0, "W1") };
+            foreach (var list in triggers.SelectMany(t => t.GetActions().Values))
+            {
+                list.Add(new EnityAction());
+                Assert.Single(list);
+            }
         }
 
         [Fact]
@@ -148,6 +160,28 @@ namespace EvvoNor.Tests
             {
                 DBHelperFactory.DbHelper.FileName = saved;
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ADecoderModelGivesADecoderThatIsListedForTheLayout()
+        {
+            // as MainWindow.btnAddDevice_Click adds devices from the shipped model file
+            var decoder = new EnityDevice { ID = "3", Code = "D1" };
+            decoder.ControlType = "";
+            var projector = new EnityDevice { ID = "1", Code = "P1" };
+            projector.ControlType = "";
+            EnityDevice.All.Add(decoder);
+            EnityDevice.All.Add(projector);
+            try
+            {
+                Assert.Equal(DeviceClassify.Decoder, decoder.Classify);
+                Assert.Equal("D1", Assert.Single(VideoDeviceList.LoadFullDevice()).Code);
+            }
+            finally
+            {
+                EnityDevice.All.Remove(decoder);
+                EnityDevice.All.Remove(projector);
             }
         }
     }

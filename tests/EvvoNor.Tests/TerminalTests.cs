@@ -19,6 +19,7 @@ namespace EvvoNor.Tests
     /// RuntimeControllers' terminal client against the TerminalAgent stand-in on loopback
     /// (TerminalPort pointed at a free port; the agent answers at 127.0.0.1).
     /// </summary>
+    [Collection("EnityDevice.All")]
     public class TerminalTests : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), "terminal-" + Guid.NewGuid().ToString("N"));

@@ -226,17 +226,7 @@ namespace EvvoNor.View.LayoutEdit
                 return;
             }
 
-            // Saving always resets the layout to a 9 by 16 grid with lines at 2 and 5 rows and 4
-            // and 8 columns; 9 times 300 over 1080 truncates to 2, 16 times 533 over 1920
-            // truncates to 4.
-            curLayout.Rows = 9;
-            curLayout.Cols = 16;
-            curLayout.Row = curLayout.Rows;
-            curLayout.Col = curLayout.Cols;
-            curLayout.RowLines = new List<int>() { (int)(curLayout.Row * 300 / 1080), (int)(curLayout.Row * 600 / 1080) };
-            curLayout.ColLines = new List<int>() { (int)(curLayout.Col * 533 / 1920), (int)(curLayout.Col * 1066 / 1920) };
-            curLayout.Cameras.Clear();
-            curLayout.CustMode = true;
+            curLayout.Style311Ratio = (double)nudPixel.Value;
             List<VideoDevice> HavingVideoDeviceList = new List<VideoDevice>();
             List<VideoDevice> BindingVideoDeviceList = new List<VideoDevice>();
             HavingVideoDeviceList = VideoDeviceList.LoadFullDevice();
@@ -413,6 +403,7 @@ namespace EvvoNor.View.LayoutEdit
                     module.ScreenHeight = this.cvsScreen.ScreenHeight;
                     module.BigScreen = true;
                     cvsScreen.Children.Add(wi);
+                    curLayout.Cameras.Add(new VideoDevice() { ID = item1.ID, Code = item1.Code, Rows = re1.Rows, Cols = re1.Cols, ClolIndex = (int)si.RealX, RowIndex = (int)si.RealY });
 
                     return;
                 }
