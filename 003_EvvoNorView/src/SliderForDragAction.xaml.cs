@@ -301,7 +301,7 @@ namespace EvvoNor.View
                             markedLogradioBtn = this.radioBtnHandwork.IsChecked == true ? radioBtnHandwork.Content.ToString() : radioBtnMemory.Content.ToString();
                             markedLogcboxValue = this.cboxValue.SelectedItem.ToString();
                             markedLogtextValue = this.textValue.Text.Trim();
-                            EnityDevice ed = (EnityDevice)this.cboxDevice.SelectedItem;
+                            EnityDevice ed = deviceItem;
                             if (ed.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";
@@ -353,7 +353,7 @@ namespace EvvoNor.View
                             markedLogradioBtn = this.radioBtnHandwork.IsChecked == true ? radioBtnHandwork.Content.ToString() : radioBtnMemory.Content.ToString();
                             markedLogcboxValue = this.cboxValue.SelectedItem.ToString();
                             markedLogtextValue = this.textValue.Text.Trim();
-                            EnityDevice ed = (EnityDevice)this.cboxDevice.SelectedItem;
+                            EnityDevice ed = deviceItem;
                             if (ed.DeviceType == "InGear")
                             {
                                 matkerbType = "怠速手柄";
