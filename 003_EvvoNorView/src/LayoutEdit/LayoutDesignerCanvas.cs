@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.ComponentModel;
@@ -115,6 +116,44 @@ namespace EvvoNor.View.LayoutEdit
         protected override void OnPreviewMouseMove(MouseEventArgs e)
         {
             base.OnPreviewMouseMove(e);
+        }
+
+        /// <summary>
+        /// A left press on the canvas itself, not on a splitter or a cell, records where a new cell
+        /// may be drawn from.
+        /// </summary>
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonDown(e);
+            rubberbandSelectionStartPoint = e.Source == this ? e.GetPosition(this) : (Point?)null;
+        }
+
+        protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonUp(e);
+            rubberbandSelectionStartPoint = null;
+        }
+
+        /// <summary>
+        /// Dragging from a recorded press hands the drag to a rubber band in create mode, with a
+        /// new cell on the canvas as its item; the band draws the cell and reports it to AdjustItem.
+        /// </summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (rubberbandSelectionStartPoint == null || e.LeftButton != MouseButtonState.Pressed)
+                return;
+            SurfaceItem item = new SurfaceItem();
+            Children.Add(item);
+            LayoutRubberbandAdorner adorner = new LayoutRubberbandAdorner(this);
+            adorner.OnCreated += AdjustItem;
+            LayOutEdit.IsPreviewChecked = true;
+            LayOutEdit.Instance.GridItem = this;
+            LayOutEdit.Instance.ItemInstance = item;
+            LayOutEdit.Instance.ItemInstanceParent = this;
+            AdornerLayer.GetAdornerLayer(this).Add(adorner);
+            adorner.BeginCreateItem(rubberbandSelectionStartPoint.Value);
+            rubberbandSelectionStartPoint = null;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using System.Windows.Input;
 using EvvoNor.Utils.CommandBuilder;
 
@@ -17,6 +18,9 @@ namespace EvvoNor.View.LayoutEdit
         /// </summary>
         private const double ScrollStep = 20;
 
+        ////这次按下是否已创建完成一项
+        private bool created;
+
         ////当前鼠标位置（当前项的坐标）
         private Point GetEnd(MouseEventArgs e)
         {
@@ -31,6 +35,15 @@ namespace EvvoNor.View.LayoutEdit
             LayOutEdit.Instance.IsMiddleLeftButtonDown = e.LeftButton == MouseButtonState.Pressed;
             LayOutEdit.Instance.IsDragable = false;
             LayOutEdit.Instance.CreateStart = GetEnd(e);
+        }
+
+        ////画布上按下后才放上的橡皮筋：从按下点开始创建当前项，按住期间取得鼠标
+        public void BeginCreateItem(Point pressed)
+        {
+            LayOutEdit.Instance.IsMiddleLeftButtonDown = true;
+            LayOutEdit.Instance.IsDragable = false;
+            LayOutEdit.Instance.CreateStart = GetCanUsePoint(pressed, LayOutEdit.Instance.ItemInstance as FrameworkElement);
+            CaptureMouse();
         }
 
         ////单击：开始拖动，拖动方式取当前项的
@@ -87,7 +100,8 @@ namespace EvvoNor.View.LayoutEdit
             item.IsTemp = createdType != ItemCreatedEnum.MouseUpAfterCreated;
 
             SurfaceItem surface = item as SurfaceItem;
-            if (createdType == ItemCreatedEnum.MouseUpAfterCreated && surface != null && OnCreated != null)
+            created = createdType == ItemCreatedEnum.MouseUpAfterCreated;
+            if (created && surface != null && OnCreated != null)
             {
                 OnCreated(surface);
             }
@@ -165,6 +179,20 @@ namespace EvvoNor.View.LayoutEdit
             this.deItem = null;
             LayOutEdit.Instance.IsMiddleLeftButtonDown = false;
             InvalidateVisual();
+
+            ////创建模式到此结束：没拖出的项不留下，放开鼠标并离开装饰层，下次按下重新开始
+            if (LayOutEdit.IsPreviewChecked)
+            {
+                Panel parent = LayOutEdit.Instance.ItemInstanceParent as Panel;
+                if (!created && parent != null)
+                {
+                    parent.Children.Remove(LayOutEdit.Instance.ItemInstance as UIElement);
+                }
+                LayOutEdit.IsPreviewChecked = false;
+                LayOutEdit.Instance.ItemInstance = null;
+                ReleaseMouseCapture();
+                AdornerLayer.GetAdornerLayer(AdornedElement).Remove(this);
+            }
         }
     }
 }

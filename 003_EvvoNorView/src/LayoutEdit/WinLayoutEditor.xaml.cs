@@ -329,11 +329,12 @@ namespace EvvoNor.View.LayoutEdit
                 SurfaceItem item = VisualTreeHelperExtension.FindParent<SurfaceItem>(e.OriginalSource as DependencyObject);
                 if (e.ClickCount != 2 || item == null)
                     return;
-                // The cell's place among the cells is read before it is removed; cells drawn from
-                // the layout are in the order of its cameras.
-                int index = cvsScreen.Children.OfType<SurfaceItem>().ToList().IndexOf(item);
+                // A window's place among the windows is read before it is removed; windows are in
+                // the order of the layout's cameras. A drawn cell holds no camera.
+                int index = cvsScreen.Children.OfType<SurfaceItem>().Where(s => s.Content is Controls.UCVideo).ToList().IndexOf(item);
                 cvsScreen.Children.Remove(item);
-                curLayout.Cameras.RemoveAt(index);
+                if (index >= 0)
+                    curLayout.Cameras.RemoveAt(index);
             }
             catch (Exception)
             {
@@ -355,9 +356,8 @@ namespace EvvoNor.View.LayoutEdit
                 }
                 VideoDevice re1 = lstScrean.SelectedItem as VideoDevice;
 
-                // The first six children are skipped as non-cell elements; splitters beyond them
-                // are passed over.
-                for (int k = 6; k < cvsScreen.Children.Count; k++)
+                // Splitters are passed over; only cells are candidates.
+                for (int k = 0; k < cvsScreen.Children.Count; k++)
                 {
                     SurfaceItem si = cvsScreen.Children[k] as SurfaceItem;
                     if (si == null)
@@ -368,7 +368,7 @@ namespace EvvoNor.View.LayoutEdit
                         continue;
                     Rect bigRect = new Rect(si.RealX, si.RealY, si.RealWidth, si.RealHeight);
                     bool overlapped = false;
-                    for (int i = cvsScreen.Children.Count - 1; i >= 6; i--) //寻找
+                    for (int i = cvsScreen.Children.Count - 1; i >= 0; i--) //寻找
                     {
                         SurfaceItem item = cvsScreen.Children[i] as SurfaceItem;
                         if (item == null)
