@@ -348,7 +348,7 @@ namespace EvvoNor.View.LayoutEdit
                 {
                     SurfaceItem val = item1 as SurfaceItem;
 
-                    if (item.RealY >= val.RealY && item.RealY <= val.RealY + val.RealHeight)
+                    if (item.RealY >= val.RealY && item.RealY < val.RealY + val.RealHeight)
                     {
                         if (item.RealX < val.RealX && item.RealX + item.RealWidth >= val.RealX
                             || item.RealX > val.RealX && item.RealX + item.RealWidth <= val.RealX + val.RealWidth
@@ -400,7 +400,7 @@ namespace EvvoNor.View.LayoutEdit
 
                     // The same push is applied on the vertical axis, independently of the
                     // horizontal one.
-                    if (item.RealX >= val.RealX && item.RealX <= val.RealX + val.RealWidth)
+                    if (item.RealX >= val.RealX && item.RealX < val.RealX + val.RealWidth)
                     {
                         if (item.RealY < val.RealY && item.RealY + item.RealHeight >= val.RealY
                             || item.RealY > val.RealY && item.RealY + item.RealHeight <= val.RealY + val.RealHeight

@@ -75,12 +75,13 @@ namespace EvvoNor.View.LayoutEdit
         }
 
         /// <summary>
-        /// Places the cell between the two pixel points; on a LayoutDesignerCanvas its Real values
-        /// are the same rectangle in whole grid units.
+        /// Places the cell between the two pixel points (start in the parent's space, end in the
+        /// cell's own); on a LayoutDesignerCanvas its Real values are the same rectangle in whole
+        /// grid units.
         /// </summary>
         public void SetItemPosition(UIElement parent, Point start, Point end)
         {
-            Rect rect = new Rect(start, end);
+            Rect rect = new Rect(start, TranslatePoint(end, parent));
             SetValue(Canvas.LeftProperty, rect.X);
             SetValue(Canvas.TopProperty, rect.Y);
             Width = rect.Width;

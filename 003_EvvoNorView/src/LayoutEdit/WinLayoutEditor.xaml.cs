@@ -376,7 +376,8 @@ namespace EvvoNor.View.LayoutEdit
 
                         Rect itemRect = new Rect(item.RealX, item.RealY, item.RealWidth, item.RealHeight);
 
-                        if (itemRect.IntersectsWith(bigRect) && !object.ReferenceEquals(item, si))
+                        Rect shared = Rect.Intersect(itemRect, bigRect);
+                        if (shared.Width > 0 && shared.Height > 0 && !object.ReferenceEquals(item, si))
                         {
                             overlapped = true;
                             break;
