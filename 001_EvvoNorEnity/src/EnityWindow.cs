@@ -329,9 +329,14 @@ namespace EvvoNor.Enity
         public static EnityWindow GetNewInstance(Point position)
         {
             var item = new EnityWindow();
-            // The name number is the registry count plus one, so "窗口1" when All is empty. This can
-            // collide with an existing name once windows have been removed.
-            item.Name = $"窗口{All.Count + 1}";
+            // The name number starts at the registry count plus one, so "窗口1" when All is empty,
+            // and moves up past any name or ID already in use.
+            int number = All.Count + 1;
+            while (All.Any(p => p.ID == $"窗口{number}" || p.Name == $"窗口{number}"))
+            {
+                number++;
+            }
+            item.Name = $"窗口{number}";
             // The ID equals the name, whereas clones get a GUID ID.
             item.ID = $"{item.Name}";
             item.Top = (int)position.Y;
