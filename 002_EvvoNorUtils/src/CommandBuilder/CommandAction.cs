@@ -25,7 +25,10 @@ namespace EvvoNor.Utils.CommandBuilder
         {
             var element = target as UIElement;
             if (element != null)
+            {
+                element.Drop -= element_Drop;
                 element.Drop += element_Drop;
+            }
         }
 
         static void element_Drop(object sender, DragEventArgs e)
