@@ -64,9 +64,13 @@ namespace EvvoNor.ActionView
         #region 保存调用应用操作
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (comBox_action.SelectedItem == null)
+            {
+                return;
+            }
             if (isEdit)
             {
-                // SelectedItem must be a ComboBoxItem and not null, or the cast throws.
+                // SelectedItem must be a ComboBoxItem, or the cast throws.
                 desingerAction.Operation = ((ComboBoxItem)comBox_action.SelectedItem).Content.ToString();
                 desingerAction.OperationID = ((ComboBoxItem)comBox_action.SelectedItem).Uid;
                 this.DialogResult = true;
