@@ -159,7 +159,8 @@ namespace EvvoNor.ActionView
 
         private void WinTitle_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed)
+                this.DragMove();
         }
 
         private void imgClose_MouseEnter(object sender, MouseEventArgs e)
