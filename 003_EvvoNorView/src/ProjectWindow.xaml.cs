@@ -39,9 +39,9 @@ namespace EvvoNor.View
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             this.project.ZppData.Name = this.textName.Text;
-            // Truncates the numeric values to int; a null value would throw on the cast.
-            this.project.ZppData.CanvasHeight = (int)this.txtHeight.Value;
-            this.project.ZppData.CanvasWidget = (int)this.txtWidth.Value;
+            // Truncates the numeric values to int; an empty box keeps the current size.
+            this.project.ZppData.CanvasHeight = (int)(this.txtHeight.Value ?? this.project.ZppData.CanvasHeight);
+            this.project.ZppData.CanvasWidget = (int)(this.txtWidth.Value ?? this.project.ZppData.CanvasWidget);
             this.project.ZppData.CanvasVerType = this.cbVerType.SelectedValue as string;
             this.DialogResult = true;
             
