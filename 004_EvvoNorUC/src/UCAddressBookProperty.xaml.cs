@@ -64,11 +64,15 @@ namespace EvvoNor.UC
         }
 
         /// <summary>
-        /// Writes back to the entity; each field is assumed to have a value, since an empty one
-        /// throws on .Value.
+        /// Writes back to the entity; nothing is saved while any position or size field is empty.
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!this.textLeft.Value.HasValue || !this.textTop.Value.HasValue
+                || !this.textWidth.Value.HasValue || !this.textHeight.Value.HasValue)
+            {
+                return;
+            }
             this.mEnity.Name = this.textName.Text;
             // Adds the window offset back, e.g. 50 entered with window Left 100 stores 150;
             // decimals are cut off by the int cast.
