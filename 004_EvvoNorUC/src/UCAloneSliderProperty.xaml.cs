@@ -94,15 +94,15 @@ namespace EvvoNor.UC
                 slider.SliderIcon = icon.Path;
 
                 // Width and height only grow to fit the image, never shrink; a 40px image in a
-                // 60px box leaves 60. Value.Value throws if the box was cleared before the drop.
+                // 60px box leaves 60. A box cleared before the drop takes the image size.
                 int width = Convert.ToInt32(image.PixelWidth);
-                if (width > txtWidth.Value.Value)
+                if (txtWidth.Value == null || width > txtWidth.Value.Value)
                 {
                     txtWidth.Value = width;
                 }
 
                 int height = Convert.ToInt32(image.PixelHeight);
-                if (height > txtHeight.Value.Value)
+                if (txtHeight.Value == null || height > txtHeight.Value.Value)
                 {
                     txtHeight.Value = height;
                 }
@@ -120,13 +120,13 @@ namespace EvvoNor.UC
                 slider.BgImage = icon.Path;
 
                 int width = Convert.ToInt32(image.PixelWidth);
-                if (width > (int)txtWidth.Value.Value)
+                if (txtWidth.Value == null || width > (int)txtWidth.Value.Value)
                 {
                     txtWidth.Value = width;
                 }
 
                 int height = Convert.ToInt32(image.PixelHeight);
-                if (height > (int)txtHeight.Value.Value)
+                if (txtHeight.Value == null || height > (int)txtHeight.Value.Value)
                 {
                     txtHeight.Value = height;
                 }
@@ -168,7 +168,7 @@ namespace EvvoNor.UC
             {
                 slider.SliderMargin = "0,0,0,0";
             }
-            // InitValue is not validated, so an empty box makes this cast throw.
+            // InitValue is checked in CheckAvailability, so an empty box never reaches this cast.
             slider.InitValue = (int)txtInitValue.Value;
 
             if (cbOri.SelectedIndex == 0)
@@ -233,6 +233,10 @@ namespace EvvoNor.UC
             if (txtMaxValue.Value == null)
             {
                 stb.Append("\n【最大值】格式不正确");
+            }
+            if (txtInitValue.Value == null)
+            {
+                stb.Append("\n【初始值】格式不正确");
             }
             return stb.ToString();
         }
