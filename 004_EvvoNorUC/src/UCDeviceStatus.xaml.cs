@@ -31,13 +31,14 @@ namespace EvvoNor.UC
             image_Online.Visibility = Visibility.Hidden;
             image_Offline.Visibility = Visibility.Visible;
             await System.Threading.Tasks.Task.Delay(800);
+            if (info.Type != StateType.State) return;
             image_Online.Visibility = Visibility.Visible;
             image_Offline.Visibility = Visibility.Hidden;
         }
 
         /// <summary>
-        /// Visibility is set here right after Animation starts, so the later switch after the delay
-        /// can override it.
+        /// Visibility is set here right after Animation starts; the later switch after the delay
+        /// applies only to State, the one type that shows the images.
         /// </summary>
         private void UCDeviceStatus_Loaded(object sender, RoutedEventArgs e)
         {
