@@ -79,15 +79,15 @@ namespace EvvoNor.UC
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             this.mInfo.Name =txtName.Text;
-            // The casts truncate the decimal values and throw if a numeric box is left empty.
-            this.mInfo.Left =(int)txtLeft.Value.Value +  mWin.Left;
-            this.mInfo.Height = (int)txtHeight.Value.Value;
-            this.mInfo.Width = (int)txtWidth.Value.Value;
-            this.mInfo.Top =(int) txtTop.Value.Value + mWin.Top;
+            // The casts truncate the decimal values; a numeric box left empty keeps the current value.
+            this.mInfo.Left =(int)(txtLeft.Value ?? (mInfo.Left - mWin.Left)) +  mWin.Left;
+            this.mInfo.Height = (int)(txtHeight.Value ?? mInfo.Height);
+            this.mInfo.Width = (int)(txtWidth.Value ?? mInfo.Width);
+            this.mInfo.Top =(int)(txtTop.Value ?? (mInfo.Top - mWin.Top)) + mWin.Top;
             mInfo.ShowType =(EShowType) cbShowType.SelectedIndex;
-            mInfo.Spacing = (int)txtSpacing.Value.Value;
-            mInfo.ItemWidth =(int) txtItemWith.Value.Value;
-            mInfo.FontSize = (int)txtFoneSize.Value.Value;
+            mInfo.Spacing = (int)(txtSpacing.Value ?? mInfo.Spacing);
+            mInfo.ItemWidth =(int)(txtItemWith.Value ?? mInfo.ItemWidth);
+            mInfo.FontSize = (int)(txtFoneSize.Value ?? mInfo.FontSize);
             mInfo.IsSearch = cbIsSearch.IsChecked == true;
             if(fgColor.SelectedColor != null)
             {
