@@ -126,10 +126,10 @@ namespace EvvoNor.UC
             mEnity.Name = textName.Text;
             // Adds the window offset back, so a shown 200 in a window at 100 is stored as 300. The
             // int cast drops any fraction.
-            mEnity.Left = (int) textLeft.Value.Value + mWin.Left;
-            mEnity.Height = (int) textHeight.Value.Value;
-            mEnity.Width = (int) textWidth.Value.Value;
-            mEnity.Top = (int) textTop.Value.Value + mWin.Top;
+            mEnity.Left = textLeft.Value.HasValue ? (int) textLeft.Value.Value + mWin.Left : mEnity.Left;
+            mEnity.Height = textHeight.Value.HasValue ? (int) textHeight.Value.Value : mEnity.Height;
+            mEnity.Width = textWidth.Value.HasValue ? (int) textWidth.Value.Value : mEnity.Width;
+            mEnity.Top = textTop.Value.HasValue ? (int) textTop.Value.Value + mWin.Top : mEnity.Top;
             mEnity.Inputs = ((System.Collections.ObjectModel.ObservableCollection<Inputs>)this.datagrid_Inputs.ItemsSource).ToList();
             mEnity.Orientation = (EShowType)this.comBox_Ori.SelectedIndex;
             mEnity.Rtsps = ((System.Collections.ObjectModel.ObservableCollection<string>)this.listBox_Encoder.ItemsSource).ToList();
