@@ -42,11 +42,11 @@ namespace EvvoNor.UC
             // The viewport covers one page of Rtsps entries, and the scrollbar ranges over the
             // Inputs left beyond that page: 12 inputs and 4 streams give a maximum of 8 and a step
             // of 4.
-            myScrollbar.ViewportSize = this.mEnity.Rtsps.Count;
+            myScrollbar.ViewportSize = this.Rows;
             listBox_Preview.ItemsSource = this.mItemsSource = new ObservableCollection<string>();
             //上下滚动条
-            myScrollbar.Maximum = (this.mEnity.Inputs.Count - this.mEnity.Rtsps.Count);
-            myScrollbar.SmallChange= this.mEnity.Rtsps.Count;
+            myScrollbar.Maximum = ((this.mEnity.Inputs != null ? this.mEnity.Inputs.Count : 0) - this.Rows);
+            myScrollbar.SmallChange= this.Rows;
             // Only Vertical gets the vertical style; any other value, AutoWrap included, uses the
             // horizontal one.
             if (this.mEnity.Orientation == EShowType.Vertical)
