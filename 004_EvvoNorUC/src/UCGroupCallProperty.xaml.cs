@@ -62,6 +62,10 @@ namespace EvvoNor.UC
 
         void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidth.Value.HasValue || !textHeight.Value.HasValue)
+            {
+                return;
+            }
             mEnity.Name = textName.Text;
             // Converts back to absolute coordinates by adding the window offset. The int cast
             // truncates.
