@@ -100,12 +100,12 @@ namespace EvvoNor.UC
                 // Width and height only grow to fit the image and never shrink, e.g. a
                 // 120-pixel-wide image lifts a width of 80 to 120 but leaves 200 alone.
                 var imgWidth = Convert.ToInt32(btimg.PixelWidth);
-                if (imgWidth > txtWidth.Value.Value)
+                if (!txtWidth.Value.HasValue || imgWidth > txtWidth.Value.Value)
                 {
                     txtWidth.Value = imgWidth;
                 }
                 var imgHeight = Convert.ToInt32(btimg.PixelHeight);
-                if (imgHeight > txtHeight.Value.Value)
+                if (!txtHeight.Value.HasValue || imgHeight > txtHeight.Value.Value)
                 {
                     txtHeight.Value = imgHeight;
                 }
@@ -125,12 +125,12 @@ namespace EvvoNor.UC
                 imgBackgroup.Source = btimg;
                 mEnity.BgImage = enIcon.Path;
                 var imgWidth = Convert.ToInt32(btimg.PixelWidth);
-                if (imgWidth > (int)txtWidth.Value.Value)
+                if (!txtWidth.Value.HasValue || imgWidth > (int)txtWidth.Value.Value)
                 {
                     txtWidth.Value = imgWidth;
                 }
                 var imgHeight = Convert.ToInt32(btimg.PixelHeight);
-                if (imgHeight > (int)txtHeight.Value.Value)
+                if (!txtHeight.Value.HasValue || imgHeight > (int)txtHeight.Value.Value)
                 {
                     txtHeight.Value = imgHeight;
                 }
