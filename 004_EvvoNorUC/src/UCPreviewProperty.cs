@@ -195,6 +195,10 @@ namespace EvvoNor.UC
             {
                 sb.Append("\n【高】格式不正确");
             }
+            if (numer_FontSize.Value == null)
+            {
+                sb.Append("\n【字体大小】格式不正确");
+            }
             return sb.ToString();
         }
 
@@ -206,7 +210,7 @@ namespace EvvoNor.UC
                 MessageBox.Show(checkInfo);
                 return;
             }
-            // The font size is not part of the checks, so an empty font size box fails on
+            // The font size is part of the checks, so an empty font size box never reaches
             // Value.Value here.
             prev.Name = textName.Text;
             prev.Model = (PreviewModel)cbbSourceType.SelectedIndex;
