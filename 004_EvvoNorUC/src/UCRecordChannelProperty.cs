@@ -15,6 +15,7 @@ namespace EvvoNor.UC
         private EnityRecordChannel mEnity;
         private EventNotify mNotify;
         private EnityWindow mWin;
+        private string mBinding;
 
         public UCRecordChannelProperty()
         {
@@ -29,6 +30,7 @@ namespace EvvoNor.UC
         {
             mEnity = data;
             mNotify = eventNotify;
+            mBinding = mEnity.Binding;
             // The window is looked up once. Its Left and Top convert between the entity's absolute
             // position and the window-relative values shown in the panel.
             mWin = EnityWindow.GetWindowByID(mEnity.WindowID);
@@ -98,7 +100,7 @@ namespace EvvoNor.UC
         private void Dev_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             dev.DataContext = null;
-            mEnity.Binding = string.Empty;
+            mBinding = string.Empty;
         }
 
         private void Dev_Drop(object sender, DragEventArgs e)
@@ -108,7 +110,7 @@ namespace EvvoNor.UC
             if (device != null)
             {
                 dev.DataContext = device;
-                mEnity.Binding = device.Code;
+                mBinding = device.Code;
             }
         }
 
@@ -117,6 +119,7 @@ namespace EvvoNor.UC
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             mEnity.Name = textName.Text;
+            mEnity.Binding = mBinding;
             // The window offset is added back to store an absolute position. Each numeric field
             // must hold a value here, and the cast drops any fraction, so 12.7 becomes 12.
             mEnity.Left = (int)textLeft.Value.Value + mWin.Left;
