@@ -70,8 +70,13 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            // There is no validation, so every numeric field must hold a value. The cast drops
-            // fractions and the window offset is added back.
+            // Every numeric field must hold a value. The cast drops fractions and the window
+            // offset is added back.
+            if (!txtLeft.Value.HasValue || !txtTop.Value.HasValue || !txtWidth.Value.HasValue || !txtHeight.Value.HasValue)
+            {
+                MessageBox.Show("【左】【上】【宽】【高】不能为空");
+                return;
+            }
             enScreenGroup.Left = (int)txtLeft.Value.Value + win.Left;
             enScreenGroup.Height = (int)txtHeight.Value.Value;
             enScreenGroup.Width = (int)txtWidth.Value.Value;
