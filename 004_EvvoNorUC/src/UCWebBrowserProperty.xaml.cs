@@ -48,9 +48,15 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (this.textLeft.Value == null || this.textTop.Value == null || this.textWidth.Value == null
+                || this.textHeight.Value == null || this.textRefreshTime.Value == null)
+            {
+                MessageBox.Show("数值不能为空");
+                return;
+            }
             this.mEnity.Name = this.textName.Text;
-            // Converts back to surface coordinates by adding the window offset. The casts throw if
-            // a box is left empty, since nothing here checks Value for null.
+            // Converts back to surface coordinates by adding the window offset. Empty boxes are
+            // rejected above, so the casts below have a value.
             this.mEnity.Left = (int)this.textLeft.Value + this.mWin.Left;
             this.mEnity.Height = (int)this.textHeight.Value;
             this.mEnity.Width = (int)this.textWidth.Value;
