@@ -57,6 +57,7 @@ namespace EvvoNor.UC
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (textLeft.Value == null || textHeight.Value == null || textWidht.Value == null || textTop.Value == null) return;
             enityWelcome.Name = textName.Text;
             enityWelcome.Left = (int)textLeft.Value.Value + win.Left;
             enityWelcome.Height = (int)textHeight.Value.Value;
