@@ -71,6 +71,8 @@ namespace EvvoNor.UC
 
         EnityWindow window;
         EventNotify notify;
+        EnityIcon pendingIcon;
+        bool iconChanged;
 
         #region 保存按了后调用
 
@@ -86,6 +88,10 @@ namespace EvvoNor.UC
             }
 
             window.Name= this.textName.Text;
+            if (iconChanged)
+            {
+                window.BackIconObj = pendingIcon;
+            }
             // These fallbacks to 0 cannot be reached after validation. The cast also drops any
             // fractional part, so 12.7 becomes 12.
             window.Top = (int)(textTop.Value.HasValue?textTop.Value.Value:0);
@@ -140,15 +146,12 @@ namespace EvvoNor.UC
                 this.imgBackgroup.Source = bi;
                 this.imgBackgroup.Visibility = Visibility.Visible;
 
-                window.BackIconObj = icon;
-                // The window is resized straight away to the image's pixel size, for example
-                // 1920×1080. This happens before OK, so it changes the entity even if the user
-                // then cancels.
-                window.Width = Convert.ToInt32(bi.PixelWidth );
-                window.Height = Convert.ToInt32(bi.PixelHeight );
-
-                 this.txtWid.Value = (double)window.Width;
-                 this.textHeight.Value = (double)window.Height;
+                pendingIcon = icon;
+                iconChanged = true;
+                // The size fields are set straight away to the image's pixel size, for example
+                // 1920×1080. The entity itself only changes when OK is pressed.
+                 this.txtWid.Value = (double)Convert.ToInt32(bi.PixelWidth );
+                 this.textHeight.Value = (double)Convert.ToInt32(bi.PixelHeight );
                  this.gridDelBackgroup.Visibility = Visibility.Visible;
             }
             
@@ -217,11 +220,12 @@ namespace EvvoNor.UC
 
         private void GridDelBackgroup_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // The image is cleared on the entity at once, so cancelling afterwards does not bring
-            // it back. Width and Height stay as they are.
+            // The image is cleared on the entity only when OK is pressed. Width and Height stay
+            // as they are.
             this.imgBackgroup.Visibility = Visibility.Hidden;
             this.imgBackgroup.Source = null;
-            window.BackIconObj = null;
+            pendingIcon = null;
+            iconChanged = true;
             this.gridDelBackgroup.Visibility = Visibility.Collapsed;
         }
     }
