@@ -188,6 +188,9 @@ namespace EvvoNor.View
                         textBox_TartgetCode.Text = desingerAction.Parameter;
                     }
                     break;
+                case "LayoutReset":
+                    textBox_TartgetCode.Text = desingerAction.Parameter;
+                    break;
             }
         }
 
@@ -325,6 +328,11 @@ namespace EvvoNor.View
                 case "Command":
                     {
                         this.desingerAction.Condition = "Command";
+                        if (this.cboxCommand.SelectedIndex < 0)
+                        {
+                            MessageBox.Show("未选择命令");
+                            return;
+                        }
                         desingerAction.Action = LocExtension.GetLocalizedValue<string>("actionview.screen.execcmd") + "：" + this.cboxCommand.Text;
                         // The Tag of the selected item is what gets stored, not the displayed
                         // text; the loader matches on the same Tag.
