@@ -48,7 +48,7 @@ namespace EvvoNor.PropertyManage
         {
             this.Loaded -= UCNumber_Loaded;
             int value;
-            if (int.TryParse(ObjectInof.ToString(),out value))
+            if (int.TryParse(Convert.ToString(ObjectInof),out value))
             {
                 this.txtValue.Value = value;
             }
