@@ -29,7 +29,10 @@ namespace EvvoNor.View
 
         private void Border_Title_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == System.Windows.Input.MouseButton.Left)
+            {
+                this.DragMove();
+            }
         }
 
         private void ProjectEidtWindow_Loaded(object sender, RoutedEventArgs e)

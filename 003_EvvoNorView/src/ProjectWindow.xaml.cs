@@ -33,7 +33,10 @@ namespace EvvoNor.View
        
         private void Border_Title_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == System.Windows.Input.MouseButton.Left)
+            {
+                this.DragMove();
+            }
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)

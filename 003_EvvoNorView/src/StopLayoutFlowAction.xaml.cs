@@ -43,7 +43,10 @@ namespace EvvoNor.View
         }
         private void WinTitle_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+            {
+                this.DragMove();
+            }
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)

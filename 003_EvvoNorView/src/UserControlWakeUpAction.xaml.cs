@@ -47,7 +47,10 @@ namespace EvvoNor.View
 
         private void WinTitle_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            base.DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+            {
+                base.DragMove();
+            }
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)

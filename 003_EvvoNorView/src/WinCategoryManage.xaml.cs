@@ -30,7 +30,10 @@ namespace EvvoNor.View
 
         private void Border_Title_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+            {
+                this.DragMove();
+            }
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)

@@ -47,7 +47,10 @@ namespace EvvoNor.View
         /// <param name="e"></param>
         private void Border_Title_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();  
+            if (e.ChangedButton == MouseButton.Left)
+            {
+                this.DragMove();
+            }
         }
 
         /// <summary>
