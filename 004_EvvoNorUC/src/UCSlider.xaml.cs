@@ -257,14 +257,13 @@ namespace EvvoNor.UC
                 imgSlider.Source = bmp;
                 slider.SliderIcon = icon.Path;
                 int width = Convert.ToInt32(bmp.PixelWidth);
-                // .Value.Value throws when the width box is empty. The background drop handler
-                // casts the same value to int instead.
-                if (width > txtWidth.Value.Value)
+                // A box cleared before the drop takes the image size.
+                if (txtWidth.Value == null || width > txtWidth.Value.Value)
                 {
                     txtWidth.Value = width;
                 }
                 int height = Convert.ToInt32(bmp.PixelHeight);
-                if (height > txtHeight.Value.Value)
+                if (txtHeight.Value == null || height > txtHeight.Value.Value)
                 {
                     txtHeight.Value = height;
                 }
@@ -285,12 +284,12 @@ namespace EvvoNor.UC
                 imgBackgroup.Source = bmp;
                 slider.BackIcon = icon.Path;
                 int width = Convert.ToInt32(bmp.PixelWidth);
-                if (width > (int)txtWidth.Value)
+                if (txtWidth.Value == null || width > (int)txtWidth.Value)
                 {
                     txtWidth.Value = width;
                 }
                 int height = Convert.ToInt32(bmp.PixelHeight);
-                if (height > (int)txtHeight.Value)
+                if (txtHeight.Value == null || height > (int)txtHeight.Value)
                 {
                     txtHeight.Value = height;
                 }
