@@ -257,6 +257,14 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !txtWid.Value.HasValue
+                || !textHeight.Value.HasValue || !txtColWid.Value.HasValue
+                || !txtRowHeight.Value.HasValue || !txtViewTop.Value.HasValue
+                || !txtViewLeft.Value.HasValue || !txtDecMaxCount.Value.HasValue
+                || !txtScreenFrame.Value.HasValue)
+            {
+                return;
+            }
             //音频模式
             bigScreen.AudioOutMode = (AudioMode)cob_AudioMode.SelectedIndex;
             // Open-window audio follows the checkbox, which the audio mode locks to off (mix) or on
@@ -277,7 +285,6 @@ namespace EvvoNor.UC
             bigScreen.IP = textIp.Text;
             bigScreen.CastGroup = txtCastGroup.Text;
             bigScreen.Code = textCode.Text;
-            // Value.Value throws if these inputs are cleared, unlike the plain int casts above it.
             bigScreen.ViewTop = (int)txtViewTop.Value.Value;
             bigScreen.ViewLeft = (int)txtViewLeft.Value.Value;
             bigScreen.DecMaxWinCount = (int)txtDecMaxCount.Value.Value;

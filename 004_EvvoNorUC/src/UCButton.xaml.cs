@@ -412,6 +412,18 @@ namespace EvvoNor.UC
             {
                 msg.Append("\n【高】格式不正确");
             }
+            if (txtFoneSize.Value == null)
+            {
+                msg.Append("\n【字体大小】格式不正确");
+            }
+            if (check_Repeat.IsChecked == false && number_Delayed.Value == null)
+            {
+                msg.Append("\n【延时】格式不正确");
+            }
+            if (number_Interval.Value == null)
+            {
+                msg.Append("\n【连发】格式不正确");
+            }
             return msg.ToString();
         }
         #endregion

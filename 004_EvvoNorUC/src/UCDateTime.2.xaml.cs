@@ -62,6 +62,12 @@ namespace EvvoNor.UC
                 MessageBox.Show("时间格式不能为空");
                 return;
             }
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidht.Value.HasValue
+                || !textHeight.Value.HasValue || !textFontSize.Value.HasValue)
+            {
+                MessageBox.Show("数值不能为空");
+                return;
+            }
             entityTime.Name = textName.Text;
             entityTime.Left = (int)textLeft.Value.Value + win.Left;
             entityTime.Height = (int)textHeight.Value.Value;

@@ -124,6 +124,12 @@ namespace EvvoNor.UC
                 MessageBox.Show("设备号不能为空");
                 return;
             }
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidht.Value.HasValue
+                || !textHeight.Value.HasValue)
+            {
+                MessageBox.Show("数值不能为空");
+                return;
+            }
             entityStatus.Name = textName.Text;
             entityStatus.Left = (int)textLeft.Value.Value + win.Left;
             entityStatus.Height = (int)textHeight.Value.Value;

@@ -69,6 +69,11 @@ namespace EvvoNor.UC
         }
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidth.Value.HasValue
+                || !textHeight.Value.HasValue)
+            {
+                return;
+            }
             mEnity.Name = textName.Text;
             // This reverses the load offset: typing 30 in a window at 100 saves 130. The int cast
             // drops any fraction.

@@ -114,6 +114,12 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!txtLeft.Value.HasValue || !txtTop.Value.HasValue || !txtWidth.Value.HasValue
+                || !txtHeight.Value.HasValue || !txtSpacing.Value.HasValue
+                || !txtItemWith.Value.HasValue || !txt_FonSize.Value.HasValue)
+            {
+                return;
+            }
             //位置属性
             mInfo.Name = txtName.Text;
             // Each edited value goes back to absolute coordinates by adding the window offset.

@@ -43,10 +43,15 @@ namespace EvvoNor.UC
         }
 
         /// <summary>
-        /// No input check is done here, so an empty numeric field throws at .Value.Value.
+        /// Nothing is saved while a numeric field is empty.
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidht.Value.HasValue
+                || !textHeight.Value.HasValue)
+            {
+                return;
+            }
             mEnity.Name = this.textName.Text;
             mEnity.Left = (int)this.textLeft.Value.Value+mWin.Left;
             mEnity.Height = (int)this.textHeight.Value.Value;

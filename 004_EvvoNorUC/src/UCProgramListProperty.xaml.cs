@@ -58,9 +58,13 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidth.Value.HasValue
+                || !textHeight.Value.HasValue)
+            {
+                return;
+            }
             mEnity.Name = textName.Text;
-            // No validation runs here, so an empty numeric field throws on .Value. An unset colour
-            // picker keeps the stored colour.
+            // An unset colour picker keeps the stored colour.
             mEnity.Left = (int)textLeft.Value.Value + mWin.Left;
             mEnity.Height = (int)textHeight.Value.Value;
             mEnity.Width =(int)textWidth.Value.Value;

@@ -118,10 +118,15 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidth.Value.HasValue
+                || !textHeight.Value.HasValue || !textFontSize.Value.HasValue)
+            {
+                return;
+            }
             mEnity.Name = textName.Text;
             mEnity.Binding = mBinding;
             // The window offset is added back to store an absolute position. Each numeric field
-            // must hold a value here, and the cast drops any fraction, so 12.7 becomes 12.
+            // holds a value here, and the cast drops any fraction, so 12.7 becomes 12.
             mEnity.Left = (int)textLeft.Value.Value + mWin.Left;
             mEnity.Height = (int)textHeight.Value.Value;
             mEnity.Width = (int)textWidth.Value.Value;

@@ -54,6 +54,11 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidht.Value.HasValue
+                || !textHeight.Value.HasValue)
+            {
+                return;
+            }
             ScreenPlan.Name = textName.Text;
             // The numeric values are truncated to whole pixels before the window offset is added
             // back.

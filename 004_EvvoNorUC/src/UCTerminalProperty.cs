@@ -53,6 +53,11 @@ namespace EvvoNor.UC
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!textLeft.Value.HasValue || !textTop.Value.HasValue || !textWidth.Value.HasValue
+                || !textHeight.Value.HasValue)
+            {
+                return;
+            }
             mEnity.Name = textName.Text;
             mEnity.Left = (int)(textLeft.Value.Value) + mWin.Left;
             mEnity.Height = (int)(textHeight.Value.Value);

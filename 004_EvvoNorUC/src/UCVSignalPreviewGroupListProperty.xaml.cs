@@ -116,10 +116,15 @@ namespace EvvoNor.UC
       
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!txtLeft.Value.HasValue || !txtTop.Value.HasValue || !txtWidth.Value.HasValue
+                || !txtHeight.Value.HasValue || !txtSpacing.Value.HasValue
+                || !txtItemWith.Value.HasValue || !txt_FonSize.Value.HasValue)
+            {
+                return;
+            }
 
             mInfo.Name = txtName.Text;
-            // Value.Value throws if a NumericUpDown has been cleared to null. Fractional input is
-            // truncated by the int cast.
+            // Fractional input is truncated by the int cast.
             mInfo.Left = (int)txtLeft.Value.Value + mWin.Left;
             mInfo.Height = (int)txtHeight.Value.Value;
             mInfo.Width = (int)txtWidth.Value.Value;

@@ -203,6 +203,11 @@ namespace EvvoNor.UC
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!txtLeft.Value.HasValue || !txtTop.Value.HasValue || !txtWidth.Value.HasValue
+                || !txtHeight.Value.HasValue || !txtFoneSize.Value.HasValue)
+            {
+                return;
+            }
             signalPreview.Name = this.txtName.Text;
             signalPreview.Left = (int)txtLeft.Value + win.Left;
             signalPreview.Height = (int)this.txtHeight.Value;

@@ -428,6 +428,10 @@ namespace EvvoNor.View.LayoutEdit
         //布局面板画横线
         private void AddHorLine_Click(object sender, RoutedEventArgs e)
         {
+            if (!nudRow.Value.HasValue)
+            {
+                return;
+            }
             cvsScreen.RowLines.Clear();
 
             // N rows need N minus 1 lines; 3 rows draw lines at one third and two thirds of the
@@ -464,6 +468,10 @@ namespace EvvoNor.View.LayoutEdit
         //布局面板画竖线
         private void AddVerLine_Click(object sender, RoutedEventArgs e)
         {
+            if (!nudCol.Value.HasValue)
+            {
+                return;
+            }
             cvsScreen.ColLines.Clear();
 
             int did = (int)nudCol.Value - 1;
