@@ -17,6 +17,7 @@ namespace EvvoNor.UC
     public partial class UCAddressBookProperty : UserControl, IUCProperty
     {
         private EnityAddressBook mEnity;
+        private string savedBinding;
         private EventNotify mNotify;
         private EnityWindow mWin;
         public UCAddressBookProperty()
@@ -31,6 +32,7 @@ namespace EvvoNor.UC
         {
             InitializeComponent();
             this.mEnity = data;
+            savedBinding = mEnity.Binding;
             this.mNotify = eventNotify;
             this.mWin = EnityWindow.GetWindowByID(this.mEnity.WindowID);
             this.Loaded += UCDialProperty_Loaded;
@@ -107,6 +109,9 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mEnity.Binding = savedBinding;
             EventNotify.OnCloseUC(this.Tag);
         }
 

@@ -22,6 +22,8 @@ namespace EvvoNor.UC
         /// Entity being edited; drops change its image paths at once, other fields only on OK.
         /// </summary>
         private EnityAloneSlider slider;
+        private string savedSliderIcon;
+        private string savedBgImage;
         private EnityWindow win;
         private EventNotify notify;
         public UCAloneSliderProperty()
@@ -39,6 +41,8 @@ namespace EvvoNor.UC
             this.notify = eventNotify;
             Loaded += new RoutedEventHandler(SliderPropery_Loaded);
             this.slider = slider;
+            savedSliderIcon = slider.SliderIcon;
+            savedBgImage = slider.BgImage;
         }
         void SliderPropery_Loaded(object sender, RoutedEventArgs e)
         {
@@ -89,8 +93,7 @@ namespace EvvoNor.UC
 
                 var image = AIO.Common.ResourceHelper.GetImage(icon.Path);
                 imgSlider.Source = image;
-                // Written to the entity right away, so a later Cancel does not undo the image
-                // path.
+                // Written to the entity right away; Cancel puts the earlier path back.
                 slider.SliderIcon = icon.Path;
 
                 // Width and height only grow to fit the image, never shrink; a 40px image in a
@@ -280,6 +283,10 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            slider.SliderIcon = savedSliderIcon;
+            slider.BgImage = savedBgImage;
             EventNotify.OnCloseUC(this.Tag);
         }
     }

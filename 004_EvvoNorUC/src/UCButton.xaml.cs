@@ -145,6 +145,8 @@ namespace EvvoNor.UC
         /// are written to that same object.
         /// </summary>
         private EnityButton button = new EnityButton();//创建一个button
+        private EnityIcon savedBackIconObj;
+        private EnityIcon savedActionIconObj;
         #endregion
         #region 私有方法
         /// <summary>
@@ -167,6 +169,8 @@ namespace EvvoNor.UC
             notify = eventNotify;
             win = EnityWindow.GetWindowByID(btn.WindowID);
             button = btn;
+            savedBackIconObj = button.BackIconObj;
+            savedActionIconObj = button.ActionIconObj;
             textName.Text = btn.Name;
             // Left and Top are shown relative to the parent window. For example, window Left 100
             // and button Left 130 shows 30; btnOk_Click adds the window offset back.
@@ -335,6 +339,10 @@ namespace EvvoNor.UC
         /// </summary>
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            button.BackIconObj = savedBackIconObj;
+            button.ActionIconObj = savedActionIconObj;
             EventNotify.OnCloseUC(this.Tag);//调用关闭弹出窗口通知
         }
         /// <summary>

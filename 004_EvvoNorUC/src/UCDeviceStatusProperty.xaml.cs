@@ -24,6 +24,8 @@ namespace EvvoNor.UC
         /// here and added back on OK.
         /// </summary>
         private EntityDeviceStatus entityStatus;
+        private string savedOfflineImage;
+        private string savedOnlineImage;
         private EventNotify notify;
         private EnityWindow win;
         public UCDeviceStatusProperty()
@@ -34,6 +36,8 @@ namespace EvvoNor.UC
         {
             InitializeComponent();
             this.entityStatus = info;
+            savedOfflineImage = entityStatus.OfflineImage;
+            savedOnlineImage = entityStatus.OnlineImage;
             this.notify = eventNotify;
             win = EnityWindow.GetWindowByID(info.WindowID);
             textHeight.Value = info.Height;
@@ -159,6 +163,10 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            entityStatus.OfflineImage = savedOfflineImage;
+            entityStatus.OnlineImage = savedOnlineImage;
             EventNotify.OnCloseUC(this.Tag);
         }
 

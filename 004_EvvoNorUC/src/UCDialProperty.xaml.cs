@@ -22,6 +22,7 @@ namespace EvvoNor.UC
         /// cleared; the other fields are written only on OK.
         /// </summary>
         private EnityDial mEnity;
+        private string savedBinding;
         private EventNotify mNotify;
         private EnityWindow mWin;
         public UCDialProperty()
@@ -36,6 +37,7 @@ namespace EvvoNor.UC
         {
             this.InitializeComponent();
             mEnity = data;
+            savedBinding = mEnity.Binding;
             mNotify = eventNotify;
             // Entity coordinates are absolute. The window is kept so the panel can show and accept
             // positions relative to the window.
@@ -110,6 +112,9 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mEnity.Binding = savedBinding;
             EventNotify.OnCloseUC(this.Tag);
         }
 

@@ -18,6 +18,9 @@ namespace EvvoNor.UC
     public partial class UCDisplayGroupListProperty : UserControl, IUCProperty
     {
         private EnityDisplayGroupList mInfo;
+        private string savedHeaderBackgroundImage;
+        private string savedHeaderSltBackgroundImage;
+        private string savedBanding;
         private EnityWindow mWin;
         private EventNotify mNotify;
         public UCDisplayGroupListProperty()
@@ -32,6 +35,9 @@ namespace EvvoNor.UC
             : this()
         {
             mInfo = enity;
+            savedHeaderBackgroundImage = mInfo.HeaderBackgroundImage;
+            savedHeaderSltBackgroundImage = mInfo.HeaderSltBackgroundImage;
+            savedBanding = mInfo.Banding;
             mNotify = notify;
             // Positions are shown relative to the window: a list at Top 250 in a window at Top 200
             // shows 50.
@@ -207,6 +213,11 @@ namespace EvvoNor.UC
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mInfo.HeaderBackgroundImage = savedHeaderBackgroundImage;
+            mInfo.HeaderSltBackgroundImage = savedHeaderSltBackgroundImage;
+            mInfo.Banding = savedBanding;
             EventNotify.OnCloseUC(this.Tag);
         }
     }

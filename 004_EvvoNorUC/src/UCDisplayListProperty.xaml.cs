@@ -14,6 +14,7 @@ namespace EvvoNor.UC
     public partial class UCDisplayListProperty : UserControl, IUCProperty
     {
         private EnityDisplayList mInfo;
+        private string savedHeaderBackgroundImage;
         private EnityWindow mWin;
         private EventNotify mNotify;
         public UCDisplayListProperty()
@@ -29,6 +30,7 @@ namespace EvvoNor.UC
             InitializeComponent();
             this.cbShowType.SelectionChanged += new SelectionChangedEventHandler(cbShowType_SelectionChanged);
             this.mInfo = enity;
+            savedHeaderBackgroundImage = mInfo.HeaderBackgroundImage;
             this.mNotify = notify;
             this.mWin = EnityWindow.GetWindowByID(mInfo.WindowID);
             this.txtHeight.Value = enity.Height;
@@ -71,8 +73,7 @@ namespace EvvoNor.UC
                 var img = AIO.Common.ResourceHelper.GetImage(icon.Path);
                 imgBackgroup.Source = img;
                 imgBackgroup.Visibility = Visibility.Visible;
-                // This writes to the entity at once, so the new header image stays even if Cancel
-                // is pressed.
+                // This writes to the entity at once; Cancel puts the earlier header image back.
                 mInfo.HeaderBackgroundImage = icon.Path;
             }
         }
@@ -124,6 +125,9 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mInfo.HeaderBackgroundImage = savedHeaderBackgroundImage;
             EventNotify.OnCloseUC(this.Tag);
         }
         public IDesignerUC GetUC(object enityInfo)

@@ -22,6 +22,7 @@ namespace EvvoNor.UC
         /// constructor.
         /// </summary>
         private EnityDynamicPreSourceList mEnity;
+        private string savedBinding;
         private EventNotify mNotify;
         private EnityWindow mWin;
 
@@ -38,6 +39,7 @@ namespace EvvoNor.UC
         {
             InitializeComponent();
             mEnity = data;
+            savedBinding = mEnity.Binding;
             mNotify = eventNotify;
             // The owning window gives the offset between the entity's absolute position and the
             // window-relative values shown in the panel.
@@ -157,6 +159,9 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mEnity.Binding = savedBinding;
             EventNotify.OnCloseUC(this.Tag);
         }
 
@@ -186,8 +191,7 @@ namespace EvvoNor.UC
 
         private void Dev_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            // Unbinding writes to the entity at once, so Cancel does not restore the previous
-            // binding.
+            // Unbinding writes to the entity at once; Cancel restores the previous binding.
             dev.DataContext = null;
             mEnity.Binding = string.Empty;
         }
@@ -198,8 +202,7 @@ namespace EvvoNor.UC
             if (dev1 != null)
             {
                 dev.DataContext = dev1;
-                // The binding is stored immediately as the device Code, so Cancel does not undo
-                // it.
+                // The binding is stored immediately as the device Code; Cancel undoes it.
                 mEnity.Binding = dev1.Code;
             }
         }

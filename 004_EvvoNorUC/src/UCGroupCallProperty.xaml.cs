@@ -16,6 +16,7 @@ namespace EvvoNor.UC
     public partial class UCGroupCallProperty : UserControl, IUCProperty
     {
         EnityGroupCall mEnity;
+        string savedBinding;
         EventNotify mNotify;
         EnityWindow mWin;
 
@@ -32,6 +33,7 @@ namespace EvvoNor.UC
         {
             InitializeComponent();
             this.mEnity = data;
+            savedBinding = mEnity.Binding;
             this.mNotify = eventNotify;
             this.mWin = EnityWindow.GetWindowByID(mEnity.WindowID);
             Loaded += UCGroupCallProperty_Loaded;
@@ -100,6 +102,9 @@ namespace EvvoNor.UC
 
         void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mEnity.Binding = savedBinding;
             EventNotify.OnCloseUC(this.Tag);
         }
 
@@ -129,7 +134,7 @@ namespace EvvoNor.UC
         void Dev_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             dev.DataContext = null;
-            // Clears the binding on the entity immediately, and Cancel does not undo it.
+            // Clears the binding on the entity immediately; Cancel undoes it.
             mEnity.Binding = string.Empty;
         }
 

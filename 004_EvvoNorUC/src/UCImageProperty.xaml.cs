@@ -19,6 +19,10 @@ namespace EvvoNor.UC
     public partial class UCImageProperty : UserControl, IUCProperty
     {
         EvvoNor.Enity.EnityImage enImg = null;
+        string savedBackIcon;
+        string savedResourceID;
+        int savedWidth;
+        int savedHeight;
         EvvoNor.Enity.EnityWindow win = null;
         EventNotify notify = null;
         public UCImageProperty()
@@ -30,6 +34,10 @@ namespace EvvoNor.UC
             InitializeComponent();
             this.notify = eventNotify;
             this.enImg = info;
+            savedBackIcon = enImg.BackIcon;
+            savedResourceID = enImg.ResourceID;
+            savedWidth = enImg.Width;
+            savedHeight = enImg.Height;
             // Left and Top are stored in absolute coordinates, but the panel shows them relative
             // to the owning window. For example, an entity at Left 150 in a window at Left 100
             // shows 50.
@@ -89,6 +97,12 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            enImg.BackIcon = savedBackIcon;
+            enImg.ResourceID = savedResourceID;
+            enImg.Width = savedWidth;
+            enImg.Height = savedHeight;
             EventNotify.OnCloseUC(this.Tag);
         }
 

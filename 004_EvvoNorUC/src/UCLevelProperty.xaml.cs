@@ -25,6 +25,8 @@ namespace EvvoNor.UC
         /// that MEF uses for export.
         /// </summary>
         EnityLevel mEnity = null;
+        string savedLevelImage;
+        string savedBgImage;
         EnityWindow mWin;
         EventNotify notify;
 
@@ -48,6 +50,8 @@ namespace EvvoNor.UC
             InitializeComponent();
             notify = eventNotify;
             mEnity = level;
+            savedLevelImage = mEnity.LevelImage;
+            savedBgImage = mEnity.BgImage;
         }
 
         /// <summary>
@@ -86,7 +90,7 @@ namespace EvvoNor.UC
 
         /// <summary>
         /// Accepts only an EnityIcon drop; other data is ignored. The icon path is written to the
-        /// entity at once, before OK, so Cancel does not undo it.
+        /// entity at once, before OK; Cancel puts the earlier one back.
         /// </summary>
         private void imgLevel_Drop(object sender, System.Windows.DragEventArgs e)
         {
@@ -275,6 +279,10 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mEnity.LevelImage = savedLevelImage;
+            mEnity.BgImage = savedBgImage;
             EventNotify.OnCloseUC(this.Tag);
         }
     }

@@ -18,6 +18,7 @@ namespace EvvoNor.UC
     public partial class UCLiveBroadcastProperty : UserControl, IUCProperty
     {
         EnityLiveBroadcast mEnity = null;
+        string savedBinding;
         EventNotify mNotify;
         EnityWindow mWin;
         public UCLiveBroadcastProperty()
@@ -32,6 +33,7 @@ namespace EvvoNor.UC
             : this()
         {
             mEnity = enity;
+            savedBinding = mEnity.Binding;
             mNotify = notify;
             mWin = EnityWindow.GetWindowByID(mEnity.WindowID);
             // An empty background leaves the picker unselected rather than parsing an empty
@@ -99,6 +101,9 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mEnity.Binding = savedBinding;
             EventNotify.OnCloseUC(this.Tag);
         }
 

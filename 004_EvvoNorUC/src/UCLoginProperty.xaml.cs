@@ -28,6 +28,8 @@ namespace EvvoNor.UC
         EnityWindow win;
         EventNotify notify;
         EnityLogin enLogin = new EnityLogin();
+        EnityIcon savedBackIconObj;
+        EnityIcon savedActionIconObj;
         public UCLoginProperty()
         {
             this.InitializeComponent();
@@ -50,6 +52,8 @@ namespace EvvoNor.UC
             this.notify = eventNotify;
             win = EnityWindow.GetWindowByID(enInfo.WindowID);
             enLogin = enInfo;
+            savedBackIconObj = enLogin.BackIconObj;
+            savedActionIconObj = enLogin.ActionIconObj;
 
             this.textName.Text = enInfo.Name;
 
@@ -156,6 +160,10 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            enLogin.BackIconObj = savedBackIconObj;
+            enLogin.ActionIconObj = savedActionIconObj;
             EventNotify.OnCloseUC(this.Tag);
         }
 

@@ -22,6 +22,7 @@ namespace EvvoNor.UC
         EnityWindow win;
         EventNotify notify;
         EntityPreview prev;
+        string savedBgImage;
 
         /// <summary>
         /// Working constructor. Every field is read later by the load and OK handlers, so panels
@@ -31,6 +32,7 @@ namespace EvvoNor.UC
         {
             InitializeComponent();
             prev = prevInfo;
+            savedBgImage = prev.BgImage;
             notify = eventNotify;
             this.Loaded += UCPreviewProperty_Loaded;
             cbShowName.Click += CbShowName_Click;
@@ -260,6 +262,9 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            prev.BgImage = savedBgImage;
             EventNotify.OnCloseUC(this.Tag);
         }
 

@@ -14,6 +14,7 @@ namespace EvvoNor.UC
     public partial class UCRecordVideProperty : UserControl,IUCProperty
     {
         private EnityRecordVideo mEnity;
+        private string savedBinding;
         private EventNotify mNotify;
         private EnityWindow mWin;
 
@@ -29,6 +30,7 @@ namespace EvvoNor.UC
             : this()
         {
             mEnity = data;
+            savedBinding = mEnity.Binding;
             mNotify = eventNotify;
             // The window offset converts between the absolute entity position and the
             // window-relative panel values.
@@ -190,6 +192,9 @@ namespace EvvoNor.UC
         }
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mEnity.Binding = savedBinding;
             EventNotify.OnCloseUC(Tag);
         }
     }

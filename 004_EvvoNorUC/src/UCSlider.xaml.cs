@@ -179,6 +179,12 @@ namespace EvvoNor.UC
         /// sizes, which are set as soon as an image is dropped.
         /// </summary>
         EnitySlider slider;
+        string savedSliderIcon;
+        int savedImgSliderWidth;
+        int savedImgSliderHeight;
+        string savedBackIcon;
+        int savedImgBgWidth;
+        int savedImgBgHeight;
         public UCSliderProperty()
         {
             InitializeComponent();
@@ -197,6 +203,12 @@ namespace EvvoNor.UC
             notify = eventNotify;
             this.Loaded += SliderPropery_Loaded;
             this.slider = slider;
+            savedSliderIcon = slider.SliderIcon;
+            savedImgSliderWidth = slider.imgSliderWidth;
+            savedImgSliderHeight = slider.imgSliderHeight;
+            savedBackIcon = slider.BackIcon;
+            savedImgBgWidth = slider.imgBgWidth;
+            savedImgBgHeight = slider.imgBgHeight;
 
         }
         /// <summary>
@@ -457,6 +469,14 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            slider.SliderIcon = savedSliderIcon;
+            slider.imgSliderWidth = savedImgSliderWidth;
+            slider.imgSliderHeight = savedImgSliderHeight;
+            slider.BackIcon = savedBackIcon;
+            slider.imgBgWidth = savedImgBgWidth;
+            slider.imgBgHeight = savedImgBgHeight;
             EventNotify.OnCloseUC(Tag);
         }
     }

@@ -18,6 +18,9 @@ namespace EvvoNor.UC
     public partial class UCVSignalPreviewGroupListProperty : UserControl, IUCProperty
     {
         private EnityPreviewGroupList mInfo;
+        private string savedItemBackground;
+        private string savedItemSltBackground;
+        private string savedBanding;
         private EnityWindow mWin;
         private EventNotify mNotify;
 
@@ -32,6 +35,9 @@ namespace EvvoNor.UC
             InitializeComponent();
             cbShowType.SelectionChanged += new SelectionChangedEventHandler(cbShowType_SelectionChanged);
             mInfo = enity;
+            savedItemBackground = mInfo.ItemBackground;
+            savedItemSltBackground = mInfo.ItemSltBackground;
+            savedBanding = mInfo.Banding;
             mNotify = notify;
 
             // Left and Top are kept in absolute designer coordinates, but the panel shows them
@@ -96,8 +102,8 @@ namespace EvvoNor.UC
                 var bi = ResourceHelper.GetImage(mIcon.Path);
                 imgBackgroup.Source = bi;
                 imgBackgroup.Visibility = Visibility.Visible; //显示控件
-                // The icon path is written to the entity at once, not on OK. Cancel does not undo
-                // a dropped background.
+                // The icon path is written to the entity at once, not on OK. Cancel puts the
+                // earlier background back.
                 mInfo.ItemBackground = mIcon.Path;
             }
         }
@@ -183,6 +189,11 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            mInfo.ItemBackground = savedItemBackground;
+            mInfo.ItemSltBackground = savedItemSltBackground;
+            mInfo.Banding = savedBanding;
             EventNotify.OnCloseUC(this.Tag);
         }
 

@@ -21,6 +21,7 @@ namespace EvvoNor.UC
     public partial class UCVSignalPreviewListProperty : UserControl, IUCProperty
     {
         public EnitySignalPreviewList signalPreview;
+        private string savedBgImage;
         private EnityWindow win;
         private EventNotify notify;
 
@@ -37,6 +38,7 @@ namespace EvvoNor.UC
         {
             this.InitializeComponent();
             signalPreview = info;
+            savedBgImage = signalPreview.BgImage;
             this.notify = eventNotify;
             win = EnityWindow.GetWindowByID(signalPreview.WindowID);
             this.txtHeight.Value = info.Height;
@@ -248,6 +250,9 @@ namespace EvvoNor.UC
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            signalPreview.BgImage = savedBgImage;
             EventNotify.OnCloseUC(this.Tag);
         }
 

@@ -16,6 +16,9 @@ namespace EvvoNor.UC
     public partial class UCViewProperty : System.Windows.Controls.UserControl, IUCProperty
     {
         EnityView info;
+        EnityIcon savedBackIconObj;
+        int savedWidth;
+        int savedHeight;
 
         EventNotify notify;
 
@@ -29,6 +32,9 @@ namespace EvvoNor.UC
             InitializeComponent();
             notify = eventNotify;
             this.info = enView;
+            savedBackIconObj = info.BackIconObj;
+            savedWidth = info.Width;
+            savedHeight = info.Height;
 
             textHeight.Value = info.Height;
             textLeft.Value = info.Left;
@@ -97,6 +103,11 @@ namespace EvvoNor.UC
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            // Drops and clears change the entity at once; Cancel puts back what it held when
+            // the panel opened.
+            info.BackIconObj = savedBackIconObj;
+            info.Width = savedWidth;
+            info.Height = savedHeight;
             EventNotify.OnCloseUC(Tag);
         }
 
