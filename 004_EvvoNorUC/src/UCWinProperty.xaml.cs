@@ -150,8 +150,8 @@ namespace EvvoNor.UC
                 iconChanged = true;
                 // The size fields are set straight away to the image's pixel size, for example
                 // 1920×1080. The entity itself only changes when OK is pressed.
-                 this.txtWid.Value = (double)Convert.ToInt32(bi.PixelWidth );
-                 this.textHeight.Value = (double)Convert.ToInt32(bi.PixelHeight );
+                 this.txtWid.Value = bi.PixelWidth;
+                 this.textHeight.Value = bi.PixelHeight;
                  this.gridDelBackgroup.Visibility = Visibility.Visible;
             }
             
