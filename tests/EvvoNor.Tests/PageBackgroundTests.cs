@@ -4,20 +4,20 @@ using Xunit;
 namespace EvvoNor.Tests
 {
     /// <summary>
-    /// Issue 14: a page keeps the background icon picked for it.
+    /// A page keeps the background icon picked for it.
     /// </summary>
-    public class SlipTests
+    public class PageBackgroundTests
     {
         [Fact]
         public void PageBackgroundIsThePickedIconAlsoFromTheSavedId()
         {
-            var icon = new EnityIcon { ID = "slip14", Path = "img/slip14.png" };
+            var icon = new EnityIcon { ID = "page-background", Path = "img/page-background.png" };
             EnityIcon.All.Add(icon);
             try
             {
                 var win = new EnityWindow { BackIconObj = icon };
-                Assert.Equal("img/slip14.png", win.BackIcon);
-                Assert.Equal("img/slip14.png", new EnityWindow { BackIconObjID = win.BackIconObjID }.BackIcon);
+                Assert.Equal("img/page-background.png", win.BackIcon);
+                Assert.Equal("img/page-background.png", new EnityWindow { BackIconObjID = win.BackIconObjID }.BackIcon);
             }
             finally
             {
