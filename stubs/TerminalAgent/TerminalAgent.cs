@@ -1,5 +1,5 @@
 // Stand-in for a display terminal, which can't be had: the terminal's publishing service as
-// EvvoNor.Controller.RuntimeControllers (003, RuntimeControllers.Terminal.cs) talks to it.
+// EvvoNor.Controller.RuntimeControllers (EvvoNor.View, RuntimeControllers.Terminal.cs) talks to it.
 // Plain TCP, one request per connection: a UTF-8 JSON line
 //   {"cmd":"describe"}                          -> {"code":342,"name":..,"position":..,"version":..,"type":"wclient"}
 //   {"cmd":"upload","path":"./x","length":N}    + N bytes -> the file is kept under the agent's folder

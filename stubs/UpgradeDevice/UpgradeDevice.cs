@@ -1,5 +1,5 @@
 // Stand-in for a device that takes firmware upgrades, which can't be had: the device side of the UDP
-// protocol of 003 UCServerSeting. It answers the search request 52 47 46 43 0B .. with an "RGFC" reply
+// protocol of EvvoNor.View's UCServerSeting. It answers the search request 52 47 46 43 0B .. with an "RGFC" reply
 // (byte 4 = 12, byte 14 its authorisation level, always 0: it holds no licence, byte 15 its kind, 16/17 upgrade progress value/total,
 // GBK text from 18 on: the path of the package it last took), and takes the upgrade command
 // ("RGFC" 09 .., byte 14 authorisation, 15-22 package size, high byte first, GBK package path from 23):

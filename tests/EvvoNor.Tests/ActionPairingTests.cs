@@ -4,7 +4,7 @@ using Xunit;
 namespace EvvoNor.Tests
 {
     /// <summary>
-    /// What the 005 action dialogs rely on in the entity model.
+    /// What the EvvoNor.ActionView action dialogs rely on in the entity model.
     /// </summary>
     public class ActionPairingTests
     {

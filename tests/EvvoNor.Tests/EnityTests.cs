@@ -9,7 +9,7 @@ using Xunit;
 namespace EvvoNor.Tests
 {
     /// <summary>
-    /// Entity model (001) through the code paths that create no WPF object.
+    /// Entity model (EvvoNor.Enity) through the code paths that create no WPF object.
     /// </summary>
     [Collection("EnityDevice.All")]
     public class EnityTests

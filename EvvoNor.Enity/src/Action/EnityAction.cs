@@ -7,7 +7,7 @@ namespace EvvoNor.Enity
 {
     /// <summary>
     /// 事件动作:控件事件触发时执行的一条动作。
-    /// 由动作编辑窗口(005/003)填写,由控件的GetActions按事件分组保存。
+    /// 由动作编辑窗口(EvvoNor.ActionView/EvvoNor.View)填写,由控件的GetActions按事件分组保存。
     /// </summary>
     [Serializable]
     public class EnityAction : INotifyPropertyChanged
