@@ -142,17 +142,16 @@ namespace EvvoNor.Enity
             get { return _backIconObj; }
             set
             {
-                // Removes and disposes the icon helper entry before a new one is registered, so
-                // one entry per button remains.
+                // Clears only the background slot of the button's helper entry, so the command
+                // icon kept there stays; one entry per button remains.
                 if (_backIconObj != null)
                 {
                     if (Common.IconHelper.Get(this) != null)
                     {
-                        Common.IconHelper.Get(this).Dispose();
-                        Common.IconHelper.Remove(this);
+                        Common.IconHelper.Get(this).BackIcon = null;
                     }
                 }
-                // Assigning null clears the icon and leaves no helper entry behind.
+                // Assigning null clears the icon.
                 _backIconObj = value;
 
                 if (_backIconObj != null)
@@ -220,14 +219,13 @@ namespace EvvoNor.Enity
             get { return _actionIconObj; }
             set
             {
-                // Shares the helper entry with BackIconObj, so changing the command icon also
-                // disposes and recreates the entry that holds the background icon.
+                // Shares the helper entry with BackIconObj, so only the command slot is cleared
+                // and the background icon kept there stays.
                 if (_actionIconObj != null)
                 {
                     if (Common.IconHelper.Get(this) != null)
                     {
-                        Common.IconHelper.Get(this).Dispose();
-                        Common.IconHelper.Remove(this);
+                        Common.IconHelper.Get(this).ActionIcon = null;
                     }
                 }
                 _actionIconObj = value;

@@ -36,20 +36,12 @@ namespace EvvoNor.Common
                 return icon;
             }
         }
-
-        public static void Remove(EnityButton button)
-        {
-            lock (icons)
-            {
-                icons.Remove(button);
-            }
-        }
     }
 
     /// <summary>
     /// 按钮的图标文件
     /// </summary>
-    public class ButtonIcon : System.IDisposable
+    public class ButtonIcon
     {
         /// <summary>
         /// 背景图标文件
@@ -59,11 +51,5 @@ namespace EvvoNor.Common
         /// 命令图标文件
         /// </summary>
         public string ActionIcon { get; set; }
-
-        public void Dispose()
-        {
-            BackIcon = null;
-            ActionIcon = null;
-        }
     }
 }
