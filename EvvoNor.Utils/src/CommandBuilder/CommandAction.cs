@@ -12,7 +12,7 @@ namespace EvvoNor.Utils.CommandBuilder
         public static DependencyProperty DropDataProperty = DependencyProperty.RegisterAttached("DropData",
           typeof(ICommand), typeof(CommandAction), new UIPropertyMetadata(DropDataCommandChanged));
 
-        public static void SetDropData(UIElement target, bool value)
+        public static void SetDropData(UIElement target, ICommand value)
         {
             target.SetValue(DropDataProperty, value);
         }
