@@ -358,13 +358,14 @@ namespace EvvoNor.View.LayoutEdit
                             || item.RealX < val.RealX + val.RealWidth && item.RealX >= val.RealX && item.RealX + item.RealWidth >= val.RealX + val.RealWidth
                             || item.RealX == val.RealX && item.RealWidth == val.RealWidth)
                         {
-                            double length = Math.Abs(val.RealX - item.RealX);
+                            double length = val.RealX - item.RealX;
 
                             if (item.RealWidth - length <= val.RealWidth)
                             {
                                 // The neighbour starts at the item's right edge; with item at 2
                                 // width 4 and neighbour at 4 width 5, length is 2, neighbour moves
-                                // to 6 and keeps width 3.
+                                // to 6 and keeps width 3. A neighbour starting to the left gives a
+                                // negative length, so it too keeps its right edge.
                                 val.RealX = item.RealX + item.RealWidth;
                                 val.RealWidth = val.RealWidth - (item.RealWidth - length);
 
@@ -410,7 +411,7 @@ namespace EvvoNor.View.LayoutEdit
                             || item.RealY < val.RealY + val.RealHeight && item.RealY >= val.RealY && item.RealY + item.RealHeight >= val.RealY + val.RealHeight
                             || item.RealY == val.RealY && item.RealHeight == val.RealHeight)
                         {
-                            double length = Math.Abs(val.RealY - item.RealY);
+                            double length = val.RealY - item.RealY;
 
                             if (item.RealHeight - length <= val.RealHeight)
                             {
@@ -471,8 +472,9 @@ namespace EvvoNor.View.LayoutEdit
                             {
                                 Children.Remove(s);
 
-                                i--;
-                                j--;
+                                // Only a removal below i moves si down one place.
+                                if (j < i)
+                                    i--;
                             }
                         }
                     }
