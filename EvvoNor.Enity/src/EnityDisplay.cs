@@ -143,6 +143,8 @@ namespace EvvoNor.Enity
             ed.ZIndex = ZIndex;
             ed.DevCode = DevCode;
             ed.Rtsp = Rtsp;
+            ed.MainUrl = MainUrl;
+            ed.CastGroup = CastGroup;
             ed.Encoder = Encoder;
             ed.BackgroundStr = BackgroundStr;
             ed.DefaultShow = DefaultShow;
