@@ -151,7 +151,8 @@ namespace EvvoNor.Enity
 		public override EnityControl Clone()
         {
 			EntityPreview clone = new EntityPreview();
-			clone.Name = Name;
+			// A name of its own, as CreateEnity gives, keeps the clone's Code and function codes apart.
+			clone.Name = "视频浏览" + Util.GetName("EntityPreview");
 			clone.WindowID = WindowID;
 			clone.Left = Left;
 			clone.Top = Top;

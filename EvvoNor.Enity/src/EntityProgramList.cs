@@ -85,14 +85,15 @@ namespace EvvoNor.Enity
 		public override EnityControl Clone()
         {
 			EntityProgramList clone = new EntityProgramList();
-			clone.Name = Name;
+			// A name of its own, as CreateEnity gives, keeps the clone's Code and function codes apart.
+			clone.Name = "媒体表" + Util.GetName("EntityProgramList");
 			clone.WindowID = WindowID;
 			clone.Left = Left;
 			clone.Top = Top;
 			clone.Width = Width;
 			clone.Height = Height;
-			// Only name, window and geometry are copied; DevCode, BindVar, Background, FontColor
-			// and all event collections start unset on the clone.
+			// Only window and geometry are copied; DevCode, BindVar, Background, FontColor and all
+			// event collections start unset on the clone.
 			return clone;
         }
 

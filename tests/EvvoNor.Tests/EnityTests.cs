@@ -82,6 +82,10 @@ namespace EvvoNor.Tests
             Assert.Equal("媒体播放列表：打开", open.Description);
             Assert.StartsWith(list.Code, open.Name);
             Assert.NotEqual(list.Code, open.Name);
+            // A clone gets a name of its own, so its function codes are not the original's.
+            Assert.NotEqual(open.Name, ((EntityProgramList)list.Clone()).GetFunctions()[0].Name);
+            var preview = EntityPreview.CreateEnity(0, 0, "W1");
+            Assert.NotEqual(preview.GetFunctions()[0].Name, ((EntityPreview)preview.Clone()).GetFunctions()[0].Name);
         }
 
         [Fact]
