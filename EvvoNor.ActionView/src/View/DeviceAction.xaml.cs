@@ -104,14 +104,13 @@ namespace EvvoNor.View
         {
             try
             {
-                // Written before the command check, so the device is stored on the action even
-                // when OK returns early with no command chosen.
-                desingerAction.SourceObje = cboxDevice.SelectedItem as IActionSource;
-
                 if (cboxCommand.SelectedIndex < 0)
                 {
                     return;
                 }
+                // Written after the command check, so OK with no command chosen leaves the action
+                // on its device.
+                desingerAction.SourceObje = cboxDevice.SelectedItem as IActionSource;
 
                 //参数
                 if (this.gdVars.Visibility == System.Windows.Visibility.Visible)
