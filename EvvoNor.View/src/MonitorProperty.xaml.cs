@@ -56,8 +56,6 @@ namespace EvvoNor.View
                     this.cbProperty.ItemsSource = device.SystemParameters;
                 }
 
-                this.textPort.Value = info.Port;
-                this.textIP.Text = info.IP;
                 this.textCommand.Text = info.QueryCommand;
                 this.textMsec.Value = info.Millisecond;
             }
@@ -74,6 +72,9 @@ namespace EvvoNor.View
             // MonitorType is stored as the index into the monitor type list: 0 TCP, 1 TCP query, 2
             // UDP, 3 UDP multicast.
             this.cbMonitorType.SelectedIndex = Convert.ToInt32(info.MonitorType);
+            // Port and IP are saved for every monitor, so they load for every monitor.
+            this.textPort.Value = info.Port;
+            this.textIP.Text = info.IP;
             this.cbIsServer.IsChecked = info.IsServer;
             this.numer_localPort.Value = info.LocalPort;
             
