@@ -41,14 +41,14 @@ namespace EvvoNor.PropertyManage
             }
         }
         /// <summary>
-        /// Loads on the first Loaded only, so coming back to the tab keeps the value typed. Only
-        /// whole numbers load; text such as "1.5" or "" fails int.TryParse and shows 0.
+        /// Loads on the first Loaded only, so coming back to the tab keeps the value typed. Whole
+        /// and decimal numbers such as "1.5" load; text that is no number, or "", shows 0.
         /// </summary>
         void UCNumber_Loaded(object sender, RoutedEventArgs e)
         {
             this.Loaded -= UCNumber_Loaded;
-            int value;
-            if (int.TryParse(Convert.ToString(ObjectInof),out value))
+            double value;
+            if (double.TryParse(Convert.ToString(ObjectInof),out value))
             {
                 this.txtValue.Value = value;
             }
