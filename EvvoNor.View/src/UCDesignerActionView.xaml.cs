@@ -179,13 +179,15 @@ namespace EvvoNor.View
         /// <param name="actionList">事件数据集合</param>
         private void DataBind(ObservableCollection<EnityAction> actionList)
         {
-            // Attaches handlers every time it is called; choosing the same tab again adds them
-            // again, so each change opens the edit dialog more than once.
+            // Each handler is taken off before it is attached, so choosing the same tab again
+            // leaves one per action and a change opens the edit dialog once.
             if (actionList != null && actionList.Count > 0)
             {
                 actionList.ToList().ForEach((t) =>
                 {
+                    t.OrderChanged -= Uc_ChangeEvent;
                     t.OrderChanged += Uc_ChangeEvent;
+                    t.MsgChanged -= Uc_ChangeEvent;
                     t.MsgChanged += Uc_ChangeEvent;
                 });
             }
@@ -416,10 +418,10 @@ namespace EvvoNor.View
             else
             {
                 // Removes the action from its parent's children, or from the current tab when it
-                // is top level; an empty list clears the list view.
+                // is top level; a tab left with no action clears the list view.
                 ObservableCollection<EnityAction> list = designerAcion.ParentAction == null ? this.ucCurrentActionList : designerAcion.ParentAction.Childrens;
                 list.Remove(designerAcion);
-                if (list.Count == 0)
+                if (this.ucCurrentActionList.Count == 0)
                 {
                     this.lstActions.ItemsSource = null;
                 }
