@@ -207,7 +207,6 @@ namespace EvvoNor.View
                             byte[] dst = new byte[num5];
                             Array.Copy(sourceArray, 0x12, dst, 0, num5);
                             string path = Encoding.GetEncoding("GBK").GetString(dst);
-                            // A total byte of 0 makes this ratio infinite or NaN.
                             this.ReportProgress(index, num4);
                             this.ChangeElements(true, "指令下发完后，请等待几分钟后重启电源...");
                             base.Dispatcher.Invoke(delegate {
@@ -372,8 +371,8 @@ namespace EvvoNor.View
         {
             base.Dispatcher.Invoke(delegate {
                 // The bar's range is 0 to 1 in XAML, so the value is the plain fraction value /
-                // tot.
-                this.pbUpload.Value = (double) value / tot;
+                // tot; a total of 0 shows no progress.
+                this.pbUpload.Value = tot == 0 ? 0 : (double) value / tot;
             });
         }
 
