@@ -75,12 +75,13 @@ namespace EvvoNor.View.LayoutEdit
                
                 if (!string.IsNullOrEmpty(item.Code))
                 {
-                    // Single throws if no device, or more than one, has this machine code.
-                    device = videoList.Single(video => video.Code == item.Code);
+                    // A device that no longer exists is passed over; of two with this machine
+                    // code the first is taken.
+                    device = videoList.FirstOrDefault(video => video.Code == item.Code);
 
                     // Devices in positions 0 to 2, 5 and 6 are forced to a 3 by 3 span; every
                     // bound device is taken out of the list of devices offered for adding.
-                    if (a < 3 || a == 5 || a == 6)
+                    if (device != null && (a < 3 || a == 5 || a == 6))
                     {
                         device.Rows = 3;
                         device.Cols = 3;
@@ -185,6 +186,7 @@ namespace EvvoNor.View.LayoutEdit
 
             cvsScreen.Clear();
             cvsScreen.InitLayout(curLayout);
+            foreach (var split in cvsScreen.Children.OfType<Controls.UCSplitter>()) { split.Create += SubWin_Create; split.Destory += SubWin_Destory; }
         }
         //恢复
         private void Restore_Click(object sender, RoutedEventArgs e)
@@ -199,6 +201,7 @@ namespace EvvoNor.View.LayoutEdit
             this.DataContext = this.curLayout;
 
             cvsScreen.InitLayout(curLayout);
+            foreach (var split in cvsScreen.Children.OfType<Controls.UCSplitter>()) { split.Create += SubWin_Create; split.Destory += SubWin_Destory; }
         }
         //保存自定义布局
         private void Save_Click(object sender, RoutedEventArgs e)
@@ -457,10 +460,12 @@ namespace EvvoNor.View.LayoutEdit
             }
 
             { //按钮分屏刷新刷新
-                // The canvas is rebuilt from curLayout straight after, so the splitters just added
-                // are discarded.
+                // The canvas is rebuilt from curLayout straight after: the splitters just added
+                // are discarded, but their Create handlers have put their lines into curLayout,
+                // and the rebuilt splitters get the handlers in turn.
                 cvsScreen.Clear();
                 cvsScreen.InitLayout(curLayout);
+                foreach (var split in cvsScreen.Children.OfType<Controls.UCSplitter>()) { split.Create += SubWin_Create; split.Destory += SubWin_Destory; }
 
                 return;
             }
@@ -494,6 +499,7 @@ namespace EvvoNor.View.LayoutEdit
             { //按钮分屏刷新刷新
                 cvsScreen.Clear();
                 cvsScreen.InitLayout(curLayout);
+                foreach (var split in cvsScreen.Children.OfType<Controls.UCSplitter>()) { split.Create += SubWin_Create; split.Destory += SubWin_Destory; }
 
                 return;
             }
