@@ -64,8 +64,8 @@ namespace EvvoNor.UC
         }
 
         /// <summary>
-        /// No validation runs here; empty number boxes fail at the int casts. Binding is already
-        /// written by drop or double-click.
+        /// An empty number box leaves the entity unchanged. Binding is already written by drop or
+        /// double-click.
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {

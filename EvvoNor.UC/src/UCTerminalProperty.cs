@@ -48,8 +48,8 @@ namespace EvvoNor.UC
         
 
         /// <summary>
-        /// Nothing is checked first, so an empty number box fails on Value.Value. The entity is
-        /// already changed before the list is checked.
+        /// An empty number box leaves the entity unchanged. The entity is changed before the list
+        /// is checked.
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
